@@ -1,0 +1,8 @@
+namespace TELRELIN.Tasks.Base
+{
+    /// <summary>
+    /// Parameterless callback with no result.
+    /// </summary>
+    public delegate void Indelegate();
+
+}
