@@ -104,6 +104,8 @@ namespace TELRELIN.GameData
             HERO = 3,
             GOD = 4,
             CASTLE = 5,
+            RACE_MONSTER = MONSTER,
+            ROBOT = CASTLE,
         }
         public enum Arms : byte
         {
@@ -192,6 +194,13 @@ namespace TELRELIN.GameData
         public uint uNum = GetUInt("num");
         public float fProb = GetFloat("prob");
         public uint uBigSuccessProb = GetUInt("big_success_prob");
+        public int nTab = GetInt("tab");
+        public uint[] pBase = GetUIntArray("base");
+
+        public enum MenuTab
+        {
+            Compose = 1,
+        }
     }
 
     public class _SKILL_ : _GAMEDATA_<_SKILL_>
@@ -201,6 +210,7 @@ namespace TELRELIN.GameData
             NORMAL = 1,
             SKILL = 2,
             SPECIAL_SKILL = 3,
+            PASSIVE = SPECIAL_SKILL,
         }
         public enum RangeType : uint
         {
@@ -216,6 +226,16 @@ namespace TELRELIN.GameData
             SELF_AREA_CIRCLE = 10,
             DRAG = 11,
             PASSIVE = 12,
+            SINGLE = ENEMY_SINGLE,
+            BACKFORTH_MINE = ENEMY_AREA_SQUARE,
+            BACKFORTH_YOU = ENEMY_AREA_CIRCLE,
+            STRAIGHT = ENEMY_PENETRATE,
+            ALL = ENEMY_ALL,
+            NEAR_DIST_ALL_GROUP = ALLY_SINGLE,
+            BACK_DIST_ALL_GROUP = ALLY_AREA_CIRCLE,
+            FRONT_WORLD_ALL_GROUP = ALLY_ALL,
+            TARGET_SELF = SELF_AREA_CIRCLE,
+            LEADER = PASSIVE,
         }
         public enum WordColor : byte
         {
@@ -230,6 +250,8 @@ namespace TELRELIN.GameData
         {
             TARGET = 1,
             SELF = 2,
+            TAR = TARGET,
+            ME = SELF,
         }
 
         public string pName = GetString("name");
@@ -586,6 +608,10 @@ namespace TELRELIN.GameData
             MIDMONSTER = 3,
             BIGMONSTER = 4,
             HERO = 5,
+            SOLIDER = SOILDER,
+            SMALLMON = SMALLMONSTER,
+            MIDMON = MIDMONSTER,
+            BIGMON = BIGMONSTER,
         }
     }
 

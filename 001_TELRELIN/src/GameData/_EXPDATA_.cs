@@ -1,4 +1,3 @@
-using UnityEngine;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 using System.Collections.Generic;
 

@@ -35,6 +35,10 @@ namespace TELRELIN.GameData {
             return BinarySearchList.RangeValue(m_datas, lower, upper);
         }
 
+        public static System.Collections.Generic.List<V> FindAll(Predicate<V> match) {
+            return m_datas.Values.Where(v => match(v)).ToList();
+        }
+
         public static K GetKey() {
             return m_Key;
         }

@@ -1,4 +1,3 @@
-using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -37,6 +36,20 @@ namespace TELRELIN.GameData {
 		  SUMMON = 13,
 		  FRUIT = 14,
 		  BATTLE_UNLIMITED = 15,
+		  SCROLLPACK = 16,
+		  FRAGMENTPACK = 17,
+		  INLAY_ARROWS = 18,
+		  INLAYSTONE = 19,
+		  KEY_CHOICE_P = 20,
+		  KEY_CHOICE_R = 21,
+		  RESOURCES = GOLD,
+		  ITEMPACK = BOX,
+		  MATERIAL = COMPOSE,
+		  HERO = SUMMON,
+		  Fruit = FRUIT,
+		  Relic = BATTLE,
+		  Assist = BATTLE_UNLIMITED,
+		  SKILL_INFINITE = BATTLE_UNLIMITED,
 		}
 
 		public enum Stack : byte{

@@ -1,4 +1,3 @@
-using UnityEngine;
 
 namespace TELRELIN.GameData {
     /// <summary>
@@ -19,6 +18,11 @@ namespace TELRELIN.GameData {
 		    ATK = 0,
 		    DEF = 1,
 		    HP = 2,
+		    WEAPON = ATK,
+		    DEFENSE = DEF,
+		    AType_ATK = ATK,
+		    AType_DEF = DEF,
+		    AType_HP = HP,
 		}
 
         public _MOLD_()

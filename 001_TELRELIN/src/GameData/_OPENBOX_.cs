@@ -1,4 +1,3 @@
-using UnityEngine;
 using System.Collections.Generic;
 
 namespace TELRELIN.GameData 
@@ -21,7 +20,10 @@ namespace TELRELIN.GameData
 		public enum ItemType : byte{
             HERO = 0,
             ITEM = 1,
-            RUNE = 2
+            RUNE = 2,
+            HeroId = HERO,
+            ItemId = ITEM,
+            RuneId = RUNE
 		}
 
         public _OPENBOX_()

@@ -58,6 +58,31 @@ namespace TELRELIN.GameData
             RUNE,
             MOLD_TIMES,
             MOLD_QUALITY,
+
+            BattleStage = BATTLE_TIMES,
+            FindRune = GET_RUNE,
+            FindItem = FIND_ITEM_GAME,
+            EatItem = EAT_FOOD,
+            Regist = REGISTRATION,
+            SummonHero = RECRUIT,
+            LearnSkill = LEARN_SPECIAL_SKILL,
+            Compose = COMPOSE_ITEM,
+            BlackMarket = BLACK_MARKET,
+            VIPLV = VIP,
+            EnhanceItem = EQUIP_LEVELUP,
+            UpRankHero = HERO_RANKUP,
+            EliteBattle = PUSH_FRIEND,
+            PassNomalStage = STAGE,
+            PlayerLv = PLAYER_LV,
+            Get1Star = HERO,
+            GetRankHeroNum = HERORANK,
+            HaveFriendNum = FRIEND_NUM,
+            GetItemNum = EQUIP_LV,
+            HaveItem = ITEM,
+            HaveMaterial = EQUIP,
+            HaveRune = RUNE,
+            ReFining = MOLD_TIMES,
+            HaveQuality = MOLD_QUALITY,
         }
 
         public enum GoTarget : byte
@@ -73,6 +98,18 @@ namespace TELRELIN.GameData
             CHARACTERWND,
             EQUIPWND,
             ITEMWND,
+
+            SocialWnd = FRIEND,
+            BuyAPWnd = ADD_STAR,
+            TempleWnd = GOD_DOOR,
+            MagicWnd = MAGIC_AREA,
+            RankUpWnd = RANKUPWND,
+            ActivityStageWnd = ACTIVITY_STAGE,
+            GotoStage = STAGE,
+            SummonWnd = GOD_HOUSE,
+            CharacterWnd = CHARACTERWND,
+            MoldWnd = EQUIPWND,
+            ItemWnd = ITEMWND,
         }
 
         /// <summary>

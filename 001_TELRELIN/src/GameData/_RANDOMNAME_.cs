@@ -13,13 +13,12 @@ namespace TELRELIN.GameData {
         /// Surname and given name come from two separate rows.
         /// </summary>
         public static string GetManName() {
-            // The bound is Count-2, so the range the picks can reach depends on whether
-            // GetRandomInt includes its upper end.
-            return GetData(uIDs[Utility.GetRandomInt(0, uIDs.Count-2)]).pFirstName + GetData(uIDs[Utility.GetRandomInt(0, uIDs.Count-2)]).pManName;
+            // GetRandomInt includes its upper end, so Count-1 can pick every row.
+            return GetData(uIDs[Utility.GetRandomInt(0, uIDs.Count-1)]).pFirstName + GetData(uIDs[Utility.GetRandomInt(0, uIDs.Count-1)]).pManName;
         }
 
         public static string GetWomanName() {
-            return GetData(uIDs[Utility.GetRandomInt(0, uIDs.Count-2)]).pFirstName + GetData(uIDs[Utility.GetRandomInt(0, uIDs.Count-2)]).pWomanName;
+            return GetData(uIDs[Utility.GetRandomInt(0, uIDs.Count-1)]).pFirstName + GetData(uIDs[Utility.GetRandomInt(0, uIDs.Count-1)]).pWomanName;
 
         }
 

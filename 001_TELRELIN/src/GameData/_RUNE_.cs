@@ -1,4 +1,3 @@
-using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
@@ -35,6 +34,11 @@ namespace TELRELIN.GameData {
           ADD_HP = 5,
           ADD_FAITH = 6,
           ADD_SKILLPOWER = 7,
+          ATK = ADD_ATK,
+          DEF = ADD_DEF,
+          HP = ADD_HP,
+          FAITHPOINT = ADD_FAITH,
+          SKILLPOWER = ADD_SKILLPOWER,
 		}
 
         public _RUNE_() {

@@ -1,4 +1,3 @@
-using UnityEngine;
 using System.Collections.Generic;
 
 namespace TELRELIN.GameData {
@@ -11,7 +10,8 @@ namespace TELRELIN.GameData {
 		public enum BtnType : byte{
 			NORMAL = 1,
 			ACTIVITY = 2,
-            HERO = 3
+            HERO = 3,
+            _5 = 5
 		}
 
 		public static List<_STAGEBTN_> StageBtnList = new List<_STAGEBTN_>();

@@ -2,7 +2,6 @@ namespace TELRELIN.Network
 {
     using System;
     using System.Net.Sockets;
-    using UnityEngine;
 
     [Serializable]
     internal class AuthenticationErrorException : Exception

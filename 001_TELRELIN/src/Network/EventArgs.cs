@@ -1,7 +1,6 @@
 namespace TELRELIN.Network
 {
     using System;
-    using UnityEngine;
 
     public class ConnectedEventArgs : EventArgs
     {

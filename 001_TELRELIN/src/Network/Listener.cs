@@ -105,6 +105,11 @@ namespace TELRELIN.Network
                 {
                     tcpClient = listener.tcpListener.EndAcceptTcpClient(result);
                 }
+                catch (ObjectDisposedException)
+                {
+                    // Close() stopped the listener: there is nothing left to accept on.
+                    return;
+                }
                 catch (Exception e)
                 {
                     Logger.Instance.Error(e.ToString());

@@ -281,7 +281,7 @@ namespace TELRELIN.Network
         {
             return (Equals(endpoint.m_LocalType, endpoint.m_LocalIndex));
         }
-        public NetworkError SendProtocol(Protocols.ProtocolBase protcol)
+        public NetworkError SendProtocol(ProtocolBase protcol)
         {
             // プロトコルにデータを詰めて非同期でSendBinaryする
             //プロトコルにデータを詰める
@@ -299,7 +299,7 @@ namespace TELRELIN.Network
                                         out datasize);
             return SendBinary(data, (ushort)datasize);
         }
-        public void SendProtocolAsync(Protocols.ProtocolBase protcol)
+        public void SendProtocolAsync(ProtocolBase protcol)
         {
             // プロトコルにデータを詰めて非同期でSendBinaryする
             //プロトコルにデータを詰める

@@ -1,4 +1,3 @@
-using FYNetWork;
 
 namespace TELRELIN.Network.Protocols.GameClient.GameServer
 {

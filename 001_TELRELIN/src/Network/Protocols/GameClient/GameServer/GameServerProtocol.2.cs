@@ -314,7 +314,7 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
     {
         public Int32 costPvpPoint;
         public bool bIsPointEnough;
-        public DB.DB_ITEM_DATA buyItemDbData;
+        public DB_ITEM_DATA buyItemDbData;
 
         public M2C_BuyPvpShopItem()
         {
@@ -359,7 +359,7 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
             base.UnpackMembers(ref Unpacker);
             costPvpPoint = Unpacker.Get_int32();
             bIsPointEnough = Unpacker.Get_boolean();
-            buyItemDbData = Unpacker.GetProtocolBase<DB.DB_ITEM_DATA>(false);
+            buyItemDbData = Unpacker.GetProtocolBase<DB_ITEM_DATA>(false);
         }
 
         public override string DefaultToString()
@@ -575,7 +575,7 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
     public class A2M_GetPvpRank : ProtocolBase
     {
         public Int64 login_id;
-        public DB.DB_PVP_RANK[] pvpRankDbDatas;
+        public DB_PVP_RANK[] pvpRankDbDatas;
 
         public A2M_GetPvpRank()
         {
@@ -617,7 +617,7 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
         {
             base.UnpackMembers(ref Unpacker);
             login_id = Unpacker.Get_int64();
-            pvpRankDbDatas = Unpacker.GetArray_ProtocolBase<DB.DB_PVP_RANK>();
+            pvpRankDbDatas = Unpacker.GetArray_ProtocolBase<DB_PVP_RANK>();
         }
 
         public override string DefaultToString()
@@ -667,7 +667,7 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
     /// </summary>
     public class M2C_GetPvpRank : ProtocolBase
     {
-        public DB.DB_PVP_RANK[] pvpRankDbDatas;
+        public DB_PVP_RANK[] pvpRankDbDatas;
 
         public M2C_GetPvpRank()
         {
@@ -705,7 +705,7 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
         public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
-            pvpRankDbDatas = Unpacker.GetArray_ProtocolBase<DB.DB_PVP_RANK>();
+            pvpRankDbDatas = Unpacker.GetArray_ProtocolBase<DB_PVP_RANK>();
         }
 
         public override string DefaultToString()
@@ -1009,7 +1009,7 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
     {
         public string pName;
         public bool bSuccess;
-        public DB.DB_ITEM_DATA[] UpdateItemData;
+        public DB_ITEM_DATA[] UpdateItemData;
 
         public M2C_ChangeName()
         {
@@ -1051,7 +1051,7 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
             base.UnpackMembers(ref Unpacker);
             pName = Unpacker.Get_string();
             bSuccess = Unpacker.Get_boolean();
-            UpdateItemData = Unpacker.GetArray_ProtocolBase<DB.DB_ITEM_DATA>();
+            UpdateItemData = Unpacker.GetArray_ProtocolBase<DB_ITEM_DATA>();
         }
 
         public override string DefaultToString()

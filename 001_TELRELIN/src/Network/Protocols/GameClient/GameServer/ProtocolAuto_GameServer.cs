@@ -1,6 +1,4 @@
 using System;
-using UnityEngine;
-using FYNetworklib;
 
 namespace TELRELIN.Network.Protocols.GameClient.GameServer
 {

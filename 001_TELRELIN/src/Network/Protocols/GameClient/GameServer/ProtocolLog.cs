@@ -1,5 +1,4 @@
 using System;
-using TELRELIN.Pattern;
 using System.Net.Sockets;
 
 namespace TELRELIN.Network.Protocols.GameClient.GameServer

@@ -266,7 +266,11 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
             FRIEND = 0,
             NOT_FRIEND = 3,
             WAIT_ME_Agree = 1,
-            WAIT_OTHER_AGREE = 2
+            WAIT_OTHER_AGREE = 2,
+            TYPE_FRIEND = FRIEND,
+            TYPE_WAITINGFORMEACCEPT = WAIT_ME_Agree,
+            TYPE_WAITINGFOROTHERACCEPT = WAIT_OTHER_AGREE,
+            TYPE_STRANGER = NOT_FRIEND
         }
 
         public enum GETVITEMRESULT : byte
@@ -285,14 +289,18 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
             MAP2 = 2,
             MAP3 = 3,
             MAP4 = 4,
-            MAP5 = 5
+            MAP5 = 5,
+            MAP_INVALID = 0,
+            MAP_FIRST = MAP1,
+            MAP_FORTHWATCH = MAP5
         }
 
         public enum NotifyTokenPlatformType : byte
         {
             android = 1,
             iphone = 2,
-            unityEditor = 0
+            unityEditor = 0,
+            PLATFORM_TOKEN_TYPE_NOTIFICATION = android
         }
 
         /// <summary>
@@ -306,7 +314,16 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
             COPPER = 2,
             IRON = 1,
             LEGEND = 5,
-            SILVER = 3
+            SILVER = 3,
+            RANK_IRON = IRON,
+            RANK_COPPER = COPPER,
+            RANK_SILVER = SILVER,
+            RANK_GOLD = GOLD,
+            RANK_LEGEND = LEGEND,
+            RANK_GOD = GOD,
+            RANK_NORMAL = IRON,
+            RANK_BRANCH = COPPER,
+            RANK_BRONZE = SILVER
         }
 
         public enum SKILLEFFECT
@@ -341,7 +358,48 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
             TO_HERO = 0x12,
             TO_HUMAN = 0x11,
             TO_MONSTER = 0x10,
-            TO_SWORD = 13
+            TO_SWORD = 13,
+            INVILD = NULL,
+            ATK = ADD_ATK,
+            DEF = ADD_DEF,
+            HP = ADD_HP,
+            TENACITY_ADDED = ADD_TENACITY,
+            FAITH_ADDED = ADD_FAITH,
+            ATKSPEED_ADDED = ADD_ATK_SPEED,
+            MOVESPEED_ADDED = ADD_MOVE_SPEED,
+            ATKCOLDDOWN_ADDED = COST_BATTLE_COLDDOWN_TIME,
+            TENACITYDAMAGE_ADDED = ADD_TENACITY_DAMAGE,
+            SKILLPROB_ADDED = ADD_SKILL_PROB,
+            SKILLPOWER_ADDED = ADD_SKILL_POWER,
+            TOSWORD = TO_SWORD,
+            TOAXE = TO_AXE,
+            TOBOW = TO_BOW,
+            TOMONSTER = TO_MONSTER,
+            TOHUMAN = TO_HUMAN,
+            TOHERO = TO_HERO,
+            INST_FAITH = ADD_FAITH_WHEN_INSTANTIATE,
+            ADD_BATTLENUM = ADD_BATTLE_NUM,
+            PULS_FAITH_INIT_CONST = ADD_BATTLE_MONEY,
+            PULS_FAITH_BY_HERODEAD = PASS_THROUGH,
+            CREATE_MONSTER = SUMMON,
+            DAMAGE_MOREINFO = MANY_DAMAGE,
+            DAMAGE_HOLD_NO_DEAD = RECOVER_HP,
+            DAMAGE_BLOCK = MAX_DEF,
+            DAMAGE_KILL_ROBOT_BUILD = KILL_HERO,
+            DAMAGE_KILL_MONSTER_BUILD = KILL_HUMAN,
+            DAMAGE_KILL_HERO_BUILD = KILL_MONSTER,
+            BUFF1 = ADD_ATK,
+            BUFF2 = ADD_DEF,
+            BUFF3 = ADD_HP,
+            BUFF4 = ADD_TENACITY,
+            BUFF5 = ADD_FAITH,
+            BUFF6 = ADD_ATK_SPEED,
+            BUFF7 = ADD_MOVE_SPEED,
+            BUFF10 = ADD_SKILL_PROB,
+            BUFF11 = ADD_SKILL_POWER,
+            BUFF24 = LOCK_LEG,
+            BUFF28 = MAX_DEF,
+            BUFF29 = NO_ATK
         }
 
         public enum SOUND : byte
@@ -370,7 +428,30 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
             player_levelup = 9,
             purified_fail = 5,
             purified_success = 4,
-            tip_information = 3
+            tip_information = 3,
+            ADVENTURING_AWARD = 25,
+            ADVENTURING_GET_AWARD = 26,
+            ATTACK = 27,
+            FIND_SELECT = 28,
+            GET_RUNE = 29,
+            GODDOOR_STRAFF = 30,
+            MAINCITY_CHANGEFAMATION = 31,
+            MANINCITY_FANCTIONOPEN = 32,
+            SEARCH_BOX = 33,
+            SELECT_2 = 34,
+            SND_PVP_REWARD = 35,
+            SND_QUEST_OPEN_BOX = 36,
+            SOUND_1064_TREASURE = 37,
+            SOUND_ADVENTURE_GET = 38,
+            SOUND_AD_DEATH = 39,
+            SOUND_DRAW_LOTTERY = 40,
+            SOUND_FAIL_OPEN = 41,
+            SOUND_OPEN_BOX = 42,
+            SOUND_SUCCESS_OPEN = 43,
+            SOUND_UI_GACHA = 44,
+            SOUND_UI_GACHA_CARD = 45,
+            Sound020 = 46,
+            Sound022 = 47
         }
 
         public enum SWITCH_TYPE

@@ -1,4 +1,3 @@
-using TELRELIN.Network.Codec;
 
 namespace TELRELIN.Network.Protocols.GameClient.GameServer
 {

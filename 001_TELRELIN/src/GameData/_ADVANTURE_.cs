@@ -1,0 +1,4 @@
+namespace TELRELIN.GameData {
+    public class _ADVANTURE_ : _GAMEDATA_<_ADVANTURE_> {
+    }
+}
