@@ -232,7 +232,7 @@ public class AdvantureHero : MonoBehaviour
     /// </summary>
     private Vector3 GetRandomV3()
     {
-        return new Vector3(Utility.GetRandomFloat(-1 * m_XRange + m_fBodyX / 2, m_XRange - m_fBodyX / 2) - m_XOffset, Utility.GetRandomFloat(-1 * m_YRange + m_fBodyY / 2, m_YRange - m_fBodyY / 2) - m_YOffset, ((long)m_HeroDBData.Flag() - 18) * 3);
+        return new Vector3(TELRELIN.Utility.GetRandomFloat(-1 * m_XRange + m_fBodyX / 2, m_XRange - m_fBodyX / 2) - m_XOffset, TELRELIN.Utility.GetRandomFloat(-1 * m_YRange + m_fBodyY / 2, m_YRange - m_fBodyY / 2) - m_YOffset, ((long)m_HeroDBData.Flag() - 18) * 3);
     }
     // Update is called once per frame
     void Update()
@@ -315,7 +315,7 @@ public class AdvantureHero : MonoBehaviour
 
     public void Ini()
     {
-        m_Times = Utility.GetRandomInt(1, 10);
+        m_Times = TELRELIN.Utility.GetRandomInt(1, 10);
     }
 
     /// <summary>

@@ -1,13 +1,6 @@
 using UnityEngine;
-using TELRELIN.Framework;
-using CODE;
-using DG.Tweening;
-using TELRELIN.FYIOService.COMPOENT;
-using TELRELIN.FYIOService;
 using TELRELIN.Network.Protocols.GameClient;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
-using TELRELIN.Network.Protocols.ServerToGateway.GameClient;
-using ThirdMessage.Protocols;
 
 /// <summary>
 /// Reward item that arcs into place when shown, then on tap flies to m_Target, scales away and

@@ -765,7 +765,7 @@ public class BattleHandle : MonoBehaviour
 				if (!m_battleWndInstance.getIsPlayerTeamHeroObjInCD(key) && value.nHeroCount > 0)
 				{
 					AddOneHeroByPlayerTeamIndex(key);
-					m_battleWndInstance.m_HeroObjBar.ShowTarget(isShow: false, key);
+					m_battleWndInstance.m_HeroObjBar.ShowTarget(bShow: false, key);
 				}
 			}
 		}
@@ -1844,7 +1844,7 @@ public class BattleHandle : MonoBehaviour
 			// neither counts toward the limit or the star rating.
 			m_fBattleMinLimitEndTime += num;
 			m_fTotalPauseTime += num;
-			m_battleWndInstance.ShowPauseBattleIndicator(isShow: false);
+			m_battleWndInstance.ShowPauseBattleIndicator(bShow: false);
 		}
 		else
 		{
@@ -1879,12 +1879,12 @@ public class BattleHandle : MonoBehaviour
 			if (m_bIsPlayerAutoBattle)
 			{
 				m_bIsPlayerAutoBattle = false;
-				m_battleWndInstance.ShowAutoBattleIndicator(isShow: false);
+				m_battleWndInstance.ShowAutoBattleIndicator(bShow: false);
 			}
 			else
 			{
 				m_bIsPlayerAutoBattle = true;
-				m_battleWndInstance.ShowAutoBattleIndicator(isShow: true);
+				m_battleWndInstance.ShowAutoBattleIndicator(bShow: true);
 			}
 		}
 	}
@@ -1975,27 +1975,27 @@ public class BattleHandle : MonoBehaviour
 		// This assumes a _SKILL_ entry exists for m_uSummonGodSkillID, including when the ID is 0.
 		if (m_nTotalFaithPoint >= (long)_GAMEDATA_<uint, _SKILL_>.GetData(m_uSummonGodSkillID).uFaithCost)
 		{
-			m_battleWndInstance.SetGodHeroObjCostEnough(isEnough: true);
+			m_battleWndInstance.SetGodHeroObjCostEnough(bEnough: true);
 		}
 		else
 		{
-			m_battleWndInstance.SetGodHeroObjCostEnough(isEnough: false);
+			m_battleWndInstance.SetGodHeroObjCostEnough(bEnough: false);
 		}
 		if (m_uUseItem1SkillID > 0 && m_nTotalFaithPoint >= (long)_GAMEDATA_<uint, _SKILL_>.GetData(m_uUseItem1SkillID).uFaithCost)
 		{
-			m_battleWndInstance.SetItem1ObjCostEnough(isEnough: true);
+			m_battleWndInstance.SetItem1ObjCostEnough(bEnough: true);
 		}
 		else
 		{
-			m_battleWndInstance.SetItem1ObjCostEnough(isEnough: false);
+			m_battleWndInstance.SetItem1ObjCostEnough(bEnough: false);
 		}
 		if (m_uUseItem2SkillID > 0 && m_nTotalFaithPoint >= (long)_GAMEDATA_<uint, _SKILL_>.GetData(m_uUseItem2SkillID).uFaithCost)
 		{
-			m_battleWndInstance.SetItem2ObjCostEnough(isEnough: true);
+			m_battleWndInstance.SetItem2ObjCostEnough(bEnough: true);
 		}
 		else
 		{
-			m_battleWndInstance.SetItem2ObjCostEnough(isEnough: false);
+			m_battleWndInstance.SetItem2ObjCostEnough(bEnough: false);
 		}
 		if ((GData.PlayerParams.m_SelfData.uFlag & 0x40u) == 0)
 		{
@@ -2195,7 +2195,7 @@ public class BattleHandle : MonoBehaviour
 		// AddOneHeroByGameData appended it just before.
 		UnitAction unitAction = m_RightUnitAction[m_RightUnitAction.Count - 1];
 		SkillPicObj skill = new SkillPicObj("par0005_1", 0, 0, "0,0,0", 0f, 1f, "battle_godbirth");
-		StartCoroutine(m_battleWndInstance.SkillEffect(unitAction.gameObject, skill, unitAction.transform.position, SummonGodShowEnd, isLeft: false));
+		StartCoroutine(m_battleWndInstance.SkillEffect(unitAction.gameObject, skill, unitAction.transform.position, SummonGodShowEnd, bIsParentLeft: false));
 	}
 
 	private void SummonGodShowEnd(object Obj)
@@ -2353,7 +2353,7 @@ public class BattleHandle : MonoBehaviour
 				m_fBattleMinLimitBeginTime = Time.time;
 				m_fBattleMinLimitEndTime = m_fBattleMinLimitBeginTime + (float)data.nStageCondParam;
 				m_fBattleMinLimitLastShowTime = m_fBattleMinLimitEndTime - m_fBattleMinLimitBeginTime;
-				m_battleWndInstance.ShowMinLimitTimeLabel(isShow: true);
+				m_battleWndInstance.ShowMinLimitTimeLabel(bShow: true);
 				m_battleWndInstance.UpdateMinLimitTimeLabel(m_fBattleMinLimitLastShowTime);
 			}
 		}
@@ -2374,7 +2374,7 @@ public class BattleHandle : MonoBehaviour
 			component.bDeath = true;
 			m_battleWndInstance.PauseBattle();
 			SkillPicObj skill = new SkillPicObj("par0005_2", 0, 0, "0,0,0", 0f, 1f, "battle_godgone");
-			StartCoroutine(m_battleWndInstance.SkillEffect(component.gameObject, skill, component.transform.position, GodDone, isLeft: false));
+			StartCoroutine(m_battleWndInstance.SkillEffect(component.gameObject, skill, component.transform.position, GodDone, bIsParentLeft: false));
 		}
 	}
 

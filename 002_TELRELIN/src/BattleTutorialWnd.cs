@@ -17,6 +17,7 @@ public class BattleTutorialWnd : MonoBehaviour
     public BattleType m_BattleType;
     public enum BattleType : byte
     {
+        DEFAULT,
         ONE,
         TWO,
         THREE,

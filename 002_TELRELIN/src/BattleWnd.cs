@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using FY;
 using TELRELIN.GameData;
-using FY.Define;
 using TELRELIN.Network;
 using UnityEngine;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
@@ -164,7 +163,7 @@ public class BattleWnd : MonoBehaviour
 
     private void UpdateData()
     {
-        if (FY.Utility.GetRandomAddOrCost() > 0)
+        if (TELRELIN.Utility.GetRandomAddOrCost() > 0)
         {
             MainScreenExDORVOVEX.m_MainScreenEx.PlayBgm("Battle1");
         }
@@ -622,18 +621,18 @@ public class BattleWnd : MonoBehaviour
 
         // Randomised arc: height 40 to 70, sideways drift 40 to 70 away from the side, and
         // duration 1 to 2 seconds. fFadeOutTime is not used below.
-        float fMoveHeightDistance = 40 + FY.Utility.GetRandomInt(0, 30);
+        float fMoveHeightDistance = 40 + TELRELIN.Utility.GetRandomInt(0, 30);
         float fMoveWidthDistance = 0;
         if (bIsLeft)
         {
-            fMoveWidthDistance = -40 - FY.Utility.GetRandomInt(0, 30);
+            fMoveWidthDistance = -40 - TELRELIN.Utility.GetRandomInt(0, 30);
         }
         else
         {
-            fMoveWidthDistance = 40 + FY.Utility.GetRandomInt(0, 30);
+            fMoveWidthDistance = 40 + TELRELIN.Utility.GetRandomInt(0, 30);
         }
 
-        float fDurationTime = 1 + FY.Utility.GetRandomInt(0, 100) / 100.0f;
+        float fDurationTime = 1 + TELRELIN.Utility.GetRandomInt(0, 100) / 100.0f;
         float fFadeOutTime = 1.0f;
 
         // The Z offset puts the label in front of the target, based on the target's depth.

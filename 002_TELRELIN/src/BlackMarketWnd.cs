@@ -2,11 +2,9 @@ using UnityEngine;
 using TELRELIN.GameData;
 using System;
 using System.Collections.Generic;
-using TELRELIN.Data.Command.LOGIC;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 using FY;
 using TELRELIN.NetworkTasks;
-using FY.GUISystem;
 /************************************************************************/
 /* 黑市                                                                     */
 /************************************************************************/

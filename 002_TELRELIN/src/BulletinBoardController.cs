@@ -94,7 +94,7 @@ public class BulletinBoardController : MonoBehaviour
         {
             // Picks one of the loaded icons for the small board; the upper bound is Count - 1, so
             // it is assumed inclusive. With no entries the icon is left as it is.
-            int randomNum = FY.Utility.GetRandomInt(0, iconList.Count - 1);
+            int randomNum = TELRELIN.Utility.GetRandomInt(0, iconList.Count - 1);
             // Always uses the non-Japanese icon atlas, even in the Japanese editions.
             m_SmallBoardBtn.GetComponent<UISprite>().SetIconEx(iconList[randomNum], "bulletinIcon", "OOMDATA/ICON/");
         }

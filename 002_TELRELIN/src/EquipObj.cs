@@ -260,8 +260,8 @@ public class EquipObj : MonoBehaviour
             m_WhoEquip.text = Hero.pName;
             // Hero rank indexes both color tables directly, so each table needs an entry for every
             // rank.
-            m_WhoEquip.color = m_RankColor[Hero.cRank];
-            m_WhoEquip.effectColor = m_OutLineColor[Hero.cRank];
+            m_WhoEquip.color = m_RankColor[(int)Hero.cRank];
+            m_WhoEquip.effectColor = m_OutLineColor[(int)Hero.cRank];
             // The leading newline pushes this text below the hero name line.
             m_WhoEquipSecondRow.text = "\n" + _GAMEDATA_<uint, _STRINGDATA_>.GetData(1503).pString;
         }

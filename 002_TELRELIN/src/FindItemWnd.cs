@@ -2,12 +2,9 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using TELRELIN.GameData;
-using TELRELIN.Data.Command.LOGIC;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 using FY;
 using TELRELIN.NetworkTasks;
-using FY.UI;
-using FY.GUISystem;
 
 /************************************************************************/
 /*寻宝                                                                  */
@@ -236,7 +233,7 @@ public class FindItemWnd : MonoBehaviour
         m_BlackBtn.SetActive(true);
         m_fStartTime = Time.time;
         // Spin length is random between the two limits so the stopping point cannot be timed.
-        m_fEffectTime = Utility.GetRandomFloat(m_fTimeMin, m_fTimeMax);
+        m_fEffectTime = TELRELIN.Utility.GetRandomFloat(m_fTimeMin, m_fTimeMax);
         m_SpeedRange = m_RunSpeed;
         bPreView = false;
         bRun = true;

@@ -5,6 +5,7 @@ using UnityEngine;
 using System.Linq;
 using System.Security.Cryptography;
 using TELRELIN;
+using NetworkTasks = TELRELIN.NetworkTasks;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 using TELRELIN.GameData;
 using Newtonsoft.Json;

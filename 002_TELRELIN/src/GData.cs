@@ -19,6 +19,16 @@ using TELRELIN.Data;
       TW2 = 6,                            //台湾苹果
       CN = 7,							//国服
     }
+    public enum NETWORK_SERVERTYPE : uint
+    {
+      LOGIN_SERVER = 0,					//登录服务器(connection表 id = LOGIN_SERVER + 服务器序号)
+    }
+    public enum Demon_Blacksmarket_Item_Type : byte
+    {
+      CHEAP = 1,						//便宜
+      NORMAL = 2,						//普通
+      EXPENSIVE = 3,					//昂贵
+    }
     public static UIPanel m_MainPanel;
     public static Camera m_MainGUICamera;
     public static Camera m_MainEffCamera;
@@ -30,7 +40,7 @@ using TELRELIN.Data;
     public static float gameMainStartTime;//游戏主任务开始时间
 
 
-    public static FY.Tasks.TaskScheduler taskScheduler;
+    public static TELRELIN.Tasks.TaskScheduler taskScheduler;
     public static GameMainObject gameMainObject;		//游戏主对象
     public static DataLoadManager dataLoadManager;		//数据加载管理器
     public static SoundManager SoundManager;			//声音管理器
@@ -48,12 +58,12 @@ using TELRELIN.Data;
     public static string Player1758AccountID = string.Empty;
     public static string m_lLoginID = string.Empty;
     public static string g_NotifyToken = string.Empty;
-    public static FY.Network.Protocols.GameClient.GameServer.SVR_DEFINE.NotifyTokenPlatformType g_NotifyTokenType;    //token 类型
+    public static TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.NotifyTokenPlatformType g_NotifyTokenType;    //token 类型
     public static Database Database
     {
       get;
       set;
-    }			//数据库
+    } = new Database();			//数据库
     public static PlayerParams PlayerParams
     {
       get;

@@ -41,7 +41,7 @@ public class GameMainObject : MonoBehaviour
 		{
 		}
 
-		FY.Utility.Initialize();
+		TELRELIN.Utility.Initialize();
 		Application.runInBackground = true;
 
 		GData.gameMainObject	= this;

@@ -4,7 +4,6 @@ using TELRELIN.GameData;
 using TELRELIN.Network.Protocols.GameClient;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 using TELRELIN.Network;
-using TELRELIN.Protocol;
 
 
 /// <summary>

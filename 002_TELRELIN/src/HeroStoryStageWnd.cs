@@ -53,11 +53,11 @@ public class HeroStoryStageWnd : StageWndDORVOVEX
 
     public void UpdateData(uint uHeroID, uint uStageID = 0)
     {
-        // A zero hero ID opens the main screen, but the method still goes on to look up hero data
-        // for it.
+        // A zero hero ID has no story buttons, so the main screen opens instead.
         if (uHeroID == 0)
         {
             MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+            return;
         }
         m_uHeroID = uHeroID;
 

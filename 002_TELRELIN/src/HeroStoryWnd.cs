@@ -140,7 +140,7 @@ public class HeroStoryWnd : MonoBehaviour
         }
         // The roll gives 0 or 1 only, so talk lines past the second are never shown; the count
         // check leaves the old text when the hero has fewer lines.
-        int nRanNum = Utility.GetRandomInt(0, 2);
+        int nRanNum = TELRELIN.Utility.GetRandomInt(0, 2);
         if(nRanNum < m_HeroData.pTalk.Count)
         {
             m_TalkText.text = m_HeroData.pTalk[nRanNum];

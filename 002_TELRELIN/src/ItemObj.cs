@@ -25,6 +25,7 @@ public class ItemObj : MonoBehaviour
 	public UILabel m_Num;
 	public UILabel m_Comment;
 	public UISprite m_RankBox;
+	public UISprite m_ItemBorder;
 	public UILabel m_SelectBtnName;
 	public UILabel m_WhoEquipSecondRow;
 	
@@ -270,6 +271,27 @@ public class ItemObj : MonoBehaviour
 			{
 				m_Star[ i ].gameObject.SetActive( false );
 			}
+		}
+	}
+
+	/// <summary>
+	/// Shows a plain item from its table row alone, without a DB record (the compose list).
+	/// </summary>
+	public void SetData( _ITEMOOM_ Item )
+	{
+		m_EquipShow.SetActive( false );
+		m_ItemShow.SetActive( true );
+		m_ItemNum.text = string.Empty;
+		m_ItemName.text = Item.pName;
+		m_Comment.text = Item.pComment;
+		m_WhoEquipSecondRow.text = "-";
+		m_Num.text = string.Empty;
+		m_SelectBtnName.text = _GAMEDATA_<uint,_STRINGDATA_>.GetData( 532 ).pString;
+		m_RankBox.spriteName = "ItemBox" + ( SVR_DEFINE.RANK )Item.cRank;
+		for( int i = 0 ; i < 6 ; ++i )
+		{
+			m_Star[ i ].transform.localPosition = new Vector3( -50 + 20 * i , -40 , -5 ) + new Vector3( ( 6 - Item.cRank ) * 10 , 0 , 0 );
+			m_Star[ i ].gameObject.SetActive( i < Item.cRank );
 		}
 	}
 

@@ -1,15 +1,13 @@
 using UnityEngine;
 using System.Collections;
 using Oblefen.Tasks;
-using TELRELIN.Network.Interface;
 using TELRELIN.Network.Protocols.GameClient;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 using FY;
 using Oblefen;
-using FY.DataLoad;
+using TELRELIN;
 using TELRELIN.GameData;
 using Newtonsoft.Json.Linq;
-using TELRELIN.Network.Protocols.ServerSyncShop;
 
 public class LoginWnd : MonoBehaviour {
 	public enum LoginWndType : byte {
@@ -341,7 +339,7 @@ public class LoginWnd : MonoBehaviour {
 	void OnClickRandomNameBtn(GameObject obj) {
 		UIInput pUIInput = this.m_PlayerNameInput.GetComponent<UIInput> ();
 
-		pUIInput.text = FY.Utility.GetRandomInt() % 2 == 0 ? _RANDOMNAME_.GetManName() : _RANDOMNAME_.GetWomanName();
+		pUIInput.text = Utility.GetRandomInt() % 2 == 0 ? _RANDOMNAME_.GetManName() : _RANDOMNAME_.GetWomanName();
 	}
 
 	void PlayEnd () {

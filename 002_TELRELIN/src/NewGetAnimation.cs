@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using FY;
 using TELRELIN.GameData;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
-using TELRELIN.Network.Protocols.GameClient.LoginServer;
-using TELRELIN.Network.Protocols.GameClient.RayServer;
 
 public class NewGetAnimation : MonoBehaviour 
 {

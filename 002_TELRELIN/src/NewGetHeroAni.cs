@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using FY;
 using TELRELIN.GameData;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
-using TELRELIN.Network.Protocols.GameClient.LoginServer;
-using TELRELIN.Network.Protocols.GameClient.RayServer;
 
 /// <summary>
 /// Plays the reveal for each hero queued in m_NeverGetHeroDatas, one at a time, until the queue is

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using FubukiUI;
 using TELRELIN.GameData;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 
@@ -185,7 +184,7 @@ public class ObjData : MonoBehaviour
 				foreach (uint i in GData.PlayerParams.m_HeroDatas.Keys)
 				{
 					temp3 = _GAMEDATA_<uint, _HERODATA_>.GetData(i);
-					if (temp3.cRank == (byte)temp2)
+					if ((byte)temp3.cRank == (byte)temp2)
 					{
 						++num;
 					}

@@ -148,7 +148,7 @@ public class PvpBattleWnd : MonoBehaviour
 		{
 			uint[] oppHeroIdList = TransData.StringTransID(m_PvpOppDbDataArray[i].pHeroIdList, 8, '-');
 			// An opponent is represented by the first hero in its list.
-			_HERODATA_ gameHeroData =GData.database.GetThingData<_HERODATA_>(oppHeroIdList[0]);
+			_HERODATA_ gameHeroData =GData.Database.GetThingData<_HERODATA_>(oppHeroIdList[0]);
 			God heroSelect = m_HeroObjList[i].GetComponent<God>();
 			heroSelect.m_nNowPosIndex = i;
 			heroSelect.m_uGodID = gameHeroData.id;

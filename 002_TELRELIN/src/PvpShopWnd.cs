@@ -4,8 +4,8 @@ using System.Collections;
 using System.Timers;
 using System.Collections.Generic;
 using TELRELIN.Network.Protocols.GameClient;
-using TELRELIN.Network.Protocols.GameClient.LoginServer;
 using  TELRELIN.Network.Protocols.GameClient.GameServer ;
+using GameData = TELRELIN.GameData;
 using FY;
 
 public class PvpShopWnd : MonoBehaviour
@@ -169,7 +169,7 @@ public class PvpShopWnd : MonoBehaviour
 
     private void CreateShopObj(GameData._PVPDATA_ pvpShopGameData,GameData._ITEMOOM_ itemGameData)
     {
-        GameObject goPvpShopObj = Instantiate(Resources.Load("OOOMGUI/PvpWnd/PvpShopObj")) as GameObject;
+        GameObject goPvpShopObj = Instantiate(Resources.Load("OOMGUI/PvpWnd/PvpShopObj")) as GameObject;
         PvpShopObj nPvpShopObj = goPvpShopObj.GetComponent<PvpShopObj>();
 
         nPvpShopObj.gameObject.transform.parent = m_ItemList.gameObject.transform;
@@ -200,7 +200,7 @@ public class PvpShopWnd : MonoBehaviour
     {
         // The request is only sent when the player's PvP points cover the price; otherwise the
         // click does nothing.
-        if (m_PvpPlayerDbData.nPvpPoint >= pvpShopGameData.nPvpReward)
+        if (m_PvpPlayerDbData.nPvpRewardPoint >= pvpShopGameData.nPvpReward)
         {
             C2M_BuyPvpShopItem pak = new C2M_BuyPvpShopItem();
             pak.login_id = GData.m_lLoginID;
@@ -299,7 +299,7 @@ public class PvpShopWnd : MonoBehaviour
                     }
                     m_ShopObjList.Remove(i);
                 }
-                GameObject Empty = Instantiate(Resources.Load("OOOMGUI/PvpWnd/PvpShopObj")) as GameObject;
+                GameObject Empty = Instantiate(Resources.Load("OOMGUI/PvpWnd/PvpShopObj")) as GameObject;
                 PvpShopObj item = Empty.GetComponent<PvpShopObj>();
                 item.gameObject.transform.parent = m_ItemList.gameObject.transform;
                 // Placed by the current count, so each filler lands right after the last real

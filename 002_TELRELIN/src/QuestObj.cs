@@ -1,6 +1,5 @@
 using UnityEngine;
 using TELRELIN.GameData;
-using FubukiUI;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 
 /// <summary>

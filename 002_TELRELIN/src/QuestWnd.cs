@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FubukiUI;
 using TELRELIN.GameData;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using TELRELIN.Network.Protocols.GameClient;
-using TELRELIN.Network.Protocols.GameClient.LoginServer;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using TELRELIN.Network.Protocols;
-using FY.Common;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using System;

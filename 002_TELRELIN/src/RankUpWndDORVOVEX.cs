@@ -1,7 +1,6 @@
 using UnityEngine;
 using TELRELIN.GameData;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
-using Loading = UIUtils.Loading;
 using System.Collections.Generic;
 using System;
 
@@ -514,7 +513,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         if(Hero != null) {
             // The level cap is 10 per rank, so rank 3 caps at Lv 30. Rank-up is allowed only once
             // the hero has reached that cap, which is the same limit where OnLevelUp stops.
-            int nMaxLv = 10 * Hero.cRank;
+            int nMaxLv = 10 * (int)Hero.cRank;
             if(RankUpHero.uLv >= nMaxLv) {
                 return true;
             }
@@ -558,7 +557,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         _HERODATA_ Hero = _GAMEDATA_<uint, _HERODATA_>.GetData(m_TargetHeroDBData.uID);
         // This is the same 10-per-rank cap that CanRankUpByLv checks. Reaching it is what makes
         // rank-up possible.
-        if(m_TargetHeroDBData.uLv >= 10 * Hero.cRank) {
+        if(m_TargetHeroDBData.uLv >= 10 * (int)Hero.cRank) {
             new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(138).pString);
             return;
 

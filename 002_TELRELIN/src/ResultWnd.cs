@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using TELRELIN.GameData;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
-using GData;
 
 public class ResultWnd : MonoBehaviour
 {

@@ -160,8 +160,8 @@ public class RuneCard : MonoBehaviour
             _HERODATA_ WhoEquipHero = _GAMEDATA_<uint, _HERODATA_>.GetData(m_DBRuneData.lWhoEquipUniqID);
             m_WhoEquip.text = WhoEquipHero.pName;
             // The hero's rank indexes the colour lists, so they need an entry for every rank.
-            m_WhoEquip.color = m_RankColor[WhoEquipHero.cRank];
-            m_WhoEquip.effectColor = m_OutLineColor[WhoEquipHero.cRank];
+            m_WhoEquip.color = m_RankColor[(int)WhoEquipHero.cRank];
+            m_WhoEquip.effectColor = m_OutLineColor[(int)WhoEquipHero.cRank];
             m_WhoEquipSecondRow.text = "\n" + _GAMEDATA_<uint, _STRINGDATA_>.GetData(1503).pString;
         }
         else
@@ -175,9 +175,9 @@ public class RuneCard : MonoBehaviour
         // to 3.
         for (int i = 0; i < 6; ++i)
         {
-            m_Star[i].transform.localPosition = new Vector3(-50 + 20 * i, -40, -5) + new Vector3((6 - m_Rune.cRank) * 10, 0, 0);
+            m_Star[i].transform.localPosition = new Vector3(-50 + 20 * i, -40, -5) + new Vector3((6 - (int)m_Rune.cRank) * 10, 0, 0);
 
-            if (i < m_Rune.cRank)
+            if (i < (int)m_Rune.cRank)
             {
                 m_Star[i].gameObject.SetActive(true);
             }
@@ -201,8 +201,8 @@ public class RuneCard : MonoBehaviour
         {
             _HERODATA_ WhoEquipHero = _GAMEDATA_<uint, _HERODATA_>.GetData(m_DBRuneData.lWhoEquipUniqID);
             m_WhoEquip.text = WhoEquipHero.pName;
-            m_WhoEquip.color = m_RankColor[WhoEquipHero.cRank];
-            m_WhoEquip.effectColor = m_OutLineColor[WhoEquipHero.cRank];
+            m_WhoEquip.color = m_RankColor[(int)WhoEquipHero.cRank];
+            m_WhoEquip.effectColor = m_OutLineColor[(int)WhoEquipHero.cRank];
             m_WhoEquipSecondRow.text = "\n" + _GAMEDATA_<uint, _STRINGDATA_>.GetData(1503).pString;
             m_EquipShowBtnName.text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(2525).pString;
         }
@@ -215,9 +215,9 @@ public class RuneCard : MonoBehaviour
 
         for (int i = 0; i < 6; ++i)
         {
-            m_Star[i].transform.localPosition = new Vector3(-50 + 20 * i, -40, -5) + new Vector3((6 - m_Rune.cRank) * 10, 0, 0);
+            m_Star[i].transform.localPosition = new Vector3(-50 + 20 * i, -40, -5) + new Vector3((6 - (int)m_Rune.cRank) * 10, 0, 0);
 
-            if (i < m_Rune.cRank)
+            if (i < (int)m_Rune.cRank)
             {
                 m_Star[i].gameObject.SetActive(true);
             }

@@ -83,8 +83,8 @@ public class RuneExchangeWnd : MonoBehaviour
             {
                 // Adds the centring offset to the prefab's star position, which is correct only
                 // because each card is newly loaded and shifted once.
-                RuneCard.m_Star[i].transform.localPosition += new Vector3((6 - Rune.cRank) * 10, 0, 0);
-                if( i < Rune.cRank)
+                RuneCard.m_Star[i].transform.localPosition += new Vector3((6 - (int)Rune.cRank) * 10, 0, 0);
+                if( i < (int)Rune.cRank)
                 {
                     RuneCard.m_Star[i].gameObject.SetActive(true);
                 }

@@ -207,11 +207,11 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 		
 		if(GData.PlayerParams.SelectHeroType[1] == 1)
 		{
-			return  dbdata.HeroData.cArmyType == GData.PlayerParams.SelectHeroType[0];
+			return  (byte)dbdata.HeroData.cArmyType == GData.PlayerParams.SelectHeroType[0];
 		}
 		else if(GData.PlayerParams.SelectHeroType[1] == 2)
 		{
-			return  dbdata.HeroData.cCamp == GData.PlayerParams.SelectHeroType[0];
+			return  (byte)dbdata.HeroData.cCamp == GData.PlayerParams.SelectHeroType[0];
 		}
 		else
 		{

@@ -653,7 +653,7 @@ public class UnitAction : MonoBehaviour
           
             // Four frames of random offsets up to 10 px on each axis, then the start position is
             // restored.
-            this.transform.localPosition = StartPos + new Vector3(FY.Utility.GetRandomFloat(-10f, 10f), FY.Utility.GetRandomFloat(-10f, 10f), 0);
+            this.transform.localPosition = StartPos + new Vector3(TELRELIN.Utility.GetRandomFloat(-10f, 10f), TELRELIN.Utility.GetRandomFloat(-10f, 10f), 0);
             nShockTimes -= 1;
             yield return new WaitForEndOfFrame();
         }

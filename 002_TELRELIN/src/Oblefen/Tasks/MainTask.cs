@@ -83,7 +83,7 @@ namespace Oblefen.Tasks
             if (msg.ID != Message_Protocol)
                 return null;
             ProtocolBase protocol = (ProtocolBase)msg.Param;
-            if (protocol.ID == SVR_DEFINE.M2C_RECONNECT)
+            if (protocol.ID == ProtocolID.M2C_Reconnect)
             {
                 M2C_Reconnect tempM2C_Reconnect = new M2C_Reconnect();
                 tempM2C_Reconnect.Unpack(protocol.Data);
@@ -97,7 +97,7 @@ namespace Oblefen.Tasks
 
             }
             
-            if (protocol.ID == SVR_DEFINE.M2C_NULLCHARACTER)
+            if (protocol.ID == ProtocolID.M2C_NullCheracter)
             {
                 M2C_NullCheracter tempM2C_NullCheracter = new M2C_NullCheracter();
                 tempM2C_NullCheracter.Unpack(protocol.Data);
@@ -2027,6 +2027,8 @@ namespace Oblefen.Tasks
                 m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.m_BattleTeamObj = null;
                 m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.m_SelectHeroWnd.gameObject.SetActive(false);
             }
+
+            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_ChangePatrolTeam(ProtocolBase protocol)
@@ -2194,7 +2196,7 @@ namespace Oblefen.Tasks
 
         public void CheckAndEnterMainScreenEx()
         {
-            if (GData.PlayerParams.m_SelfData.pName == FY.Utility.GetMD5Hash(GData.PlayerParams.m_SelfData.login_id.ToString()))
+            if (GData.PlayerParams.m_SelfData.pName == TELRELIN.Utility.GetMD5Hash(GData.PlayerParams.m_SelfData.login_id.ToString()))
             {
                 MainScreenExDORVOVEX.m_MainScreenEx.OpenLoginWndWithCreateCharacterArea();
                 MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);

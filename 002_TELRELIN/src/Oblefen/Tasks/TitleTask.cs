@@ -3,13 +3,10 @@ using UnityEngine;
 using TELRELIN;
 using TELRELIN.GameData;
 using TELRELIN.Network;
-using TELRELIN.GameUI;
-using GameUI;
 using TELRELIN.Tasks;
 using TELRELIN.Tasks.Base;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 using TELRELIN.NetworkTasks;
-using TELRELIN.Effect;
 
 namespace Oblefen.Tasks
 {
@@ -96,21 +93,21 @@ namespace Oblefen.Tasks
                 ProtocolBase recvproto = (ProtocolBase)msg.Param;
 
                 //取出し
-                if (recvproto.ID == ProtocolIDGameClientGameServer.M2C_MapLogin)
+                if (recvproto.ID == ProtocolID.M2C_MapLogin)
                 {
                     M2C_MapLogin protocol = new M2C_MapLogin();
                     protocol.Unpack(recvproto.Data);
 
                     this.receive_M2C_MapLogin(protocol);
                 }
-                else if (recvproto.ID == ProtocolIDGameClientGameServer.A2C_EntryWorld)
+                else if (recvproto.ID == ProtocolID.A2C_EntryWorld)
                 {
                     A2C_EntryWorld protocol = new A2C_EntryWorld();
                     protocol.Unpack(recvproto.Data);
 
                     this.receive_A2C_EntryWorld(protocol);
                 }
-                else if (recvproto.ID == ProtocolIDGameClientGameServer.A2C_Login)
+                else if (recvproto.ID == ProtocolID.A2C_Login)
                 {
                     A2C_Login protocol = new A2C_Login();
                     protocol.Unpack(recvproto.Data);
@@ -197,7 +194,7 @@ namespace Oblefen.Tasks
             }
         }
 
-        public void send_C2A_RequestConnect(int nServerID, string pAccount, string pPW, string pTime, string pTicket, string sInviteID = "", string sPassword = "")
+        public void send_C2A_RequestConnect(int nServerID, string pAccount, string pPW = "", string pTime = "", string pTicket = "", string sInviteID = "", string sPassword = "")
         {
             m_pAccount = pAccount;
             m_pPW = pPW;
@@ -306,7 +303,7 @@ namespace Oblefen.Tasks
 
             // The handler is cleared right after this disconnect, so the idle handler does not
             // react to DisConnected and show the title window a second time.
-            GData.PostMessage(TaskType.NetworkTask, (int)NetworkTask.NetworkTaskMessageID.DISCONNECT, null);
+            GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_Disconnect, null);
 
             m_lateUpdateHandler = null;
 
@@ -322,7 +319,7 @@ namespace Oblefen.Tasks
             GData.mapServerPort = wPort;
 
             GData.PostMessage(TaskType.NetworkTask,
-                              (int)NetworkTask.NetworkTaskMessageID.CONNECT_MAPSERVER,
+                              NetworkTask.MessageHandle_Reconnect,
                               new MessageObject_ConnectServer(pIP, wPort, 10f));
 
             m_lateUpdateHandler = idle_C2M_RequestConnect;
@@ -407,7 +404,7 @@ namespace Oblefen.Tasks
             else
             {
                 Debug.Log("Map login failed");
-                GData.PostMessage(TaskType.NetworkTask, (int)NetworkTask.NetworkTaskMessageID.DISCONNECT, null);
+                GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_Disconnect, null);
                 m_lateUpdateHandler = null;
 
                 ShowTitleWnd();

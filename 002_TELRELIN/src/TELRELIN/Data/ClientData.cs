@@ -485,9 +485,8 @@ namespace TELRELIN.Data
                     break;
                 case SVR_DEFINE.SKILLEFFECT.ATKSPEED_ADDED:
                     {
-                        // The rounding is applied to the percentage part of attack speed before it
-                        // is added, so a result under 0.5 rounds to 0.
-                        m_fAtkSpeed_Add += Skill.fEffectValue + (float)System.Math.Round((float)m_fAtkSpeed_Base * (Skill.nEffectPer / 10000f));
+                        // Attack speed is a float, so its percentage part is not rounded.
+                        m_fAtkSpeed_Add += Skill.fEffectValue + m_fAtkSpeed_Base * (Skill.nEffectPer / 10000f);
                     }
                     break;
                 case SVR_DEFINE.SKILLEFFECT.MOVESPEED_ADDED:
@@ -554,7 +553,7 @@ namespace TELRELIN.Data
                 case SVR_DEFINE.SKILLEFFECT.INST_FAITH:
                     {
                         m_nAddFaithPointWhenInstantiate += (int)Skill.fEffectValue;
-                        Debug.Log(m_nAddFaithPointWhenInstantiate);
+                        UnityEngine.Debug.Log(m_nAddFaithPointWhenInstantiate);
                     }
                     break;
                 case SVR_DEFINE.SKILLEFFECT.ADD_BATTLENUM:
@@ -599,11 +598,13 @@ namespace TELRELIN.Data
             SpecSkill = null;
             if (m_BattleTeamHeroDatas != null)
             {
-                // The team data can include this hero itself. In that case its own special skill
-                // is applied a second time, if it is a LEADER skill.
+                // The team data can include this hero itself; its own special skill was already
+                // applied above, so it is skipped here.
                 foreach (var HeroData in m_BattleTeamHeroDatas)
                 {
                     DB_HERO_DATA HeroDBData = HeroData.Value;
+                    if (HeroDBData.uID == m_uHeroID)
+                        continue;
 
                     SpecSkill = _GAMEDATA_<uint, _SKILL_>.GetData(HeroDBData.uSkill);
 

@@ -28,7 +28,7 @@ namespace TELRELIN.NetworkTasks
         public const int MessageHandle_Disconnect = 20003;
 
         /// <summary>
-        /// Message ID that MainTask receives for item-list packets. It goes through
+        /// Message ID that MainTask receives for reconnect and null-character packets. It goes through
         /// GData.SendMessage instead of a direct method call.
         /// </summary>
         private const int MessageHandle_MainTaskItemList = 23000;
@@ -52,7 +52,7 @@ namespace TELRELIN.NetworkTasks
                 foreach (TELRELIN.Network.ProtocolBase Data in pollingData)
                 {
                     UnityEngine.Debug.Log("DispatchPollingData");
-                    GData.SendMessage(TELRELIN.Tasks.Base.TaskType.Broadcast, (int)MessageHandle.MessageHandle_NetWork, Data);
+                    GData.SendMessage(TELRELIN.Tasks.Base.TaskType.Broadcast, Message.GlobalMessage_SendPacket, Data);
                 }
                 pollingData.Clear();
             }
@@ -171,7 +171,7 @@ namespace TELRELIN.NetworkTasks
 		{
 			switch (msg.ID) 
 			{
-                case (int)MessageHandle.MessageHandle_NetWork:
+                case Message.GlobalMessage_SendPacket:
 
 	    			ProtocolBase ProtocolBase = (ProtocolBase)msg.Param;
 
@@ -277,7 +277,7 @@ namespace TELRELIN.NetworkTasks
 		public static
 		object PostPacket(TELRELIN.Network.ProtocolBase protocolBase)
         {
-            return GData.PostMessage(TaskType.NetworkTask, (int)MessageHandle.MessageHandle_NetWork, protocolBase);          
+            return GData.PostMessage(TaskType.NetworkTask, Message.GlobalMessage_SendPacket, protocolBase);          
 		}
 
         /// <summary>
@@ -299,9 +299,9 @@ namespace TELRELIN.NetworkTasks
 
                  // Login-phase packets go to TitleTask by message, using the Connect handle ID,
                  // and are not checked for a null task.
-                 case ProtocolID.M2CC_PlayerData:
-                 case ProtocolID.M2CC_CreateRoleNM:
-                 case ProtocolID.M2CC_ItemListData:
+                 case ProtocolID.M2C_MapLogin:
+                 case ProtocolID.A2C_EntryWorld:
+                 case ProtocolID.A2C_Login:
                      GData.SendMessage(TaskType.TitleTask, NetworkTask.MessageHandle_Connect, protocolBase);
                     break;
 
@@ -536,7 +536,7 @@ namespace TELRELIN.NetworkTasks
                      }
                      break;
 
-                 case ProtocolID.M2C_UpdateGodHouseData:
+                 case ProtocolID.DB_GODHOUSE_DATA:
                      if (MainTask != null)
                      {
                          MainTask.UpdateGodHouseData(protocolBase);
@@ -641,10 +641,10 @@ namespace TELRELIN.NetworkTasks
                      }
                      break;
 
-                 // Both item-list packets share one MainTask message ID, so MainTask must tell
-                 // them apart by the packet's own ID.
-                 case ProtocolID.M2C_ItemListData:
-                 case ProtocolID.M2C_UpdateItemList:
+                 // Both packets share one MainTask message ID, so MainTask must tell them apart
+                 // by the packet's own ID.
+                 case ProtocolID.M2C_Reconnect:
+                 case ProtocolID.M2C_NullCheracter:
                      GData.SendMessage(TaskType.MainTask, MessageHandle_MainTaskItemList, protocolBase);
                      break;
 
@@ -777,7 +777,7 @@ namespace TELRELIN.NetworkTasks
 
                 // Server-initiated disconnect releases both the title and main tasks. The endpoint
                 // itself and ConnectStatus are not changed here.
-                case ProtocolID.M2C_Disconnect:
+                case ProtocolID.PRT_Disconnect:
                     UnityEngine.Debug.Log("net_prt_disconnect");
                     if (TitleTask != null)
                     {
@@ -817,7 +817,7 @@ namespace TELRELIN.NetworkTasks
                      }
                      break;
 
-                 case ProtocolID.M2C_FriendSomeData:
+                 case ProtocolID.FriendSomeData:
                      if (MainTask != null)
                      {
                          MainTask.FriendSomeData(protocolBase);
@@ -957,7 +957,7 @@ namespace TELRELIN.NetworkTasks
                      }
                      break;
 
-                 case ProtocolID.M2C_GetSavePointFun:
+                 case ProtocolID.M2C_GetSavePoint:
                      if (MainTask != null)
                      {
                          MainTask.M2C_GetSavePointFun(protocolBase);

@@ -277,7 +277,7 @@ namespace TELRELIN.Tasks
 
         /// <summary>
         /// A non-zero TargetTaskId goes only to the first task with that id, and that task's result
-        /// is returned. Otherwise every task of the type receives it (all tasks for 具体型指定しない), and
+        /// is returned. Otherwise every task of the type receives it (all tasks for Broadcast), and
         /// the last result is returned. Flagged tasks that are still listed also receive messages.
         /// </summary>
         public System.Object PostMessage(Message msg)
@@ -293,7 +293,7 @@ namespace TELRELIN.Tasks
                         return node.Value.HandleMessage(msg);
                     }
                 }
-                else if (msg.TargetTaskType == TaskType.具体型指定しない || msg.TargetTaskType == node.Value.TaskType)
+                else if (msg.TargetTaskType == TaskType.Broadcast || msg.TargetTaskType == node.Value.TaskType)
                 {
                     retObj = node.Value.HandleMessage(msg);
                 }

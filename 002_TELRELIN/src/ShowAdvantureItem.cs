@@ -1,0 +1,28 @@
+using UnityEngine;
+using TELRELIN.GameData;
+
+/// <summary>
+/// Drops an item found on an adventure next to the hero at Pos. It hops to a spot beside the hero
+/// and, when tapped, flies to Target (the item button or the push counter).
+/// </summary>
+public class ShowAdvantureItem
+{
+    public AdvantureItem m_AdvantureItem;
+
+    public ShowAdvantureItem(Vector3 Pos, uint uItemID, GameObject Target)
+    {
+        m_AdvantureItem = GData.dataLoadManager.LoadObject("AdvantureItem", "OOMGUI/MainScreen/").GetComponent<AdvantureItem>();
+        m_AdvantureItem.transform.parent = MainScreenExDORVOVEX.m_MainScreenEx.AdvantureArea.transform;
+        m_AdvantureItem.transform.localPosition = new Vector3(Pos.x, Pos.y, -10);
+        // Lands up to 80 units either side of the hero.
+        m_AdvantureItem.m_EndPos = new Vector3(Pos.x + TELRELIN.Utility.GetRandomInt(-80, 80), Pos.y, -10);
+        m_AdvantureItem.m_Target = Target;
+        _ITEMOOM_ ItemData = _GAMEDATA_<uint, _ITEMOOM_>.GetData(uItemID);
+        if (ItemData != null)
+        {
+            m_AdvantureItem.m_Icon.SetIconEx(ItemData.pIconID, "itemicon", "OOMDATA/ICON/");
+        }
+        NGUITools.SetActive(m_AdvantureItem.gameObject, true);
+        m_AdvantureItem.ShowItem();
+    }
+}

@@ -1,0 +1,217 @@
+// Stand-in of the game's account and map servers, not the real server: it listens on 127.0.0.1,
+// speaks the library's endpoint handshake and message classes, keeps one player in memory seeded
+// from player.json, answers the log-in and the data requests from that player (player.json's
+// "Replies": request name -> reply messages and their fields), and answers any other C2M_X with
+// M2C_X, fields copied by name from the request.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using TELRELIN;
+using TELRELIN.Network;
+using TELRELIN.Network.Protocols.GameClient.GameServer;
+
+namespace GameServerStandIn
+{
+    public class GameServer
+    {
+        static readonly Dictionary<string, Type> s_Types = typeof(ProtocolBase).Assembly.GetTypes()
+            .Where(t => t.IsSubclassOf(typeof(ProtocolBase)) && t.GetConstructor(Type.EmptyTypes) != null)
+            .ToDictionary(t => t.Name);
+        static readonly Dictionary<ProtocolID, Type> s_ByID = s_Types.Values
+            .GroupBy(t => ((ProtocolBase)Activator.CreateInstance(t)).ID).ToDictionary(g => g.Key, g => g.First());
+
+        readonly Listener m_AccountListener = new Listener();
+        readonly Listener m_MapListener = new Listener();
+        readonly JObject m_Player;
+        string m_MapIP;
+        ushort m_MapPort;
+
+        public GameServer(string playerFile)
+        {
+            m_Player = JObject.Parse(File.ReadAllText(playerFile));
+        }
+
+        public void Start(string ip, ushort accountPort, ushort mapPort)
+        {
+            m_MapIP = ip;
+            m_MapPort = mapPort;
+            Listen(m_AccountListener, ip, accountPort);
+            Listen(m_MapListener, ip, mapPort);
+        }
+
+        void Listen(Listener listener, string ip, ushort port)
+        {
+            listener.Accepted += (s, e) => e.Endpoint.BinaryReceived += (s2, r) => Receive(r.remoteEndPoint, r.binary);
+            if (listener.StartListen(ip, port) != NetworkError.Success)
+            {
+                throw new InvalidOperationException("cannot listen on " + ip + ":" + port);
+            }
+        }
+
+        /// <summary>
+        /// Reads what the clients sent and answers it; call it in a loop.
+        /// </summary>
+        public void Think()
+        {
+            m_AccountListener.Think();
+            m_MapListener.Think();
+        }
+
+        public void Stop()
+        {
+            m_AccountListener.Close();
+            m_MapListener.Close();
+        }
+
+        void Receive(TcpEndPoint from, byte[] binary)
+        {
+            Type type;
+            if (!s_ByID.TryGetValue(ProtocolBase.UnpackProtocolID(binary), out type))
+            {
+                return;
+            }
+            ProtocolBase request = (ProtocolBase)Activator.CreateInstance(type);
+            request.Unpack(binary);
+            Console.WriteLine("<- " + type.Name);
+            switch (type.Name)
+            {
+                case "C2A_Login":
+                case "C2A_LoginByInviteID":
+                    Login(from, request);
+                    break;
+                case "C2M_MapLogin":
+                    MapLogin(from, (C2M_MapLogin)request);
+                    break;
+                case "C2M_CreateRole":
+                    m_Player["SelfData"]["pName"] = ((C2M_CreateRole)request).pName;
+                    Send(from, new M2C_CreateRoleSuccess { result = 1, pName = ((C2M_CreateRole)request).pName });
+                    break;
+                default:
+                    Answer(from, request);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// A first log-in (no account yet) is given the player's account; another player's account is refused.
+        /// </summary>
+        void Login(TcpEndPoint from, ProtocolBase request)
+        {
+            string account = (string)request.GetType().GetField("pAccount").GetValue(request);
+            string known = (string)m_Player["Account"];
+            if (account != string.Empty && account != known)
+            {
+                Send(from, new A2C_Login { uAct = 0 });
+                return;
+            }
+            if (known == string.Empty)
+            {
+                known = Guid.NewGuid().ToString("N");
+                m_Player["Account"] = known;
+            }
+            Send(from, new A2C_EntryWorld { login_id = (long)m_Player["LoginID"], pIP = m_MapIP, wPort = m_MapPort, pAccount = known });
+        }
+
+        /// <summary>
+        /// Until a role is created the player's name is the MD5 of its login id, which the client reads as "new player".
+        /// </summary>
+        void MapLogin(TcpEndPoint from, C2M_MapLogin request)
+        {
+            M2C_SelfData self = (M2C_SelfData)Build("M2C_SelfData", null, m_Player["SelfData"]);
+            self.login_id = (long)m_Player["LoginID"];
+            self.lServerTime = DateTime.Now.Ticks;
+            if (self.pName == string.Empty)
+            {
+                self.pName = Utility.GetMD5Hash(self.login_id.ToString());
+            }
+            Send(from, new M2C_MapLogin { is_succeeded = request.login_id == self.login_id, SelfData = self });
+        }
+
+        void Answer(TcpEndPoint from, ProtocolBase request)
+        {
+            string name = request.GetType().Name;
+            JObject replies = m_Player["Replies"][name] as JObject;
+            if (replies != null)
+            {
+                foreach (JProperty reply in replies.Properties())
+                {
+                    // The player's own values (name, gold, ...) go into every field of the same name.
+                    JObject fields = (JObject)m_Player["SelfData"].DeepClone();
+                    fields.Merge(reply.Value);
+                    Send(from, Build(reply.Name, request, fields));
+                }
+            }
+            else if (name.StartsWith("C2M_") && s_Types.ContainsKey("M2C_" + name.Substring(4)))
+            {
+                Send(from, Build("M2C_" + name.Substring(4), request, null));
+            }
+        }
+
+        static ProtocolBase Build(string name, ProtocolBase request, JToken fields)
+        {
+            ProtocolBase reply = (ProtocolBase)Activator.CreateInstance(s_Types[name]);
+            if (request != null)
+            {
+                foreach (FieldInfo to in Fields(reply.GetType()))
+                {
+                    FieldInfo from = request.GetType().GetField(to.Name);
+                    if (from != null && from.FieldType == to.FieldType)
+                    {
+                        to.SetValue(reply, from.GetValue(request));
+                    }
+                }
+            }
+            if (fields != null)
+            {
+                JsonConvert.PopulateObject(fields.ToString(), reply);
+            }
+            FillNulls(reply);
+            return reply;
+        }
+
+        static IEnumerable<FieldInfo> Fields(Type type)
+        {
+            return type.GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.DeclaringType != typeof(ProtocolBase));
+        }
+
+        /// <summary>
+        /// The packer can't write null: empty strings, arrays and records stand in for them.
+        /// </summary>
+        static void FillNulls(object message)
+        {
+            foreach (FieldInfo f in Fields(message.GetType()))
+            {
+                object v = f.GetValue(message);
+                if (v == null)
+                {
+                    v = f.FieldType == typeof(string) ? string.Empty
+                        : f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0)
+                        : Activator.CreateInstance(f.FieldType);
+                    f.SetValue(message, v);
+                }
+                if (v is ProtocolBase)
+                {
+                    FillNulls(v);
+                }
+                else if (v is IEnumerable && !(v is string))
+                {
+                    foreach (object item in (IEnumerable)v)
+                    {
+                        if (item is ProtocolBase) FillNulls(item);
+                    }
+                }
+            }
+        }
+
+        static void Send(TcpEndPoint to, ProtocolBase reply)
+        {
+            Console.WriteLine("-> " + reply.GetType().Name);
+            to.SendProtocol(reply);
+        }
+    }
+}
