@@ -20,7 +20,12 @@ public static class Device
                 return sb.ToString().TrimEnd('\n');
             case "wait":
                 if (p.Length < 2 || !int.TryParse(p[1], out n) || n < 0) return "usage: wait N";
-                Engine.Run(n);
+                // In real time, so that what the frames wait for (the network) can arrive.
+                for (int i = 0; i < n; i++)
+                {
+                    Engine.Frame();
+                    System.Threading.Thread.Sleep((int)(Engine.Step * 1000));
+                }
                 return "";
             case "click":
             case "type":
