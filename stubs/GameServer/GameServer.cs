@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Xml;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TELRELIN;
@@ -34,6 +35,21 @@ namespace GameServerStandIn
         public GameServer(string playerFile)
         {
             m_Player = JObject.Parse(File.ReadAllText(playerFile));
+        }
+
+        /// <summary>
+        /// Listens where the shipped connection.xml points the client: row 1 is the account server, row 101 the map server.
+        /// </summary>
+        public static GameServer StartFromConnection(string connectionFile, string playerFile)
+        {
+            XmlDocument connection = new XmlDocument();
+            connection.Load(connectionFile);
+            XmlElement account = (XmlElement)connection.SelectSingleNode("//*[@id='1']");
+            XmlElement map = (XmlElement)connection.SelectSingleNode("//*[@id='101']");
+            GameServer server = new GameServer(playerFile);
+            server.Start(account.GetAttribute("ip"), ushort.Parse(account.GetAttribute("port")), ushort.Parse(map.GetAttribute("port")));
+            Console.WriteLine("game-server stand-in listening on " + account.GetAttribute("ip") + ":" + account.GetAttribute("port") + " and :" + map.GetAttribute("port"));
+            return server;
         }
 
         public void Start(string ip, ushort accountPort, ushort mapPort)
@@ -170,7 +186,6 @@ namespace GameServerStandIn
             {
                 JsonConvert.PopulateObject(fields.ToString(), reply);
             }
-            FillNulls(reply);
             return reply;
         }
 
@@ -211,6 +226,7 @@ namespace GameServerStandIn
         static void Send(TcpEndPoint to, ProtocolBase reply)
         {
             Console.WriteLine("-> " + reply.GetType().Name);
+            FillNulls(reply);
             to.SendProtocol(reply);
         }
     }

@@ -2,7 +2,6 @@
 using System;
 using System.IO;
 using System.Threading;
-using System.Xml;
 using TELRELIN.Debug.Loggers;
 
 namespace GameServerStandIn
@@ -16,21 +15,11 @@ namespace GameServerStandIn
 
     static class Program
     {
-        /// <summary>
-        /// Listens where the shipped connection.xml points the client: row 1 is the account server, row 101 the map server.
-        /// </summary>
         static void Main(string[] args)
         {
             string file = args.Length > 0 ? args[0] : Path.Combine("002_TELRELIN", "Resources", "connection", "connection.xml");
-            XmlDocument connection = new XmlDocument();
-            connection.Load(file);
-            XmlElement account = (XmlElement)connection.SelectSingleNode("//*[@id='1']");
-            XmlElement map = (XmlElement)connection.SelectSingleNode("//*[@id='101']");
-
             Logger.Instance.Initialize(new ConsoleLogTarget());
-            GameServer server = new GameServer(Path.Combine(AppContext.BaseDirectory, "player.json"));
-            server.Start(account.GetAttribute("ip"), ushort.Parse(account.GetAttribute("port")), ushort.Parse(map.GetAttribute("port")));
-            Console.WriteLine("game-server stand-in listening on " + account.GetAttribute("ip") + ":" + account.GetAttribute("port") + " and :" + map.GetAttribute("port"));
+            GameServer server = GameServer.StartFromConnection(file, Path.Combine(AppContext.BaseDirectory, "player.json"));
             while (true)
             {
                 server.Think();
