@@ -2,7 +2,8 @@
 // Placeholder prefab <Root>/<path>.prefab, a text file; '#' starts a comment line:
 //   first line:        the root's component types, e.g. "LoginWnd" or "UILabel, TweenAlpha"
 //   FIELD: [N] [prefab] [Type…]  the object the public field FIELD holds carries those components; a list/array
-//                      field gets N entries; 'prefab': that object is a prefab of its own (for cloning), not a child
+//                      field gets N entries; 'prefab': that object is a prefab of its own (for cloning), not a child;
+//                      'none': the field stays null (the code sets it at run time)
 //   FIELD.member = v   sets member on a component of that object ('@' = the root, '@FIELD' = the object FIELD holds)
 // FIELD is a field name or a path a.b (list entries share the list's path; in setters a number picks an entry).
 // Every other null public GameObject/Component field of a project component gets a blank child named after it.
@@ -80,7 +81,7 @@ namespace UnityEngine
         public static void UnloadUnusedAssets() { }
 
         // ---- placeholder prefabs ----
-        sealed class Spec { public int m_Count; public bool m_Prefab; public readonly List<Type> m_Types = new List<Type>(); }
+        sealed class Spec { public int m_Count; public bool m_Prefab, m_None; public readonly List<Type> m_Types = new List<Type>(); }
 
         static GameObject BuildPrefab(string name, string[] lines)
         {
@@ -101,6 +102,7 @@ namespace UnityEngine
                     Type t;
                     if (int.TryParse(tok, out n)) s.m_Count = n;
                     else if (tok == "prefab") s.m_Prefab = true;
+                    else if (tok == "none") s.m_None = true;
                     else if ((t = FindType(tok)) != null) s.m_Types.Add(t);
                 }
                 specs[line.Substring(0, colon).Trim()] = s;
@@ -156,6 +158,7 @@ namespace UnityEngine
                     string key = prefix + f.Name;
                     Spec spec;
                     specs.TryGetValue(key, out spec);
+                    if (spec != null && spec.m_None) continue;
                     Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType()
                         : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
                     if (IsRef(ft))
