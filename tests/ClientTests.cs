@@ -1,76 +1,8 @@
-using System;
-using System.Diagnostics;
 using System.IO;
-using System.Threading;
-using GameServerStandIn;
-using Newtonsoft.Json.Linq;
-using TELRELIN.Debug.Loggers;
 using Xunit;
 
-/// <summary>
-/// The client as the program runs it: the start example in its own process (the game keeps its
-/// tables and tasks in statics, once per process), typed lines on its standard input, the
-/// game-server stand-in here.
-/// </summary>
-public class ClientTests : IDisposable
+public class ClientTests : ClientRun
 {
-    const string Login = "GUICamera/Panel/MainScreenEx(Clone)/LoginWnd(Clone)";
-    const string Main = "GUICamera/Panel/MainScreenEx(Clone)/MainScreen(Clone)";
-
-    static readonly string s_Root = FindRoot(AppContext.BaseDirectory);
-    readonly string m_Device = Directory.CreateTempSubdirectory("device").FullName;
-    GameServer m_Server;
-    Thread m_ServerThread;
-    volatile bool m_Stop;
-
-    static string FindRoot(string dir)
-    {
-        while (!Directory.Exists(Path.Combine(dir, "002_TELRELIN", "Resources"))) dir = Path.GetDirectoryName(dir);
-        return dir;
-    }
-
-    /// <summary>
-    /// The stand-in with the shipped player, changed by edit (e.g. an account it already has).
-    /// </summary>
-    void StartServer(Action<JObject> edit = null)
-    {
-        JObject player = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "player.json")));
-        if (edit != null) edit(player);
-        string file = Path.Combine(m_Device, "player.json");
-        File.WriteAllText(file, player.ToString());
-        Logger.Instance.Initialize(new NetworkTests.ListTarget());
-        m_Server = GameServer.StartFromConnection(Path.Combine(s_Root, "002_TELRELIN", "Resources", "connection", "connection.xml"), file);
-        m_ServerThread = new Thread(() => { while (!m_Stop) { m_Server.Think(); Thread.Sleep(5); } });
-        m_ServerThread.Start();
-    }
-
-    public void Dispose()
-    {
-        m_Stop = true;
-        if (m_ServerThread != null) m_ServerThread.Join();
-        if (m_Server != null) m_Server.Stop();
-    }
-
-    /// <summary>
-    /// Runs the start example with these lines typed in, one device (its saved preferences) per test.
-    /// </summary>
-    string Run(params string[] lines)
-    {
-        ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "start.dll") + "\"");
-        info.WorkingDirectory = s_Root;
-        info.RedirectStandardInput = true;
-        info.RedirectStandardOutput = true;
-        info.Environment["TMPDIR"] = m_Device;
-        using (Process start = Process.Start(info))
-        {
-            foreach (string line in lines) start.StandardInput.WriteLine(line);
-            start.StandardInput.Close();
-            string output = start.StandardOutput.ReadToEnd();
-            Assert.True(start.WaitForExit(60000));
-            return output;
-        }
-    }
-
     [Fact]
     public void StartingShowsTheLogInWindowWithItsVersion()
     {
@@ -95,8 +27,7 @@ public class ClientTests : IDisposable
     [Fact]
     public void ExistingPlayerGoesStraightToTheMainScreen()
     {
-        StartServer(p => { p["Account"] = "acc1"; p["SelfData"]["pName"] = "Ash"; });
-        string screen = Run("wait 10", "click " + Login + "/m_StartBtn", "wait 90", "show");
+        string screen = Run(LoggedIn(), "show");
         Assert.Contains(Main + "/m_Name label=\"Ash\"", screen);
         Assert.DoesNotContain(Login + "/m_CreateCharacterArea", screen);
     }

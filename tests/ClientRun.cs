@@ -1,0 +1,114 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+using GameServerStandIn;
+using Newtonsoft.Json.Linq;
+using TELRELIN.Debug.Loggers;
+using Xunit;
+
+/// <summary>
+/// The client as the program runs it: the start example in its own process (the game keeps its
+/// tables and tasks in statics, once per process), typed lines on its standard input, the
+/// game-server stand-in here. Each test has its own device: saved preferences, and a copy of the
+/// Resources whose connection.xml points at free ports.
+/// </summary>
+public abstract class ClientRun : IDisposable
+{
+    protected const string Login = "GUICamera/Panel/MainScreenEx(Clone)/LoginWnd(Clone)";
+    protected const string Main = "GUICamera/Panel/MainScreenEx(Clone)/MainScreen(Clone)";
+
+    static readonly string s_Root = FindRoot(AppContext.BaseDirectory);
+    protected readonly string m_Device = Directory.CreateTempSubdirectory("device").FullName;
+    GameServer m_Server;
+    Thread m_ServerThread;
+    volatile bool m_Stop;
+
+    static string FindRoot(string dir)
+    {
+        while (!Directory.Exists(Path.Combine(dir, "002_TELRELIN", "Resources"))) dir = Path.GetDirectoryName(dir);
+        return dir;
+    }
+
+    static int FreePort()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    protected ClientRun()
+    {
+        string from = Path.Combine(s_Root, "002_TELRELIN", "Resources");
+        foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(m_Device, "002_TELRELIN", "Resources", Path.GetRelativePath(from, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(file, to);
+        }
+        string connection = Path.Combine(m_Device, "002_TELRELIN", "Resources", "connection", "connection.xml");
+        File.WriteAllText(connection, Regex.Replace(File.ReadAllText(connection), "port=\"\\d+\"", m => "port=\"" + FreePort() + "\""));
+    }
+
+    /// <summary>
+    /// The stand-in with the shipped player, changed by edit (e.g. an account it already has).
+    /// </summary>
+    protected void StartServer(Action<JObject> edit = null)
+    {
+        JObject player = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "player.json")));
+        if (edit != null) edit(player);
+        string file = Path.Combine(m_Device, "player.json");
+        File.WriteAllText(file, player.ToString());
+        Logger.Instance.Initialize(new NetworkTests.ListTarget());
+        m_Server = GameServer.StartFromConnection(Path.Combine(m_Device, "002_TELRELIN", "Resources", "connection", "connection.xml"), file);
+        m_ServerThread = new Thread(() => { while (!m_Stop) { m_Server.Think(); Thread.Sleep(5); } });
+        m_ServerThread.Start();
+    }
+
+    /// <summary>
+    /// The stand-in with a player that already has a character, and the client logged in to the main screen.
+    /// </summary>
+    protected string[] LoggedIn(Action<JObject> edit = null)
+    {
+        StartServer(p => { p["Account"] = "acc1"; p["SelfData"]["pName"] = "Ash"; if (edit != null) edit(p); });
+        return new[] { "wait 10", "click " + Login + "/m_StartBtn", "wait 90" };
+    }
+
+    public void Dispose()
+    {
+        m_Stop = true;
+        if (m_ServerThread != null) m_ServerThread.Join();
+        if (m_Server != null) m_Server.Stop();
+    }
+
+    protected string Run(string[] before, params string[] lines)
+    {
+        return Run(before.Concat(lines).ToArray());
+    }
+
+    /// <summary>
+    /// Runs the start example with these lines typed in.
+    /// </summary>
+    protected string Run(params string[] lines)
+    {
+        ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "start.dll") + "\"");
+        info.WorkingDirectory = m_Device;
+        info.RedirectStandardInput = true;
+        info.RedirectStandardOutput = true;
+        info.Environment["TMPDIR"] = m_Device;
+        using (Process start = Process.Start(info))
+        {
+            foreach (string line in lines) start.StandardInput.WriteLine(line);
+            start.StandardInput.Close();
+            string output = start.StandardOutput.ReadToEnd();
+            Assert.True(start.WaitForExit(60000));
+            return output;
+        }
+    }
+}
