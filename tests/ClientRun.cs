@@ -22,15 +22,20 @@ public abstract class ClientRun : IDisposable
     protected const string Login = "GUICamera/Panel/MainScreenEx(Clone)/LoginWnd(Clone)";
     protected const string Main = "GUICamera/Panel/MainScreenEx(Clone)/MainScreen(Clone)";
 
-    static readonly string s_Root = FindRoot(AppContext.BaseDirectory);
+    internal static readonly string Root = FindRoot(AppContext.BaseDirectory) ?? FindRoot(SourceFile());
     protected readonly string m_Device = Directory.CreateTempSubdirectory("device").FullName;
     GameServer m_Server;
     Thread m_ServerThread;
     volatile bool m_Stop;
 
+    static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string p = "") { return p; }
+
+    /// <summary>
+    /// The checkout: above the test's output folder, or, built elsewhere (--artifacts-path), above this source file.
+    /// </summary>
     static string FindRoot(string dir)
     {
-        while (!Directory.Exists(Path.Combine(dir, "002_TELRELIN", "Resources"))) dir = Path.GetDirectoryName(dir);
+        while (dir != null && !Directory.Exists(Path.Combine(dir, "002_TELRELIN", "Resources"))) dir = Path.GetDirectoryName(dir);
         return dir;
     }
 
@@ -45,7 +50,7 @@ public abstract class ClientRun : IDisposable
 
     protected ClientRun()
     {
-        string from = Path.Combine(s_Root, "002_TELRELIN", "Resources");
+        string from = Path.Combine(Root, "002_TELRELIN", "Resources");
         foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
         {
             string to = Path.Combine(m_Device, "002_TELRELIN", "Resources", Path.GetRelativePath(from, file));

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Xml;
 using TELRELIN.GameData;
 using Xunit;
@@ -10,8 +9,7 @@ public class GameDataTests
     // The tables are static and a second load throws, so every test shares this one load.
     static readonly Lazy<bool> s_Loaded = new Lazy<bool>(() =>
     {
-        // Walks up from the output folder; with an outside --artifacts-path, from this source file.
-        string res = FindResources(AppContext.BaseDirectory) ?? FindResources(SourceFile());
+        string res = Path.Combine(ClientRun.Root, "002_TELRELIN", "Resources");
         // As GameMainObject.FirstSetup: (folder, table name) -> reader over <folder>/<name>.xml.
         _GAMEDATA_.LoadDataFromXmlUnity((path, name) =>
         {
@@ -21,16 +19,6 @@ public class GameDataTests
         }, "setting", "connection");
         return _GAMEDATA_.m_bLoadXmlEnd;
     });
-
-    static string SourceFile([CallerFilePath] string p = "") { return p; }
-
-    static string FindResources(string dir)
-    {
-        for (; dir != null; dir = Path.GetDirectoryName(dir))
-            if (Directory.Exists(Path.Combine(dir, "002_TELRELIN", "Resources")))
-                return Path.Combine(dir, "002_TELRELIN", "Resources");
-        return null;
-    }
 
     [Fact]
     public void ShippedTablesLoadAndLookUp()

@@ -36,6 +36,8 @@ public class MainScreen : MonoBehaviour
     public GameObject m_FriendBtn;
     public GameObject m_QuestBtn;
     public GameObject m_AddStarBtn;
+    public GameObject m_TalkBtn;
+    public GameObject m_SystemSetBtn;
     public TipObj m_FriendTip;
     public TipObj m_GodDoorTip;
 
@@ -88,6 +90,8 @@ public class MainScreen : MonoBehaviour
         UIEventListener.Get(m_FriendBtn).onClick = OnClickFriendBtn;
         UIEventListener.Get(m_QuestBtn).onClick = OnClickQuestBtn;
         UIEventListener.Get(m_AddStarBtn).onClick = OnClickAddStarBtn;
+        UIEventListener.Get(m_TalkBtn).onClick = OnClickTalkBtn;
+        UIEventListener.Get(m_SystemSetBtn).onClick = OnClickSystemSetBtn;
         UIEventListener.Get(m_Team.m_DecideBtn).onClick = CloseTeamEdit;
         UIEventListener.Get(m_Team.m_ReturnBtn).onClick = CloseTeamEdit;
         UIEventListener.Get(m_Team.m_PatrolTab).onClick = ChangeTeamTab;
@@ -428,6 +432,16 @@ public class MainScreen : MonoBehaviour
     void OnClickAddStarBtn(GameObject obj)
     {
         MainScreenExDORVOVEX.m_MainScreenEx.OpenAddStarWnd();
+    }
+
+    void OnClickTalkBtn(GameObject obj)
+    {
+        MainScreenExDORVOVEX.m_MainScreenEx.OpenTalkWnd();
+    }
+
+    void OnClickSystemSetBtn(GameObject obj)
+    {
+        new SystemSet(gameObject);
     }
     #endregion
 }

@@ -402,6 +402,12 @@ public class MainScreenExDORVOVEX : MonoBehaviour
         m_QuestWnd = OpenWnd<QuestWnd>("QuestWnd", "OOMGUI/QuestWnd/");
     }
 
+    public void OpenTalkWnd()
+    {
+        m_TalkWnd = OpenWnd<TalkWndDORVOVEX>("TalkWnd", "OOMGUI/TalkWnd/");
+        m_TalkWnd.ObjShow(true);
+    }
+
     public void OpenAddStarWnd()
     {
         m_AddStarWnd = OpenWnd<AddStarWnd>("AddStarWnd", "OOMGUI/AddStarWnd/");

@@ -591,6 +591,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         Word.SetData("+"+m_nAddNum + " LV", Color.white, 1.0f);
         NGUITools.SetActive(Word.gameObject, true);
         m_Lv.text = "Lv." + m_TargetHeroDBData.uLv;
+        m_HeroLv.text = "LV." + m_TargetHeroDBData.uLv;
         m_nAddNum = 0;
     }
 

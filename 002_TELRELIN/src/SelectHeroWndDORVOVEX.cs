@@ -952,7 +952,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 	/// </summary>
 	public virtual void BreakHeroByGold(GameObject obj)
 	{	
-		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.RANK_SILVER);
+		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.RANK_GOLD);
 		if(nNum != 0)
 		{
 			new Tip(TipWnd.TipType.CHOOSE, string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(202u).pString, nNum), DoBreakHero, null, string.Empty, string.Empty);
@@ -969,7 +969,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 	/// </summary>
 	public virtual void BreakHeroByLegend(GameObject obj)
 	{		
-		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.RANK_GOLD);
+		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.RANK_LEGEND);
 		if(nNum != 0)
 		{
 			new Tip(TipWnd.TipType.CHOOSE, string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(202u).pString, nNum), DoBreakHero, null, string.Empty, string.Empty);

@@ -279,9 +279,6 @@ public class SelectItemWnd : MonoBehaviour
                 NewData.m_Empty.SetActive(false);
                 NewData.SetData(false, false);
                 NewData.m_SelectItem = m_SelectItem;
-                // New entries start hidden and are not counted as active when the page total is
-                // worked out.
-                NewData.gameObject.SetActive(false);
                 if (_data.lWhoEquipUniqID != 0)
                     NewData.m_SelectBtnName.text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(152).pString;
                 else
@@ -308,6 +305,8 @@ public class SelectItemWnd : MonoBehaviour
             NewObj.m_Icon.SetIconEx(ItemData.pIconID, "itemicon", "OOMDATA/ICON/");
             NewObj.m_ItemBorder.SetIcon("éĶ?į°ĨįąģåŪž-čŠäđē? ");
             NewObj.SetData(ItemData);
+            NewObj.m_ComposeItemData = tmp;
+            NewObj.m_SelectItem = m_SelectItem;
             // Compose entries always use 10 - 1, which gives a suffix of "-9".
             NewObj.name = (UIGridSp.GetSortNum((int)tmp.pBase[0]) + "-" + (10 - 1)).ToString();
             NewObj.m_SelectBtn.SetActive(false);
@@ -326,7 +325,8 @@ public class SelectItemWnd : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
 
-        yield break;
+        bFirstIni = false;
+        SetComposeData();
     }
 
     public void SetComposeData()

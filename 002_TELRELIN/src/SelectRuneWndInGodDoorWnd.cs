@@ -322,7 +322,6 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
 
     void EndUnLoadRuneBySell()
     {
-        //长期bug，m_UnLoadRuneUse出现null的情况   若为0  游戏会错误 故此处添加保护
         if(m_UnLoadRuneUse != null)
         {
             m_UnLoadRuneUse.SetData(true);
@@ -333,7 +332,6 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
     }
     void EndUnLoadRuneByLvUp()
     {
-        //长期bug，m_UnLoadRuneUse出现null的情况   若为0  游戏会错误 故此处添加保护
         if(m_UnLoadRuneUse != null)
         {
             m_UnLoadRuneUse.SetData(false);

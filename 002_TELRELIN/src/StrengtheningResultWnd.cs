@@ -95,9 +95,9 @@ public class StrengtheningResultWnd : MonoBehaviour
             new global::Tip(TipWnd.TipType.TIP, _STRINGDATA_.GetString(3535u), null, null, string.Empty, string.Empty);
             return;
         }
-        // Gold check uses lv*10*(lv*1.25)*rank. For example, lv 4 at rank 3 gives 4*10*5*3 = 600.
-        // The server packet is sent only when the player holds at least this much gold.
-        int num = (int)Math.Round((double)(((float)((ulong)this.m_EquipData.uLv) * 10f * ((float)((ulong)this.m_EquipData.uLv) * 1.25f) * _GAMEDATA_<uint, _ITEMOOM_>.GetData(this.m_EquipData.uItemID).cRank)));
+        // Gold check uses the cost shown in m_Need. The server packet is sent only when the player
+        // holds at least this much gold.
+        int num = (int)Math.Round((float)((ulong)this.m_EquipData.uLv) * 10f * Math.Pow((double)((float)((ulong)this.m_EquipData.uLv)), 1.25) * (_GAMEDATA_<uint, _ITEMOOM_>.GetData(this.m_EquipData.uItemID).cRank * 10f));
         if (num > GData.PlayerParams.m_SelfData.nGold)
         {
             new global::Tip(TipWnd.TipType.TIP, _STRINGDATA_.GetString(130u), null, null, string.Empty, string.Empty);

@@ -138,9 +138,8 @@ namespace GameServerStandIn
         /// </summary>
         void MapLogin(TcpEndPoint from, C2M_MapLogin request)
         {
-            M2C_SelfData self = (M2C_SelfData)Build("M2C_SelfData", null, m_Player["SelfData"]);
+            M2C_SelfData self = (M2C_SelfData)Build("M2C_SelfData", m_Player["SelfData"], null, null);
             self.login_id = (long)m_Player["LoginID"];
-            self.lServerTime = DateTime.Now.Ticks;
             if (self.pName == string.Empty)
             {
                 self.pName = Utility.GetMD5Hash(self.login_id.ToString());
@@ -156,21 +155,24 @@ namespace GameServerStandIn
             {
                 foreach (JProperty reply in replies.Properties())
                 {
-                    // The player's own values (name, gold, ...) go into every field of the same name.
-                    JObject fields = (JObject)m_Player["SelfData"].DeepClone();
-                    fields.Merge(reply.Value);
-                    Send(from, Build(reply.Name, request, fields));
+                    // The player's own values (name, gold, ...) go into every field of the same name,
+                    // then what the request carries, then the reply's own fields.
+                    Send(from, Build(reply.Name, m_Player["SelfData"], request, reply.Value));
                 }
             }
             else if (name.StartsWith("C2M_") && s_Types.ContainsKey("M2C_" + name.Substring(4)))
             {
-                Send(from, Build("M2C_" + name.Substring(4), request, null));
+                Send(from, Build("M2C_" + name.Substring(4), null, request, null));
             }
         }
 
-        static ProtocolBase Build(string name, ProtocolBase request, JToken fields)
+        static ProtocolBase Build(string name, JToken self, ProtocolBase request, JToken fields)
         {
             ProtocolBase reply = (ProtocolBase)Activator.CreateInstance(s_Types[name]);
+            if (self != null)
+            {
+                JsonConvert.PopulateObject(self.ToString(), reply);
+            }
             if (request != null)
             {
                 foreach (FieldInfo to in Fields(reply.GetType()))

@@ -45,7 +45,16 @@ public class UISprite : UIWidget
 
     // The maker's additions: the icon's atlas (by name) and sprite (always found here); the sprite's size (its scale, as in NGUI 2).
     public string iconAtlas { get { return mIconAtlas; } }
-    public bool SetIconEx(string sprite, string atlas, string path) { mIconAtlas = atlas; spriteName = sprite; return true; }
+    public bool SetIconEx(string sprite, string atlas, string path)
+    {
+        mIconAtlas = atlas;
+        spriteName = sprite;
+        // The atlas placeholder <path>/<atlas>/<atlas>, when there is one, gives the art's size: NGUI 2's MakePixelPerfect scale.
+        GameObject a = Resources.Load(path.TrimEnd('/') + "/" + atlas + "/" + atlas, typeof(GameObject)) as GameObject;
+        UIAtlas ua = a == null ? null : a.GetComponent<UIAtlas>();
+        if (ua != null && ua.width > 0) transform.localScale = new Vector3(ua.width, ua.height, 1);
+        return true;
+    }
     public bool SetIconEx(string sprite, string atlas, Enum type, string path) { return SetIconEx(sprite, atlas, path); }
     public void SetIcon(string sprite) { spriteName = sprite; }
     public Rect GetSpriteScale { get { Vector3 s = transform.localScale; return new Rect(0, 0, s.x, s.y); } }
@@ -66,6 +75,7 @@ public class UIFilledSprite : UISprite { }
 public class UIAtlas : MonoBehaviour
 {
     public Material spriteMaterial;
+    public float width, height;     // the art's pixel size (see UISprite.SetIconEx); 0: none
 }
 
 public class UIInput : MonoBehaviour

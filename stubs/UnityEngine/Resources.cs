@@ -5,6 +5,7 @@
 //                      field gets N entries; 'prefab': that object is a prefab of its own (for cloning), not a child;
 //                      'none': the field stays null (the code sets it at run time)
 //   FIELD.member = v   sets member on a component of that object ('@' = the root, '@FIELD' = the object FIELD holds)
+//   FIELD.Type:member = v  the same on the component of type Type
 // FIELD is a field name or a path a.b (list entries share the list's path; in setters a number picks an entry).
 // Every other null public GameObject/Component field of a project component gets a blank child named after it.
 using System;
@@ -201,11 +202,14 @@ namespace UnityEngine
             int eq = line.IndexOf('=');
             string lhs = line.Substring(0, eq).Trim(), val = line.Substring(eq + 1).Trim();
             int dot = lhs.LastIndexOf('.');
-            string member = lhs.Substring(dot + 1);
+            string member = lhs.Substring(dot + 1), only = null;
+            int colon = member.IndexOf(':');
+            if (colon >= 0) { only = member.Substring(0, colon); member = member.Substring(colon + 1); }
             GameObject go = Resolve(root, dot < 0 ? "" : lhs.Substring(0, dot));
             if (go == null) { Debug.LogError("Placeholder " + root.name + ": no object for '" + line + "'"); return; }
             foreach (Component c in go.m_Components)
             {
+                if (only != null && c.GetType().Name != only) continue;
                 const BindingFlags bf = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
                 FieldInfo f = c.GetType().GetField(member, bf);
                 PropertyInfo p = f == null ? c.GetType().GetProperty(member, bf) : null;

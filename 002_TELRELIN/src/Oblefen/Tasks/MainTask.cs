@@ -1510,8 +1510,8 @@ namespace Oblefen.Tasks
             if (m_MainScreenExDORVOVEX.m_MoldWnd != null && m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd != null && m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd != null && m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse != null && m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse.m_DBRuneData != null)
             {
                 m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse.m_DBRuneData = tempM2C_UnloadRune.RuneData;
-                m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse = null;
                 MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse = null;
             }
         }
 

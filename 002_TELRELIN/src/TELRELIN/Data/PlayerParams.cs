@@ -104,11 +104,7 @@ namespace TELRELIN.Data
             {
                 return;
             }
-            // 服务器发来的是服务器时间，保存为与本地时钟的差值(调用处用 Now.Ticks + lServerTime)
-            if (data.lServerTime != 0)
-            {
-                data.lServerTime -= DateTime.Now.Ticks;
-            }
+            // lServerTime 是服务器时钟与本地时钟的差值(调用处用 Now.Ticks + lServerTime)
             m_SelfData = data;
         }
 

@@ -1,0 +1,104 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+public class BattleTests : ClientRun
+{
+    const string Ex = "GUICamera/Panel/MainScreenEx(Clone)";
+    const string Stage = Ex + "/StageWnd(Clone)";
+    const string Battle = Ex + "/BattleWnd(Clone)";
+    const string Pvp = Ex + "/PvpBattleWnd(Clone)";
+    static readonly string[] OpenStage = { "click " + Main + "/m_StageBtn", "wait 30" };
+    static readonly string[] GoBattle = { "click " + Stage + "/m_StageArea/StageObj(Clone)", "wait 20", "click " + Stage + "/m_SelectFriendWnd/m_GoBattleBtn" };
+    static readonly string[] OpenPvp = { "click " + Main + "/m_GodDoorBtn", "wait 20", "click " + Ex + "/GodDoorWnd(Clone)/m_PvpBtn", "wait 20",
+        "click " + Ex + "/GodDoorWnd(Clone)/PvpWnd(Clone)/m_PvpBtn", "wait 30" };
+
+    static string[] Then(params string[][] parts) { return parts.SelectMany(p => p).ToArray(); }
+
+    // The battle tutorials (flags 64, 256, 512) are done.
+    static void TutorialsDone(JObject p) { p["SelfData"]["uFlag"] = 832; }
+
+    [Fact]
+    public void TheStageButtonOpensTheStagesWithTheFirstSelected()
+    {
+        string screen = Run(LoggedIn(), Then(OpenStage, new[] { "show" }));
+        Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)/m_StageName label=\"Stage 1-1\"", screen);
+        Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)/m_SelectShow", screen);
+        Assert.Contains(Stage + "/m_RewardGold label=\"510\"", screen);
+    }
+
+    [Fact]
+    public void APickedHelperJoinsTheBattle()
+    {
+        string screen = Run(LoggedIn(p =>
+        {
+            TutorialsDone(p);
+            p["Replies"]["C2M_RequestFriendData"]["M2C_LoadFriendHeroData"]["FriendHeroDatas"] = JArray.Parse(
+                "[{ \"pInviteID\": \"20002\", \"pFriendName\": \"Bea\", \"cFriendType\": 0, \"HeroData\": { \"uID\": 11008, \"uLv\": 3, \"uNum\": 2, " +
+                "\"pEquips\": \"0-0-0\", \"pRunes\": \"0-0-0\", \"pFruit\": \"0-0-0\" } }]");
+        }), Then(OpenStage, new[] { "click " + Stage + "/m_StageArea/StageObj(Clone)", "wait 20",
+            "click " + Stage + "/m_SelectFriendWnd/m_ObjList/0-Friend", "wait 5", "click " + Stage + "/m_SelectFriendWnd/m_GoBattleBtn", "wait 30", "show" }));
+        Assert.Contains(Battle + "/m_HeroObjBar/m_heroObjList8/m_Head sprite=\"h11008s\"", screen);
+        Assert.Contains(Battle + "/m_HeroObjBar/m_heroObjList0/m_Head sprite=\"h11001s\"", screen);
+    }
+
+    [Fact]
+    public void SendingBothHeroesWinsTheFirstStage()
+    {
+        string[] send = { "click " + Battle + "/m_HeroObjBar/m_heroObjList0", "click " + Battle + "/m_HeroObjBar/m_heroObjList1", "wait 20" };
+        string screen = Run(LoggedIn(TutorialsDone), Then(OpenStage, GoBattle, new[] { "wait 150" }, send, send, send, send, new[] { "wait 330", "show" }));
+        Assert.Contains(Battle + "/m_EndPic sprite=\"EndBattle-Perfect\"", screen);
+        Assert.Contains(Ex + "/BattleResultWnd(Clone)/m_Title sprite=\"Result-WinTitle\"", screen);
+        Assert.Contains(Ex + "/BattleResultWnd(Clone)/m_Star2", screen);
+    }
+
+    [Fact]
+    public void TheActivityWindowShowsTheOpenEvent()
+    {
+        string screen = Run(LoggedIn(), "click " + Main + "/m_ActivityStageBtn", "wait 30", "show");
+        Assert.Contains(Ex + "/ActivityStageWnd(Clone)/m_BtnArea/BtnObj(Clone)/m_BtnName label=\"Event 1\"", screen);
+        Assert.Contains(Ex + "/ActivityStageWnd(Clone)/m_StageName label=\"Event 1\"", screen);
+        Assert.Contains(Ex + "/ActivityStageWnd(Clone)/m_BattleTimes label=\"0/3\"", screen);
+    }
+
+    [Fact]
+    public void BuyingBattlesAtTheDailyLimitOfAStoryStage()
+    {
+        const string Story = Ex + "/HeroStoryStageWnd(Clone)";
+        string screen = Run(LoggedIn(p => p["Replies"]["C2M_RequestStageData"]["M2C_StageData"]["StageData"] = JArray.Parse(
+                "[{ \"uStageID\": 3101, \"cRate\": 1, \"cBattleNum\": 2 }]")),
+            "click " + Main + "/m_HeroBtn", "wait 20", "click " + Ex + "/SelectHeroWnd(Clone)/m_ObjList/000000001-1", "wait 20",
+            "click " + Ex + "/CharacterWnd(Clone)/m_HeroStoryWnd/m_DoorObj", "wait 100",
+            "click " + Story + "/m_StageArea/StageObj(Clone)", "wait 5", "click " + Ex + "/TipWnd(Clone)/m_YesBtn", "wait 20", "show");
+        Assert.Contains(Story + "/m_BattleTimes label=\"0/2\"", screen);
+        Assert.DoesNotContain(Story + "/m_SelectFriendWnd", screen);
+    }
+
+    [Fact]
+    public void ChallengingTheCentreOpponentAndLeavingReturnsToThePvpWindow()
+    {
+        string screen = Run(LoggedIn(TutorialsDone), Then(OpenPvp, new[] { "click " + Pvp + "/m_HeroObjList2", "wait 30", "show",
+            "click " + Battle + "/m_LeaveBattleBtn", "wait 30", "show" }));
+        Assert.Contains(Battle + "/m_LeaveBattleBtn", screen);
+        string after = screen.Substring(screen.LastIndexOf(Battle));
+        Assert.Contains(Pvp + "/m_PvpOppName label=\"Dorn\"", after);
+        Assert.Contains(Pvp + "/m_HeroObjList2/m_GodPic", after);
+    }
+
+    [Fact]
+    public void BuyingFromThePvpShopShowsTheItemAndSpendsPoints()
+    {
+        string screen = Run(LoggedIn(), Then(OpenPvp, new[] { "click " + Pvp + "/m_PvpShopBtn", "wait 30",
+            "click " + Pvp + "/PvpShopWnd(Clone)/m_ItemList/PvpShopObj(Clone)/m_SelectBtn", "wait 20", "show" }));
+        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_ResultWnd/m_ItemList/ItemObjInUseItemResultWnd(Clone)/m_ResultName label=\"Gold Bag\"", screen);
+        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_PvpPoint label=\"200\"", screen);
+    }
+
+    [Fact]
+    public void TheRankButtonListsPlayersByRank()
+    {
+        string screen = Run(LoggedIn(), Then(OpenPvp, new[] { "click " + Pvp + "/m_RankBtn", "wait 30", "show" }));
+        Assert.Contains(Pvp + "/RankWnd(Clone)/m_List/000000001/m_PlayerName label=\"Finn\"", screen);
+        Assert.Contains(Pvp + "/RankWnd(Clone)/m_List/000000003/m_PvpPoint label=\"120\"", screen);
+    }
+}
