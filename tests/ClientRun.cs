@@ -24,6 +24,10 @@ public abstract class ClientRun : IDisposable
 
     internal static readonly string Root = FindRoot(AppContext.BaseDirectory) ?? FindRoot(SourceFile());
     protected readonly string m_Device = Directory.CreateTempSubdirectory("device").FullName;
+    /// <summary>
+    /// What the client wrote to standard error: the engine's warnings and errors, exceptions included.
+    /// </summary>
+    protected readonly System.Text.StringBuilder m_Errors = new System.Text.StringBuilder();
     GameServer m_Server;
     Thread m_ServerThread;
     volatile bool m_Stop;
@@ -72,7 +76,16 @@ public abstract class ClientRun : IDisposable
         File.WriteAllText(file, player.ToString());
         Logger.Instance.Initialize(new NetworkTests.ListTarget());
         m_Server = GameServer.StartFromConnection(Path.Combine(m_Device, "002_TELRELIN", "Resources", "connection", "connection.xml"), file);
-        m_ServerThread = new Thread(() => { while (!m_Stop) { m_Server.Think(); Thread.Sleep(5); } });
+        m_ServerThread = new Thread(() =>
+        {
+            while (!m_Stop)
+            {
+                // A fault in the stand-in goes to m_Errors and fails the test, not the whole run.
+                try { m_Server.Think(); }
+                catch (Exception e) { lock (m_Errors) m_Errors.AppendLine("Server: " + e); }
+                Thread.Sleep(5);
+            }
+        });
         m_ServerThread.Start();
     }
 
@@ -106,13 +119,17 @@ public abstract class ClientRun : IDisposable
         info.WorkingDirectory = m_Device;
         info.RedirectStandardInput = true;
         info.RedirectStandardOutput = true;
+        info.RedirectStandardError = true;
         info.Environment["TMPDIR"] = m_Device;
         using (Process start = Process.Start(info))
         {
+            start.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (m_Errors) m_Errors.AppendLine(e.Data); };
+            start.BeginErrorReadLine();
             foreach (string line in lines) start.StandardInput.WriteLine(line);
             start.StandardInput.Close();
             string output = start.StandardOutput.ReadToEnd();
             Assert.True(start.WaitForExit(60000));
+            start.WaitForExit();
             return output;
         }
     }

@@ -35,6 +35,8 @@ namespace TELRELIN.Network
         /// Static, so one lock guards the lists of every Listener instance.
         /// </summary>
         private static readonly object syncClients = new object();
+
+        private bool m_bClosed;
         
         private TcpListener tcpListener;
         
@@ -105,13 +107,13 @@ namespace TELRELIN.Network
                 {
                     tcpClient = listener.tcpListener.EndAcceptTcpClient(result);
                 }
-                catch (ObjectDisposedException)
-                {
-                    // Close() stopped the listener: there is nothing left to accept on.
-                    return;
-                }
                 catch (Exception e)
                 {
+                    // Close() stopped the listener: there is nothing left to accept on.
+                    if (m_bClosed)
+                    {
+                        return;
+                    }
                     Logger.Instance.Error(e.ToString());
                     // The accept is re-armed even after a failed EndAccept. Without it, the
                     // listener would stop taking connections.
@@ -121,7 +123,10 @@ namespace TELRELIN.Network
                 
                 // The next accept is re-armed before this connection is handled. That callback
                 // still waits on syncClients before touching the lists.
-                tcpListener.BeginAcceptTcpClient(DoAcceptTcpClientCallback, this);
+                if (!m_bClosed)
+                {
+                    tcpListener.BeginAcceptTcpClient(DoAcceptTcpClientCallback, this);
+                }
                 
                 byte[] buffer = (((IPEndPoint)(tcpClient.Client.RemoteEndPoint))).Address.GetAddressBytes();
                 ulong lIP = (ulong)(buffer[3] * 256 * 256 * 256 + buffer[2] * 256 * 256 + buffer[1] * 256 + buffer[0]);
@@ -328,7 +333,12 @@ namespace TELRELIN.Network
         /// </summary>
         public void Close()
         {
-            tcpListener.Stop();
+            // Under the accept callback's lock, so that no accept is re-armed on the stopped listener.
+            lock (syncClients)
+            {
+                m_bClosed = true;
+                tcpListener.Stop();
+            }
         }
 
         /// <summary>
