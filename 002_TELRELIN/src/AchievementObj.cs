@@ -30,7 +30,7 @@ public class AchievementObj : QuestObj
 	/// <summary>
 	/// Same states and name prefixes as QuestObj.Check, kept in the achievement lists.
 	/// </summary>
-	public new void Check()
+	public override void Check()
 	{
 		if (GData.PlayerParams.m_Achievement.ContainsKey(m_Achievement.id))
 		{
@@ -59,35 +59,5 @@ public class AchievementObj : QuestObj
 			m_Data.m_GoBtn.SetActive(true);
 			m_Data.name = "1-CanNotGet-" + m_Achievement.id;
 		}
-	}
-
-	/// <summary>
-	/// Same reward text and icon as QuestObj.SetData, then the achievement status.
-	/// </summary>
-	public new void SetData()
-	{
-		SetRewardComment();
-
-		m_Data.m_AccomplishComment.text = m_Achievement.pName;
-		m_Data.m_MainIcon.SetIconEx(m_Achievement.uPicID + "", "quest", "OOMDATA/ICON/");
-
-		if (m_Achievement.RewardGold != 0)
-		{
-			m_Data.m_RewardIcon.SetIconEx("Gold", "atlas9_ui", "OOMDATA/ALLINONE/");
-		}
-		if (m_Achievement.RewardFriend != 0)
-		{
-			m_Data.m_RewardIcon.SetIconEx("FRIEND", "atlas9_ui", "OOMDATA/ALLINONE/");
-		}
-		if (m_Achievement.RewardStar != 0)
-		{
-			m_Data.m_RewardIcon.SetIconEx("StarPoint", "atlas1_ui", "OOMDATA/ALLINONE/");
-		}
-		if (m_Achievement.RewardItem1 != 0)
-		{
-			m_Data.m_RewardIcon.SetIconEx(_GAMEDATA_<uint, _ITEMOOM_>.GetData(m_Achievement.RewardItem1).pIconID, "itemicon", "OOMDATA/ICON/");
-		}
-
-		Check();
 	}
 }

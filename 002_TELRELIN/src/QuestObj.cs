@@ -131,7 +131,7 @@ public class QuestObj : MonoBehaviour
 	/// Sets the row state. The name prefix 0/1/2 (can claim, not done, claimed) is kept as the
 	/// row's name, which the grid's Reposition may use for ordering.
 	/// </summary>
-	public void Check()
+	public virtual void Check()
 	{
 		if (GData.PlayerParams.m_Quest.ContainsKey(m_Quest.id))
 		{
