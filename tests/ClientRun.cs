@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -31,6 +32,14 @@ public abstract class ClientRun : IDisposable
     GameServer m_Server;
     Thread m_ServerThread;
     volatile bool m_Stop;
+
+    /// <summary>
+    /// The stand-ins of the tests that run side by side share the process-wide logger: it is set once.
+    /// </summary>
+    static ClientRun()
+    {
+        Logger.Instance.Initialize(new NetworkTests.ListTarget());
+    }
 
     static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string p = "") { return p; }
 
@@ -74,7 +83,6 @@ public abstract class ClientRun : IDisposable
         if (edit != null) edit(player);
         string file = Path.Combine(m_Device, "player.json");
         File.WriteAllText(file, player.ToString());
-        Logger.Instance.Initialize(new NetworkTests.ListTarget());
         m_Server = GameServer.StartFromConnection(Path.Combine(m_Device, "002_TELRELIN", "Resources", "connection", "connection.xml"), file);
         m_ServerThread = new Thread(() =>
         {
@@ -95,7 +103,7 @@ public abstract class ClientRun : IDisposable
     protected string[] LoggedIn(Action<JObject> edit = null)
     {
         StartServer(p => { p["Account"] = "acc1"; p["SelfData"]["pName"] = "Ash"; if (edit != null) edit(p); });
-        return new[] { "wait 10", "click " + Login + "/m_StartBtn", "wait 90" };
+        return new[] { "wait 5", "click " + Login + "/m_StartBtn", Until(Main + "/m_Name label=\"Ash\""), "wait 5" };
     }
 
     public void Dispose()
@@ -111,7 +119,23 @@ public abstract class ClientRun : IDisposable
     }
 
     /// <summary>
-    /// Runs the start example with these lines typed in.
+    /// A line of the tests' own, not the device's: frames run until a "show" prints this text, for at most
+    /// 20 seconds. What those shows print is left out of the run's output.
+    /// </summary>
+    protected static string Until(string text)
+    {
+        return UntilLine + text;
+    }
+
+    const string UntilLine = "until ";
+
+    // Where the output of the lines typed so far ends: the device's answer to a click on no object.
+    const string Fence = "click #fence";
+    const string FenceAnswer = "no active object at #fence";
+
+    /// <summary>
+    /// Runs the start example with these lines typed in. The run fails its test when the client or the
+    /// stand-in wrote an error or an exception, or when the client hasn't ended within a minute.
     /// </summary>
     protected string Run(params string[] lines)
     {
@@ -122,15 +146,58 @@ public abstract class ClientRun : IDisposable
         info.RedirectStandardError = true;
         info.Environment["TMPDIR"] = m_Device;
         using (Process start = Process.Start(info))
+        using (BlockingCollection<string> printed = new BlockingCollection<string>())
         {
+            System.Text.StringBuilder output = new System.Text.StringBuilder();
             start.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (m_Errors) m_Errors.AppendLine(e.Data); };
+            start.OutputDataReceived += (s, e) => { if (e.Data != null) printed.Add(e.Data); else printed.CompleteAdding(); };
             start.BeginErrorReadLine();
-            foreach (string line in lines) start.StandardInput.WriteLine(line);
+            start.BeginOutputReadLine();
+            foreach (string line in lines)
+            {
+                if (!line.StartsWith(UntilLine))
+                {
+                    start.StandardInput.WriteLine(line);
+                    continue;
+                }
+                ReadToFence(start, printed, output);
+                Stopwatch watch = Stopwatch.StartNew();
+                while (!ReadToFence(start, printed, new System.Text.StringBuilder(), "wait 3", "show").Contains(line.Substring(UntilLine.Length)))
+                {
+                    Assert.True(watch.ElapsedMilliseconds < 20000, "no show printed " + line.Substring(UntilLine.Length));
+                }
+            }
             start.StandardInput.Close();
-            string output = start.StandardOutput.ReadToEnd();
-            Assert.True(start.WaitForExit(60000));
+            if (!start.WaitForExit(60000))
+            {
+                start.Kill(true);
+                Assert.Fail("the client hasn't ended within a minute");
+            }
             start.WaitForExit();
-            return output;
+            foreach (string line in printed.GetConsumingEnumerable())
+            {
+                output.AppendLine(line);
+            }
+            lock (m_Errors) Assert.DoesNotMatch("(?m)^(Error|Server)|Exception", m_Errors.ToString());
+            return output.ToString();
         }
+    }
+
+    /// <summary>
+    /// Types these lines, then adds what the client prints up to the fence to output.
+    /// </summary>
+    static string ReadToFence(Process start, BlockingCollection<string> printed, System.Text.StringBuilder output, params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            start.StandardInput.WriteLine(line);
+        }
+        start.StandardInput.WriteLine(Fence);
+        string next;
+        while (printed.TryTake(out next, 60000) && next != FenceAnswer)
+        {
+            output.AppendLine(next);
+        }
+        return output.ToString();
     }
 }

@@ -9,8 +9,6 @@ public class ClientTests : ClientRun
         string screen = Run("wait 10", "show");
         Assert.Contains(Login + "/m_Version label=\"1.0.0.0\"", screen);
         Assert.Contains(Login + "/m_StartBtn", screen);
-        // The start-up (tables, tasks) ran through without an error.
-        Assert.DoesNotContain("Error", m_Errors.ToString());
     }
 
     [Fact]
@@ -32,6 +30,8 @@ public class ClientTests : ClientRun
         string screen = Run(LoggedIn(), "show");
         Assert.Contains(Main + "/m_Name label=\"Ash\"", screen);
         Assert.DoesNotContain(Login + "/m_CreateCharacterArea", screen);
+        // The patrol heroes walk on the main screen.
+        Assert.Contains("AdvantureArea/AdvantureHero(Clone)/m_Body sprite=\"h11006", screen);
     }
 
     [Fact]

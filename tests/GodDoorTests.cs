@@ -39,7 +39,7 @@ public class GodDoorTests : ClientRun
         string screen = Run(LoggedIn().Concat(Open).ToArray(), "click " + Door + "/m_TradeBtn", "wait 5",
             "click " + Market + "/m_MercenaryHeroBtn", "wait 5", "click " + Market + "/m_HeroListParent/SellHeroObj(Clone)/m_SellBtn", "wait 5",
             Yes, "wait 30", "show");
-        Assert.Contains(Market + "/m_HeroListParent/SellHeroObj(Clone)/m_HeroName label=\"Hero 6\"", screen);
+        Assert.Contains(Market + "/m_HeroListParent/SellHeroObj(Clone)[1]/m_HeroName label=\"Hero 6\"", screen);
         Assert.DoesNotContain("m_HeroName label=\"Hero 1\"", screen);
         Assert.Contains(Door + "/m_Gold label=\"3000\"", screen);
     }
@@ -61,7 +61,7 @@ public class GodDoorTests : ClientRun
     {
         string screen = Run(LoggedIn().Concat(Open).ToArray(), "click " + Door + "/m_TradeBtn", "wait 5",
             "click " + Market + "/m_MercenaryHeroBtn", "wait 5", "click " + Market + "/m_ResetBtn", "wait 5", Yes, "wait 30", "show");
-        Assert.Contains(Market + "/m_HeroListParent/SellHeroObj(Clone)/m_HeroName label=\"Hero 10\"", screen);
+        Assert.Contains(Market + "/m_HeroListParent/SellHeroObj(Clone)[1]/m_HeroName label=\"Hero 10\"", screen);
         Assert.Contains(Door + "/m_StarPoint label=\"90\"", screen);
     }
 

@@ -202,4 +202,19 @@ public class HeroTests : ClientRun
         Assert.Contains(Coll + "/m_HeroCollInfo/m_SoulNum label=\"0 / 2\"", screen);
         Assert.Contains("TipWnd(Clone)/m_Text label=\"Text 2608\"", screen);
     }
+
+    [Fact]
+    public void EditingTheTeamsShowsTheChangedSlotsOnTheMainScreen()
+    {
+        // Each change reaches the server (C2M_ChangeBattleTeam / C2M_ChangePatrolTeam); its reply redraws the slot.
+        string screen = Run(LoggedIn(), "click " + Main + "/m_TeamEditBtn", "wait 5",
+            "click " + Main + "/m_BattleTeam1", "wait 10", "click " + Main + "/m_SelectHeroWnd/m_ClearBtn", "wait 10",
+            "click " + Main + "/m_BattleTeam2", "wait 10", "click " + Main + "/m_SelectHeroWnd/m_ObjList/000000001-2", "wait 10",
+            "click " + Main + "/m_Team/m_PatrolTab", "wait 3", "click " + Main + "/m_PatrolTeam0", "wait 10",
+            "click " + Main + "/m_SelectHeroWnd/m_ClearBtn", "wait 10", "click " + Main + "/m_Team/m_DecideBtn", "wait 3", "show");
+        Assert.Contains(Main + "/m_BattleTeam1/m_NoHeroShow", screen);
+        Assert.Contains(Main + "/m_BattleTeam2/m_HeroShow sprite=\"h11002", screen);
+        Assert.Contains(Main + "/m_PatrolTeam0/m_NoHeroShow", screen);
+        Assert.DoesNotContain(Main + "/m_Team\n", screen);
+    }
 }

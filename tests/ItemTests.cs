@@ -115,7 +115,7 @@ public class ItemTests : ClientRun
     {
         string screen = Run(LoggedIn(), "click " + Main + "/m_CloseBtn", "wait 20", "show");
         Assert.Contains(Main + "/LoginGiftWnd(Clone)/m_ItemName label=\"Gold Bag\"", screen);
-        Assert.Contains(Main + "/LoginGiftWnd(Clone)/m_Grid/LoginGiftObj(Clone)/m_Comment label=\"Get!\"", screen);
+        Assert.Contains(Main + "/LoginGiftWnd(Clone)/m_Grid/LoginGiftObj(Clone)[1]/m_Comment label=\"Get!\"", screen);
         Assert.DoesNotContain(Main + "/m_BigBoardGameObj", screen);
     }
 }

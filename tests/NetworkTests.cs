@@ -8,14 +8,15 @@ using TELRELIN.Network;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 using Xunit;
 
+[Collection("Process-wide")]
 public class NetworkTests
 {
     public class ListTarget : ILogTarget
     {
         public List<string> Lines = new List<string>();
-        public void Notice(string message) { Lines.Add("N " + message); }
-        public void Warning(string message) { Lines.Add("W " + message); }
-        public void Error(string message) { Lines.Add("E " + message); }
+        public void Notice(string message) { lock (Lines) Lines.Add("N " + message); }
+        public void Warning(string message) { lock (Lines) Lines.Add("W " + message); }
+        public void Error(string message) { lock (Lines) Lines.Add("E " + message); }
     }
 
     static ushort FreePort()

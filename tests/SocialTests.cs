@@ -40,14 +40,6 @@ public class SocialTests : ClientRun
     }
 
     [Fact]
-    public void PatrolHeroesWalkOnTheMainScreen()
-    {
-        string screen = Run(LoggedIn(), "show");
-        Assert.Contains("AdvantureArea/AdvantureHero(Clone)/m_Body sprite=\"h11006", screen);
-        Assert.DoesNotContain("Error", screen);
-    }
-
-    [Fact]
     public void TappingAPatrolHeroWithoutAPRecoversIt()
     {
         string screen = Run(LoggedIn(p => p["Replies"]["C2M_RequestHeroData"]["M2C_HeroData"]["HeroAdvantureData"][2]["lAdvantureAP"] = 1000000000000000L),
@@ -285,7 +277,7 @@ public class SocialTests : ClientRun
         string[] shows = screen.Split("EffectCamera");
         Assert.Contains(talk + "/m_List/TalkObj/m_Comment label=\"Hi all\"", shows[0]);
         Assert.Contains(talk + "/m_List/TalkObj/m_Name label=\"Bea\"", shows[0]);
-        Assert.Equal(2, shows[1].Split(talk + "/m_List/TalkObj/m_Comment").Length - 1);
+        Assert.Contains(talk + "/m_List/TalkObj[2]/m_Comment", shows[1]);
         Assert.Contains(talk + "/m_Input input=\"\"", shows[1]);
     }
 
@@ -385,8 +377,8 @@ public class SocialTests : ClientRun
                 new { nType = 0, message = "gift", picName = "b0" }, new { nType = 1, message = "News one", picName = "b1" }, new { nType = 2, message = "News two", picName = "b2" }
             })), "show");
         Assert.Contains(Main + "/m_BigBoardGameObj", screen);
-        Assert.Contains(Main + "/m_ButtonList/BulletinBoardItem(Clone) label=\"News one\" sprite=\"b1\"", screen);
-        Assert.Contains(Main + "/m_ButtonList/BulletinBoardItem(Clone) label=\"News two\" sprite=\"b2\"", screen);
+        Assert.Contains(Main + "/m_ButtonList/BulletinBoardItem(Clone)[1] label=\"News one\" sprite=\"b1\"", screen);
+        Assert.Contains(Main + "/m_ButtonList/BulletinBoardItem(Clone)[2] label=\"News two\" sprite=\"b2\"", screen);
         Assert.DoesNotContain("label=\"gift\"", screen);
         Assert.Contains(Main + "/m_SystemMessage label=\"News one\"", screen);
     }

@@ -1,7 +1,9 @@
 // Stand-in for the device (screen and touch): runs one input line and returns what to print.
-//   click PATH | type PATH TEXT | show | wait N     (PATH: object names from a scene root joined by '/')
+//   click PATH | type PATH TEXT | show | wait N     (PATH: object names from a scene root joined by '/';
+//   NAME[n] is the n-th active object of that name among its siblings, as `show` prints where names repeat)
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Device
@@ -15,8 +17,7 @@ public static class Device
         {
             case "show":
                 StringBuilder sb = new StringBuilder();
-                foreach (GameObject go in Engine.s_Objects)
-                    if (go.transform.parent == null && go.activeInHierarchy) Show(go, go.name, sb);
+                Show(Roots(), "", sb);
                 return sb.ToString().TrimEnd('\n');
             case "wait":
                 if (p.Length < 2 || !int.TryParse(p[1], out n) || n < 0) return "usage: wait N";
@@ -47,26 +48,78 @@ public static class Device
         return "unknown command: " + p[0] + " (click PATH, type PATH TEXT, show, wait N)";
     }
 
-    static GameObject Find(string path)
+    static List<GameObject> Roots()
     {
-        string[] names = path.Split('/');
-        List<GameObject> level = new List<GameObject>();
-        foreach (GameObject go in Engine.s_Objects) if (go.transform.parent == null) level.Add(go);
-        return Find(level, names, 0);
+        List<GameObject> roots = new List<GameObject>();
+        foreach (GameObject go in Engine.s_Objects)
+        {
+            if (go.transform.parent == null)
+            {
+                roots.Add(go);
+            }
+        }
+        return roots;
     }
 
+    static List<GameObject> Children(GameObject go)
+    {
+        List<GameObject> children = new List<GameObject>();
+        for (int c = 0; c < go.transform.childCount; c++)
+        {
+            children.Add(go.transform.GetChild(c).gameObject);
+        }
+        return children;
+    }
+
+    static GameObject Find(string path)
+    {
+        return Find(Roots(), path.Split('/'), 0);
+    }
+
+    // Without [n], the first object of that name under which the rest of the path is found.
     static GameObject Find(List<GameObject> level, string[] names, int i)
     {
+        Match indexed = Regex.Match(names[i], @"^(.*)\[(\d+)\]$");
+        string name = indexed.Success ? indexed.Groups[1].Value : names[i];
+        int nth = indexed.Success ? int.Parse(indexed.Groups[2].Value) : 0;
+        int seen = 0;
         foreach (GameObject go in level)
         {
-            if (go.name != names[i] || !go.activeInHierarchy) continue;
-            if (i == names.Length - 1) return go;
-            List<GameObject> next = new List<GameObject>();
-            for (int c = 0; c < go.transform.childCount; c++) next.Add(go.transform.GetChild(c).gameObject);
-            GameObject found = Find(next, names, i + 1);
-            if (found != null) return found;
+            if (go.name != name || !go.activeInHierarchy)
+            {
+                continue;
+            }
+            seen++;
+            if (nth > 0 && seen != nth)
+            {
+                continue;
+            }
+            if (i == names.Length - 1)
+            {
+                return go;
+            }
+            GameObject found = Find(Children(go), names, i + 1);
+            if (found != null || nth > 0)
+            {
+                return found;
+            }
         }
         return null;
+    }
+
+    // The active objects of a level, each named NAME[n] where its name repeats among them.
+    static void Show(List<GameObject> level, string parent, StringBuilder sb)
+    {
+        List<GameObject> active = level.FindAll(go => go.activeInHierarchy);
+        foreach (GameObject go in active)
+        {
+            string path = parent + go.name;
+            if (active.FindAll(o => o.name == go.name).Count > 1)
+            {
+                path += "[" + (active.FindAll(o => o.name == go.name).IndexOf(go) + 1) + "]";
+            }
+            Show(go, path, sb);
+        }
     }
 
     static void Show(GameObject go, string path, StringBuilder sb)
@@ -79,10 +132,6 @@ public static class Device
         if (sprite != null) sb.Append(" sprite=\"").Append(sprite.spriteName).Append('"');
         if (input != null) sb.Append(" input=\"").Append(input.text.Replace("\n", "\\n")).Append('"');
         sb.Append('\n');
-        for (int c = 0; c < go.transform.childCount; c++)
-        {
-            GameObject child = go.transform.GetChild(c).gameObject;
-            if (child.activeSelf) Show(child, path + "/" + child.name, sb);
-        }
+        Show(Children(go), path + "/", sb);
     }
 }
