@@ -107,6 +107,11 @@ namespace GameServerStandIn
                     m_Player["SelfData"]["pName"] = ((C2M_CreateRole)request).pName;
                     Send(from, new M2C_CreateRoleSuccess { result = 1, pName = ((C2M_CreateRole)request).pName });
                     break;
+                case "C2M_ModifyFlag":
+                    // The player keeps the flags, so the next log-in and the next battle see them.
+                    m_Player["SelfData"]["uFlag"] = ((uint)m_Player["SelfData"]["uFlag"] | ((C2M_ModifyFlag)request).add) & ~((C2M_ModifyFlag)request).del;
+                    Send(from, new M2C_ModifyFlag { uFlag = (uint)m_Player["SelfData"]["uFlag"] });
+                    break;
                 default:
                     Answer(from, request);
                     break;
