@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -362,19 +363,29 @@ public class SocialTests : ClientRun
     }
 
     [Fact]
-    public void TheFirstBattleTeachesThenLetsGo()
+    public void TheFirstBattlesTutorialEndsWithItsFlagAndTheNextBattleShowsTheNext()
     {
         const string ex = "GUICamera/Panel/MainScreenEx(Clone)";
         const string tutorial = ex + "/TutorialWndEx(Clone)";
-        string screen = Run(LoggedIn(), "click " + Main + "/m_StageBtn", "wait 30", "click " + ex + "/StageWnd(Clone)/m_StageArea/StageObj(Clone)", "wait 20",
-            "click " + ex + "/StageWnd(Clone)/m_SelectFriendWnd/m_GoBattleBtn", "wait 30", "show",
-            "click " + tutorial + "/m_MaskBox", "wait 5", "show", "click " + tutorial + "/m_MaskBox", "wait 5", "show");
-        string[] shows = screen.Split("EffectCamera");
+        string[] login = LoggedIn();
+        string[] battle = { "click " + Main + "/m_StageBtn", "wait 30", "click " + ex + "/StageWnd(Clone)/m_StageArea/StageObj(Clone)", "wait 20",
+            "click " + ex + "/StageWnd(Clone)/m_SelectFriendWnd/m_GoBattleBtn", "wait 30", "show" };
+        string mask = "click " + tutorial + "/m_MaskBox", box = "click " + tutorial + "/m_ClickBox";
+        // The placeholder buttons have no collider, so the tutorial forwards no click: the button is tapped, then the tutorial.
+        string first = Run(login.Concat(battle).ToArray(), mask, "wait 2", mask, "wait 2", mask, "wait 2", mask, "wait 2",
+            "click " + ex + "/BattleWnd(Clone)/m_HeroObjBar/m_heroObjList0", box, "wait 2", mask, "wait 2", "show",
+            "click " + ex + "/BattleWnd(Clone)/m_LeaveBattleBtn", "wait 70", "click " + ex + "/BattleResultWnd(Clone)/m_Btn", "wait 30", mask, "wait 5",
+            "click " + ex + "/StageWnd(Clone)/m_ReturnBtn", "wait 5", box, "wait 5", "click " + Main + "/m_MagicBtn", "wait 10", box, "wait 10", box, "wait 5", "show");
+        string[] shows = first.Split("EffectCamera");
         Assert.Contains(tutorial + "/m_MainTip label=\"Tutorial 16 step 1\"", shows[0]);
-        Assert.DoesNotContain(tutorial + "/m_ArrowTarget", shows[0]);
-        Assert.Contains(tutorial + "/m_ArrowTarget", shows[1]);
+        // The last step in the battle waits for a tap after it, on the stage window.
+        Assert.Contains(tutorial + "/m_MainTip label=\"Tutorial 16 step 7\"", shows[1]);
+        Assert.Contains(ex + "/MagicDoorWnd(Clone)", shows[2]);
         Assert.DoesNotContain(tutorial, shows[2]);
-        Assert.Contains(ex + "/BattleWnd(Clone)", shows[2]);
+        // The stand-in kept the flags the tutorial sent: the next log-in's battle shows the next tutorial.
+        string next = Run(login, battle);
+        Assert.Contains(tutorial + "/m_MainTip label=\"Tutorial 21 step 1\"", next);
+        Assert.DoesNotContain("Exception", m_Errors.ToString());
     }
 
     [Fact]
