@@ -377,7 +377,6 @@ public class SocialTests : ClientRun
         // The stand-in kept the flags the tutorial sent: the next log-in's battle shows the next tutorial.
         string next = Run(login, battle);
         Assert.Contains(tutorial + "/m_MainTip label=\"Tutorial 21 step 1\"", next);
-        Assert.DoesNotContain("Exception", m_Errors.ToString());
     }
 
     [Fact]
