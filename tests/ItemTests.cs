@@ -94,6 +94,7 @@ public class ItemTests : ClientRun
     {
         string screen = Run(LoggedIn(), "click " + Main + "/m_AddStarBtn", "wait 20", "click " + AddStar + "/m_Price1Obj", "wait 30", "show");
         Assert.Contains(AddStar + "/m_Price1 label=\"Text 4532 100\"", screen);
+        Assert.Contains(AddStar + "/m_ProductTitle1 label=\"100Text 117\"", screen);
         Assert.Contains(AddStar + "/m_StarPoint label=\"100\"", screen);
         Assert.DoesNotContain("Loading(Clone)", screen);
     }
@@ -108,6 +109,8 @@ public class ItemTests : ClientRun
         Assert.Contains(save + "/m_GetPointWnd/m_BronzeNumber label=\"29\"", screen);
         Assert.DoesNotContain(save + "/m_GetPointWnd/m_BronzeBox", screen);
         Assert.Contains("WordEffect(Clone)/m_Point label=\"+12\"", screen);
+        // The box's card offers what a claim gives.
+        Assert.Contains(save + "/m_RewardArea/RewardObj(Clone)/m_GetPoint label=\"12\"", screen);
     }
 
     [Fact]

@@ -241,6 +241,23 @@ public class SocialTests : ClientRun
         Assert.DoesNotContain(God + "/m_BuyBtnGold", shows[1]);
     }
 
+    [Fact]
+    public void PagingTheGodHouseShowsTheOwnedAndTheUnownedGodsAndLands()
+    {
+        string left = "click " + God + "/m_LeftArrowBtn";
+        string screen = Run(LoggedIn(), "click " + Main + "/m_GodHouseBtn", "wait 10", "show", left, "wait 5", left, "wait 5", "show",
+            "click " + God + "/m_BtnObj2", "wait 5", "show", left, "wait 5", left, "wait 5", "show");
+        string[] shows = screen.Split("EffectCamera");
+        Assert.Contains(God + "/m_GodNameInSelectArea label=\"God 1+\"", shows[0]);
+        Assert.Contains(God + "/m_GodLvInSelectArea label=\"LV.1\"", shows[0]);
+        Assert.Contains(God + "/m_GodNameInSelectArea label=\"God 1\"", shows[1]);
+        Assert.Contains(God + "/m_BuyCost label=\"30\"", shows[1]);
+        Assert.Contains(God + "/m_LandName label=\"Castle 1+ Lv.1\"", shows[2]);
+        Assert.Contains(God + "/m_LandName label=\"Castle 1\"", shows[3]);
+        Assert.Contains(God + "/m_BuyCost label=\"20\"", shows[3]);
+        Assert.Equal("", m_Errors.ToString());
+    }
+
     static void OwnsGod102(JObject p)
     {
         ((JArray)p["Replies"]["C2M_RequestLoginInLoadData"]["M2C_RequestLoginInLoadData"]["GodHouseDatas"]).Add(JObject.FromObject(new { uGodHouseID = 102, uLv = 1 }));
