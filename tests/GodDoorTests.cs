@@ -94,11 +94,14 @@ public class GodDoorTests : ClientRun
     [Fact]
     public void TheTreasureWheelStopsOnTheServersItem()
     {
-        string screen = Run(LoggedIn().Concat(Open).ToArray(), new[] { "click " + Door + "/m_TreasureBtn", "wait 150",
+        // A player below VIP 1 (no stars ever bought).
+        string screen = Run(LoggedIn(p => p["Replies"]["C2M_RequestLoginInLoadData"]["M2C_RequestLoginInLoadData"]["uTotalPoints"] = 0).Concat(Open).ToArray(),
+            new[] { "click " + Door + "/m_TreasureBtn", "wait 150",
             "click " + Door + "/FindItemWnd(Clone)/m_StartBtn" }.Concat(Shows(17)).ToArray());
         Assert.Contains("FindItemWnd(Clone)/GetItemAni(Clone)/m_RuneName label=\"Sword\"", screen);
         Assert.DoesNotContain(Door + "/FindItemWnd(Clone)/m_ItemList1\n", Last(screen));
         Assert.Contains(Door + "/FindItemWnd(Clone)/m_NoFreeShow", Last(screen));
+        Assert.Equal("", m_Errors.ToString());
     }
 
     [Fact]

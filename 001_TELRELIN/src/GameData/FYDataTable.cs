@@ -654,6 +654,19 @@ namespace TELRELIN.GameData
             TotalVIPBox.Add(uVipBox);
         }
 
+        /// <summary>
+        /// Unlike the other tables, row 0 is kept: it is VIP 0, the level GetVIP gives below the
+        /// first row's points.
+        /// </summary>
+        public static void Load(List<Hashtable> Data_list)
+        {
+            Load(Data_list, delegate(out uint key)
+            {
+                key = GetUInt("id", 0);
+                return true;
+            });
+        }
+
         //根据传入的vip总点数，计算vip等级
         public static int GetVIP(uint uTotalPoints)
         {

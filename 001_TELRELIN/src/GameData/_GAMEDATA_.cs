@@ -198,7 +198,7 @@ namespace TELRELIN.GameData
             _OOMSTAGEDATA_.Load(LoadData(func(settingXmlPath, "stage")));
             _STAGEAIDATA_.Load(LoadData(func(settingXmlPath, "stageai")));
             _GAMEDATA_<_GROUPS_>.Load(LoadData(func(settingXmlPath, "groups")));
-            _GAMEDATA_<_VIP_>.Load(LoadData(func(settingXmlPath, "vip")));
+            _VIP_.Load(LoadData(func(settingXmlPath, "vip")));
             _GAMEDATA_<_GODPOWER_>.Load(LoadData(func(settingXmlPath, "godpower")));
             _GAMEDATA_<_RUNE_>.Load(LoadData(func(settingXmlPath, "rune")));
             _GAMEDATA_<_FINDITEM_>.Load(LoadData(func(settingXmlPath, "finditem")));
@@ -240,7 +240,7 @@ namespace TELRELIN.GameData
                 _OOMSTAGEDATA_.Load(LoadData(LoadResourcesData(setting + "stage")));
                 _STAGEAIDATA_.Load(LoadData(LoadResourcesData(setting + "stageai")));
                 _GAMEDATA_<_GROUPS_>.Load(LoadData(LoadResourcesData(setting + "groups")));
-                _GAMEDATA_<_VIP_>.Load(LoadData(LoadResourcesData(setting + "vip")));
+                _VIP_.Load(LoadData(LoadResourcesData(setting + "vip")));
                 _GAMEDATA_<_GODPOWER_>.Load(LoadData(LoadResourcesData(setting + "godpower")));
                 _GAMEDATA_<_RUNE_>.Load(LoadData(LoadResourcesData(setting + "rune")));
                 _GAMEDATA_<_FINDITEM_>.Load(LoadData(LoadResourcesData(setting + "finditem")));
