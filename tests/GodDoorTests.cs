@@ -81,6 +81,8 @@ public class GodDoorTests : ClientRun
             "click " + Door + "/PrayerWnd(Clone)/m_StartBtn", "wait 100", "show");
         Assert.Contains(Door + "/PrayerWnd(Clone)/m_ItemName label=\"Gold Bag\"", screen);
         Assert.Contains(Door + "/PrayerWnd(Clone)/m_NowDay label=\"1/1\"", screen);
+        // The day's prayer is done: the button is the finished one.
+        Assert.Contains(Door + "/PrayerWnd(Clone)/m_BtnWord sprite=\"FinishPrayer\"", screen);
     }
 
     [Fact]
@@ -89,6 +91,19 @@ public class GodDoorTests : ClientRun
         string screen = Run(LoggedIn(p => p["SelfData"]["lGodFoodTime"] = DateTime.Now.AddHours(1).Ticks).Concat(Open).ToArray(), "show");
         Assert.Contains(Door + "/GodFoodWnd(Clone)/m_Talk label=\"Text 502\"", screen);
         Assert.DoesNotContain(Door + "/GodFoodWnd(Clone)/m_Food", screen);
+    }
+
+    [Fact]
+    public void FeedingTheGodHandsOutTheMealAndEndsIt()
+    {
+        // The server's clock stands at 12:30, a meal time. The first tap asks for the meal, ten more hand it out.
+        string[] tap = { "click " + Door + "/GodFoodWnd(Clone)/m_Food", "wait 12" };
+        string screen = Run(LoggedIn(p => p["SelfData"]["lServerTime"] = (DateTime.Today.AddHours(12.5) - DateTime.Now).Ticks).Concat(Open).ToArray(),
+            tap.Concat(new[] { "wait 10" }).Concat(Enumerable.Repeat(tap, 10).SelectMany(l => l))
+                .Concat(new[] { "click " + Door + "/m_PrayerBtn", "wait 5", "click " + Door + "/m_OpenFoodBtn", "wait 5", "show" }).ToArray());
+        Assert.Contains(Door + "/GodFoodWnd(Clone)/m_Talk label=\"Text 502\"", screen);
+        Assert.DoesNotContain(Door + "/GodFoodWnd(Clone)/m_Food", screen);
+        Assert.Equal("", m_Errors.ToString());
     }
 
     [Fact]

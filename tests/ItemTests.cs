@@ -114,11 +114,14 @@ public class ItemTests : ClientRun
     }
 
     [Fact]
-    public void ClosingTheBulletinBoardGivesTheLoginGift()
+    public void ClosingTheBulletinBoardGivesTheLoginGiftOnceADay()
     {
-        string screen = Run(LoggedIn(), "click " + Main + "/m_CloseBtn", "wait 20", "show");
-        Assert.Contains(Main + "/LoginGiftWnd(Clone)/m_ItemName label=\"Gold Bag\"", screen);
-        Assert.Contains(Main + "/LoginGiftWnd(Clone)/m_Grid/LoginGiftObj(Clone)/m_Comment label=\"Get!\"", screen);
-        Assert.DoesNotContain(Main + "/m_BigBoardGameObj", screen);
+        string screen = Run(LoggedIn(), "click " + Main + "/m_CloseBtn", "wait 20", "show", "click " + Main + "/LoginGiftWnd(Clone)/m_CloseBtn", "wait 5",
+            "click " + Main + "/m_SmallBoardBtn", "wait 5", "click " + Main + "/m_CloseBtn", "wait 20", "show");
+        string[] shows = screen.Split("EffectCamera");
+        Assert.Contains(Main + "/LoginGiftWnd(Clone)/m_ItemName label=\"Gold Bag\"", shows[0]);
+        Assert.Contains(Main + "/LoginGiftWnd(Clone)/m_Grid/LoginGiftObj(Clone)/m_Comment label=\"Get!\"", shows[0]);
+        Assert.DoesNotContain(Main + "/m_BigBoardGameObj", shows[0]);
+        Assert.DoesNotContain("LoginGiftWnd", shows[1]);
     }
 }

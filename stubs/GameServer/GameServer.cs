@@ -1,8 +1,8 @@
 // Stand-in of the game's account and map servers, not the real server: it listens on 127.0.0.1,
 // speaks the library's endpoint handshake and message classes, keeps one player in memory seeded
 // from player.json, answers the log-in and the data requests from that player (player.json's
-// "Replies": request name -> reply messages and their fields), and answers any other C2M_X with
-// M2C_X, fields copied by name from the request.
+// "Replies": request name -> reply messages and their fields; "now" there is the time of the
+// request), and answers any other C2M_X with M2C_X, fields copied by name from the request.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -157,13 +157,27 @@ namespace GameServerStandIn
                 {
                     // The player's own values (name, gold, ...) go into every field of the same name,
                     // then what the request carries, then the reply's own fields.
-                    Send(from, Build(reply.Name, m_Player["SelfData"], request, reply.Value));
+                    Send(from, Build(reply.Name, m_Player["SelfData"], request, Stamped(reply.Value)));
                 }
             }
             else if (name.StartsWith("C2M_") && s_Types.ContainsKey("M2C_" + name.Substring(4)))
             {
                 Send(from, Build("M2C_" + name.Substring(4), null, request, null));
             }
+        }
+
+        /// <summary>
+        /// "now" in a reply's fields is the time of the request: DateTime ticks on the server's clock
+        /// (this clock plus the player's lServerTime), as the client compares it.
+        /// </summary>
+        JToken Stamped(JToken fields)
+        {
+            JContainer stamped = (JContainer)fields.DeepClone();
+            foreach (JValue now in stamped.Descendants().OfType<JValue>().Where(v => v.Type == JTokenType.String && (string)v == "now").ToList())
+            {
+                now.Value = DateTime.Now.Ticks + (long)m_Player["SelfData"]["lServerTime"];
+            }
+            return stamped;
         }
 
         static ProtocolBase Build(string name, JToken self, ProtocolBase request, JToken fields)
