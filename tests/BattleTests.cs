@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -53,12 +54,24 @@ public class BattleTests : ClientRun
     }
 
     [Fact]
-    public void TheActivityWindowShowsTheOpenEvent()
+    public void TheActivityWindowSellsTriesAndABattleThereReturnsToIt()
     {
-        string screen = Run(LoggedIn(), "click " + Main + "/m_ActivityStageBtn", "wait 30", "show");
-        Assert.Contains(Ex + "/ActivityStageWnd(Clone)/m_BtnArea/BtnObj(Clone)/m_BtnName label=\"Event 1\"", screen);
-        Assert.Contains(Ex + "/ActivityStageWnd(Clone)/m_StageName label=\"Event 1\"", screen);
-        Assert.Contains(Ex + "/ActivityStageWnd(Clone)/m_BattleTimes label=\"0/3\"", screen);
+        const string Act = Ex + "/ActivityStageWnd(Clone)";
+        string screen = Run(LoggedIn(p =>
+            {
+                TutorialsDone(p);
+                p["Replies"]["C2M_RequestStageData"]["M2C_StageData"]["StageData"] = JArray.Parse("[{ \"uStageID\": 2101, \"cRate\": 1, \"cBattleNum\": 3 }]");
+            }), "click " + Main + "/m_ActivityStageBtn", "wait 30", "show",
+            "click " + Act + "/m_StageArea/StageObj(Clone)", "wait 5", "click " + Ex + "/TipWnd(Clone)/m_YesBtn", "wait 20", "show",
+            "click " + Act + "/m_StageArea/StageObj(Clone)", "wait 20", "click " + Act + "/m_SelectFriendWnd/m_GoBattleBtn", "wait 30",
+            "click " + Battle + "/m_LeaveBattleBtn", "wait 30", "click " + Ex + "/BattleResultWnd(Clone)/m_Btn", "wait 30", "show");
+        string[] shows = screen.Split("EffectCamera");
+        Assert.Contains(Act + "/m_BtnArea/BtnObj(Clone)/m_BtnName label=\"Event 1\"", shows[0]);
+        Assert.Contains(Act + "/m_StageName label=\"Event 1\"", shows[0]);
+        Assert.Contains(Act + "/m_BattleTimes label=\"3/3\"", shows[0]);
+        Assert.Contains(Act + "/m_BattleTimes label=\"0/3\"", shows[1]);
+        Assert.Contains(Act + "/m_StageName label=\"Event 1\"", shows[2]);
+        Assert.DoesNotContain(Stage, shows[2]);
     }
 
     [Fact]
@@ -88,10 +101,13 @@ public class BattleTests : ClientRun
     [Fact]
     public void BuyingFromThePvpShopShowsTheItemAndSpendsPoints()
     {
+        // The shop's first row sells a Relic for 200 points.
+        string shop = Path.Combine(m_Device, "002_TELRELIN", "Resources", "setting", "pvpdata.xml");
+        File.WriteAllText(shop, File.ReadAllText(shop).Replace("<row id=\"1\" itemid=\"1001\" pvp_reward=\"100\"/>", "<row id=\"1\" itemid=\"4106\" pvp_reward=\"200\"/>"));
         string screen = Run(LoggedIn(), Then(OpenPvp, new[] { "click " + Pvp + "/m_PvpShopBtn", "wait 30",
             "click " + Pvp + "/PvpShopWnd(Clone)/m_ItemList/PvpShopObj(Clone)/m_SelectBtn", "wait 20", "show" }));
-        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_ResultWnd/m_ItemList/ItemObjInUseItemResultWnd(Clone)/m_ResultName label=\"Gold Bag\"", screen);
-        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_PvpPoint label=\"200\"", screen);
+        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_ResultWnd/m_ItemList/ItemObjInUseItemResultWnd(Clone)/m_ResultName label=\"Relic\"", screen);
+        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_PvpPoint label=\"100\"", screen);
     }
 
     [Fact]

@@ -42,12 +42,15 @@ public class HeroTests : ClientRun
     }
 
     [Fact]
-    public void BuyingHeroSlotsRaisesTheLimit()
+    public void BuyingHeroSlotsRaisesTheLimitOnce()
     {
-        string screen = Run(LoggedIn(p => p["Replies"]["C2M_BuyShopItem"] = JObject.Parse("{ \"M2C_BuyShopItem\": { \"ShopData\": { \"uShopID\": 6, \"nNum\": 1 } } }")),
-            Then(OpenList, "click " + List + "/m_BuyHeroLimitBtn", "wait 5", Yes, "wait 20", "show"));
-        Assert.Contains(List + "/m_Num label=\"3/1000\"", screen);
-        Assert.DoesNotContain("TipWnd(Clone)", screen);
+        string screen = Run(LoggedIn(), Then(OpenList, "click " + List + "/m_BuyHeroLimitBtn", "wait 5", Yes, "wait 20", "show",
+            "click " + List + "/m_BuyHeroLimitBtn", "wait 5", "show"));
+        string[] shows = screen.Split("EffectCamera");
+        Assert.Contains(List + "/m_Num label=\"3/1000\"", shows[0]);
+        Assert.DoesNotContain("TipWnd(Clone)", shows[0]);
+        // The pack is sold once (shop row 6, limit 1): a second purchase is refused.
+        Assert.Contains(Ex + "/TipWnd(Clone)/m_Text label=\"Text 3510\"", shows[1]);
     }
 
     [Fact]

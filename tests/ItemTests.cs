@@ -114,6 +114,17 @@ public class ItemTests : ClientRun
     }
 
     [Fact]
+    public void ABoughtVipBoxStaysBoughtWhenTheWindowOpensAgain()
+    {
+        string box = AddStar + "/m_CenterAreaParent/CenterArea(Clone)";
+        string screen = Run(LoggedIn(), "click " + Main + "/m_AddStarBtn", "wait 20", "click " + AddStar + "/m_DownAreaBtn02ForVIP", "wait 5",
+            "click " + box + "/m_BuyBtn", "wait 5", "click " + Tip + "/m_YesBtn", "wait 20", "click " + AddStar + "/m_ReturnBtn", "wait 10",
+            "click " + Main + "/m_AddStarBtn", "wait 20", "click " + AddStar + "/m_DownAreaBtn02ForVIP", "wait 5", "show");
+        Assert.Contains(box + "/m_HasBuyShine", screen);
+        Assert.DoesNotContain(box + "/m_BuyBtn", screen);
+    }
+
+    [Fact]
     public void ClosingTheBulletinBoardGivesTheLoginGiftOnceADay()
     {
         string screen = Run(LoggedIn(), "click " + Main + "/m_CloseBtn", "wait 20", "show", "click " + Main + "/LoginGiftWnd(Clone)/m_CloseBtn", "wait 5",

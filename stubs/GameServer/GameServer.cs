@@ -29,6 +29,7 @@ namespace GameServerStandIn
         readonly Listener m_AccountListener = new Listener();
         readonly Listener m_MapListener = new Listener();
         readonly JObject m_Player;
+        readonly XmlDocument m_PvpShop = new XmlDocument();
         string m_MapIP;
         ushort m_MapPort;
 
@@ -47,6 +48,7 @@ namespace GameServerStandIn
             XmlElement account = (XmlElement)connection.SelectSingleNode("//*[@id='1']");
             XmlElement map = (XmlElement)connection.SelectSingleNode("//*[@id='101']");
             GameServer server = new GameServer(playerFile);
+            server.m_PvpShop.Load(Path.Combine(Path.GetDirectoryName(connectionFile), "..", "setting", "pvpdata.xml"));
             server.Start(account.GetAttribute("ip"), ushort.Parse(account.GetAttribute("port")), ushort.Parse(map.GetAttribute("port")));
             Console.WriteLine("game-server stand-in listening on " + account.GetAttribute("ip") + ":" + account.GetAttribute("port") + " and :" + map.GetAttribute("port"));
             return server;
@@ -157,12 +159,12 @@ namespace GameServerStandIn
                 {
                     // The player's own values (name, gold, ...) go into every field of the same name,
                     // then what the request carries, then the reply's own fields.
-                    Send(from, Build(reply.Name, m_Player["SelfData"], request, Stamped(reply.Value)));
+                    Send(from, Fill(Build(reply.Name, m_Player["SelfData"], request, Stamped(reply.Value)), request));
                 }
             }
             else if (name.StartsWith("C2M_") && s_Types.ContainsKey("M2C_" + name.Substring(4)))
             {
-                Send(from, Build("M2C_" + name.Substring(4), null, request, null));
+                Send(from, Fill(Build("M2C_" + name.Substring(4), null, request, null), request));
             }
         }
 
@@ -178,6 +180,37 @@ namespace GameServerStandIn
                 now.Value = DateTime.Now.Ticks + (long)m_Player["SelfData"]["lServerTime"];
             }
             return stamped;
+        }
+
+        /// <summary>
+        /// What a fixed reply can't hold: the shop item and the stage the request names, the item and
+        /// price of the PvP-shop row picked (pvpdata.xml), the kind of stage fought.
+        /// </summary>
+        ProtocolBase Fill(ProtocolBase reply, ProtocolBase request)
+        {
+            FillNulls(reply);
+            if (reply is M2C_BuyShopItem && request is C2M_BuyShopItem)
+            {
+                ((M2C_BuyShopItem)reply).ShopData.uShopID = ((C2M_BuyShopItem)request).uShopID;
+            }
+            else if (reply is M2C_BuyStageBattleTimes && request is C2M_BuyStageBattleTimes)
+            {
+                ((M2C_BuyStageBattleTimes)reply).StageData.uStageID = ((C2M_BuyStageBattleTimes)request).uStageID;
+            }
+            else if (reply is M2C_BuyPvpShopItem && request is C2M_BuyPvpShopItem)
+            {
+                XmlElement row = (XmlElement)m_PvpShop.SelectSingleNode("//row[@id='" + ((C2M_BuyPvpShopItem)request).pvpShopGameDataId + "']");
+                ((M2C_BuyPvpShopItem)reply).costPvpPoint = int.Parse(row.GetAttribute("pvp_reward"));
+                ((M2C_BuyPvpShopItem)reply).buyItemDbData.uItemID = uint.Parse(row.GetAttribute("itemid"));
+            }
+            else if (reply is M2C_GetBattleResult)
+            {
+                // Stage ids by kind (stage.xml): 2xxx activity, 3xxx hero story. The result returns to
+                // that kind's stage window (return type 2, 3), after any other stage to the normal one (1).
+                uint kind = ((M2C_GetBattleResult)reply).uStageID / 1000;
+                ((M2C_GetBattleResult)reply).cReturnType = (byte)(kind == 2 || kind == 3 ? kind : 1);
+            }
+            return reply;
         }
 
         static ProtocolBase Build(string name, JToken self, ProtocolBase request, JToken fields)
