@@ -81,6 +81,8 @@ public class GodDoorTests : ClientRun
             "click " + Door + "/PrayerWnd(Clone)/m_StartBtn", "wait 100", "show");
         Assert.Contains(Door + "/PrayerWnd(Clone)/m_ItemName label=\"Gold Bag\"", screen);
         Assert.Contains(Door + "/PrayerWnd(Clone)/m_NowDay label=\"1/1\"", screen);
+        // The day's prayer is done: the button is the finished one.
+        Assert.Contains(Door + "/PrayerWnd(Clone)/m_BtnWord sprite=\"FinishPrayer\"", screen);
     }
 
     [Fact]
@@ -92,9 +94,23 @@ public class GodDoorTests : ClientRun
     }
 
     [Fact]
+    public void FeedingTheGodHandsOutTheMealAndEndsIt()
+    {
+        // The server's clock stands at 12:30, a meal time. The first tap asks for the meal, ten more hand it out.
+        string[] tap = { "click " + Door + "/GodFoodWnd(Clone)/m_Food", "wait 12" };
+        string screen = Run(LoggedIn(p => p["SelfData"]["lServerTime"] = (DateTime.Today.AddHours(12.5) - DateTime.Now).Ticks).Concat(Open).ToArray(),
+            tap.Concat(new[] { "wait 10" }).Concat(Enumerable.Repeat(tap, 10).SelectMany(l => l))
+                .Concat(new[] { "click " + Door + "/m_PrayerBtn", "wait 5", "click " + Door + "/m_OpenFoodBtn", "wait 5", "show" }).ToArray());
+        Assert.Contains(Door + "/GodFoodWnd(Clone)/m_Talk label=\"Text 502\"", screen);
+        Assert.DoesNotContain(Door + "/GodFoodWnd(Clone)/m_Food", screen);
+    }
+
+    [Fact]
     public void TheTreasureWheelStopsOnTheServersItem()
     {
-        string screen = Run(LoggedIn().Concat(Open).ToArray(), new[] { "click " + Door + "/m_TreasureBtn", "wait 150",
+        // A player below VIP 1 (no stars ever bought).
+        string screen = Run(LoggedIn(p => p["Replies"]["C2M_RequestLoginInLoadData"]["M2C_RequestLoginInLoadData"]["uTotalPoints"] = 0).Concat(Open).ToArray(),
+            new[] { "click " + Door + "/m_TreasureBtn", "wait 150",
             "click " + Door + "/FindItemWnd(Clone)/m_StartBtn" }.Concat(Shows(17)).ToArray());
         Assert.Contains("FindItemWnd(Clone)/GetItemAni(Clone)/m_RuneName label=\"Sword\"", screen);
         Assert.DoesNotContain(Door + "/FindItemWnd(Clone)/m_ItemList1\n", Last(screen));

@@ -94,6 +94,7 @@ public class ItemTests : ClientRun
     {
         string screen = Run(LoggedIn(), "click " + Main + "/m_AddStarBtn", "wait 20", "click " + AddStar + "/m_Price1Obj", "wait 30", "show");
         Assert.Contains(AddStar + "/m_Price1 label=\"Text 4532 100\"", screen);
+        Assert.Contains(AddStar + "/m_ProductTitle1 label=\"100Text 117\"", screen);
         Assert.Contains(AddStar + "/m_StarPoint label=\"100\"", screen);
         Assert.DoesNotContain("Loading(Clone)", screen);
     }
@@ -108,14 +109,30 @@ public class ItemTests : ClientRun
         Assert.Contains(save + "/m_GetPointWnd/m_BronzeNumber label=\"29\"", screen);
         Assert.DoesNotContain(save + "/m_GetPointWnd/m_BronzeBox", screen);
         Assert.Contains("WordEffect(Clone)/m_Point label=\"+12\"", screen);
+        // The box's card offers what a claim gives.
+        Assert.Contains(save + "/m_RewardArea/RewardObj(Clone)[1]/m_GetPoint label=\"12\"", screen);
     }
 
     [Fact]
-    public void ClosingTheBulletinBoardGivesTheLoginGift()
+    public void ABoughtVipBoxStaysBoughtWhenTheWindowOpensAgain()
     {
-        string screen = Run(LoggedIn(), "click " + Main + "/m_CloseBtn", "wait 20", "show");
-        Assert.Contains(Main + "/LoginGiftWnd(Clone)/m_ItemName label=\"Gold Bag\"", screen);
-        Assert.Contains(Main + "/LoginGiftWnd(Clone)/m_Grid/LoginGiftObj(Clone)[1]/m_Comment label=\"Get!\"", screen);
-        Assert.DoesNotContain(Main + "/m_BigBoardGameObj", screen);
+        string box = AddStar + "/m_CenterAreaParent/CenterArea(Clone)";
+        string screen = Run(LoggedIn(), "click " + Main + "/m_AddStarBtn", "wait 20", "click " + AddStar + "/m_DownAreaBtn02ForVIP", "wait 5",
+            "click " + box + "/m_BuyBtn", "wait 5", "click " + Tip + "/m_YesBtn", "wait 20", "click " + AddStar + "/m_ReturnBtn", "wait 10",
+            "click " + Main + "/m_AddStarBtn", "wait 20", "click " + AddStar + "/m_DownAreaBtn02ForVIP", "wait 5", "show");
+        Assert.Contains(box + "/m_HasBuyShine", screen);
+        Assert.DoesNotContain(box + "/m_BuyBtn", screen);
+    }
+
+    [Fact]
+    public void ClosingTheBulletinBoardGivesTheLoginGiftOnceADay()
+    {
+        string screen = Run(LoggedIn(), "click " + Main + "/m_CloseBtn", "wait 20", "show", "click " + Main + "/LoginGiftWnd(Clone)/m_CloseBtn", "wait 5",
+            "click " + Main + "/m_SmallBoardBtn", "wait 5", "click " + Main + "/m_CloseBtn", "wait 20", "show");
+        string[] shows = screen.Split("EffectCamera");
+        Assert.Contains(Main + "/LoginGiftWnd(Clone)/m_ItemName label=\"Gold Bag\"", shows[0]);
+        Assert.Contains(Main + "/LoginGiftWnd(Clone)/m_Grid/LoginGiftObj(Clone)[1]/m_Comment label=\"Get!\"", shows[0]);
+        Assert.DoesNotContain(Main + "/m_BigBoardGameObj", shows[0]);
+        Assert.DoesNotContain("LoginGiftWnd", shows[1]);
     }
 }
