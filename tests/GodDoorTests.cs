@@ -28,11 +28,6 @@ public class GodDoorTests : ClientRun
         return screen.Substring(screen.LastIndexOf("\nGUICamera\n"));
     }
 
-    static string[] Shows(int n)
-    {
-        return Enumerable.Repeat(new[] { "wait 30", "show" }, n).SelectMany(l => l).ToArray();
-    }
-
     [Fact]
     public void HiringAHeroTakesItOffTheListAndCostsGold()
     {
@@ -110,11 +105,9 @@ public class GodDoorTests : ClientRun
     {
         // A player below VIP 1 (no stars ever bought).
         string screen = Run(LoggedIn(p => p["Replies"]["C2M_RequestLoginInLoadData"]["M2C_RequestLoginInLoadData"]["uTotalPoints"] = 0).Concat(Open).ToArray(),
-            new[] { "click " + Door + "/m_TreasureBtn", "wait 150",
-            "click " + Door + "/FindItemWnd(Clone)/m_StartBtn" }.Concat(Shows(17)).ToArray());
-        Assert.Contains("FindItemWnd(Clone)/GetItemAni(Clone)/m_RuneName label=\"Sword\"", screen);
-        Assert.DoesNotContain(Door + "/FindItemWnd(Clone)/m_ItemList1\n", Last(screen));
-        Assert.Contains(Door + "/FindItemWnd(Clone)/m_NoFreeShow", Last(screen));
+            "click " + Door + "/m_TreasureBtn", "wait 150", "click " + Door + "/FindItemWnd(Clone)/m_StartBtn",
+            Until("FindItemWnd(Clone)/GetItemAni(Clone)/m_RuneName label=\"Sword\""), Until(Door + "/FindItemWnd(Clone)/m_NoFreeShow"), "show");
+        Assert.DoesNotContain(Door + "/FindItemWnd(Clone)/m_ItemList1\n", screen);
     }
 
     [Fact]
@@ -143,11 +136,10 @@ public class GodDoorTests : ClientRun
     [Fact]
     public void FindingARuneShowsItAndMovesOnToTheNextMap()
     {
-        string screen = Run(LoggedIn(Level5).Concat(Open).ToArray(), new[] { "click " + Door + "/m_FindRuneBtn", "wait 5",
-            "click " + Rune + "/m_Main_FindTabBtn", "wait 60", "click " + Rune + "/m_Find_FinBtn" }.Concat(Shows(8)).ToArray());
-        Assert.Contains("m_FindRuneArea/RuneAni(Clone)/m_RuneName label=\"Rune 2\"", screen);
-        Assert.Contains(Rune + "/MoneyCost label=\"4000\"", Last(screen));
-        Assert.Contains(Door + "/m_Gold label=\"3000\"", Last(screen));
+        string screen = Run(LoggedIn(Level5).Concat(Open).ToArray(), "click " + Door + "/m_FindRuneBtn", "wait 5",
+            "click " + Rune + "/m_Main_FindTabBtn", "wait 60", "click " + Rune + "/m_Find_FinBtn",
+            Until("m_FindRuneArea/RuneAni(Clone)/m_RuneName label=\"Rune 2\""), Until(Rune + "/MoneyCost label=\"4000\""), "show");
+        Assert.Contains(Door + "/m_Gold label=\"3000\"", screen);
     }
 
     [Fact]
