@@ -144,7 +144,11 @@ public class HeroTests : ClientRun
     [Fact]
     public void LevellingUpAHeroShowsItsNewLevel()
     {
-        string screen = Run(LoggedIn(), Then(OpenRankUp(Hero1), "click " + RankUp + "/m_LevelUpBtn", "wait 150", "show"));
+        // Back on the level-up tab after the skill tab.
+        string screen = Run(LoggedIn(p => Level(p, 5)), Then(OpenRankUp(Hero1), "click " + RankUp + "/m_BtnObj3", "wait 5", "click " + RankUp + "/m_Lv", "wait 5",
+            "click " + RankUp + "/m_LevelUpBtn", "wait 150", "show"));
+        Assert.Contains(RankUp + "/m_LevelUpShow", screen);
+        Assert.DoesNotContain(RankUp + "/m_LearnSkillShow", screen);
         Assert.Contains(RankUp + "/m_Lv label=\"Lv.2\"", screen);
         Assert.Contains(RankUp + "/m_HeroLv label=\"LV.2\"", screen);
         Assert.Contains(RankUp + "/m_LevelUpCost label=\"150\"", screen);
