@@ -21,10 +21,15 @@ public class BattleTests : ClientRun
     [Fact]
     public void TheStageButtonOpensTheStagesWithTheFirstSelected()
     {
-        string screen = Run(LoggedIn(), Then(OpenStage, new[] { "show" }));
+        // Stage 1-1 was cleared with two stars; the team panel shows the battle team.
+        string screen = Run(LoggedIn(p => p["Replies"]["C2M_RequestStageData"]["M2C_StageData"]["StageData"] = JArray.Parse("[{ \"uStageID\": 1101, \"cRate\": 2 }]")),
+            Then(OpenStage, new[] { "click " + Stage + "/m_TeamBtn", "wait 5", "show" }));
         Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)/m_StageName label=\"Stage 1-1\"", screen);
         Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)/m_SelectShow", screen);
         Assert.Contains(Stage + "/m_RewardGold label=\"510\"", screen);
+        Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)/m_StarList1", screen);
+        Assert.DoesNotContain(Stage + "/m_StageArea/StageObj(Clone)/m_StarList2", screen);
+        Assert.Contains(Stage + "/m_Team/m_OnBattleTeam/m_BattleTeam0/m_HeroRank sprite=\"IRONRankLvBox\"", screen);
     }
 
     [Fact]
