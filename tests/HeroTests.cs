@@ -187,12 +187,17 @@ public class HeroTests : ClientRun
     public void SummoningANewHeroRevealsItThenShowsItsCard()
     {
         string screen = Run(LoggedIn(), "click " + Main + "/m_MagicBtn", "wait 5", "click " + Door + "/Short", "wait 150",
-            "click " + Door + "/NewGetHero(Clone)/m_ReturnBtn", "wait 150", "show");
-        Assert.Contains(Door + "/m_CardParent/HeroCard(Clone)/m_HeroName label=\"Hero 8\"", screen);
-        Assert.Contains(Door + "/m_HeroName label=\"Hero 8\"", screen);
-        Assert.Contains(Door + "/m_HeroLv label=\"LV.1\"", screen);
-        Assert.Contains(Door + "/m_StarPoint label=\"95\"", screen);
+            "click " + Door + "/NewGetHero(Clone)/m_ReturnBtn", "wait 150", "show", "click " + Door + "/m_ResultReturnBtn", "wait 5", "show");
+        string[] shows = screen.Split("EffectCamera");
+        Assert.Contains(Door + "/m_CardParent/HeroCard(Clone)/m_HeroName label=\"Hero 8\"", shows[0]);
+        Assert.Contains(Door + "/m_HeroName label=\"Hero 8\"", shows[0]);
+        Assert.Contains(Door + "/m_HeroLv label=\"LV.1\"", shows[0]);
+        Assert.Contains(Door + "/m_StarPoint label=\"95\"", shows[0]);
         Assert.DoesNotContain("NewGetHero(Clone)", screen);
+        // The result closes, and the first summon's tutorial starts.
+        Assert.DoesNotContain(Door + "/m_ShowResult\n", shows[1]);
+        Assert.DoesNotContain("HeroCard(Clone)", shows[1]);
+        Assert.Contains("TutorialWndEx(Clone)/m_MainTip label=\"Tutorial 19 step 1\"", shows[1]);
     }
 
     [Fact]

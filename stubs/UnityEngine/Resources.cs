@@ -4,7 +4,8 @@
 //   FIELD: [N] [prefab] [Type…]  the object the public field FIELD holds carries those components; a list/array
 //                      field gets N entries; 'prefab': that object is a prefab of its own (for cloning), not a child;
 //                      'none': the field stays null (the code sets it at run time)
-//   FIELD.member = v   sets member on a component of that object ('@' = the root, '@FIELD' = the object FIELD holds)
+//   FIELD.member = v   sets member on a component of that object ('@' = the root, '@FIELD' = the object FIELD holds;
+//                      a Vector3 member takes "x y z")
 //   FIELD.Type:member = v  the same on the component of type Type
 // FIELD is a field name or a path a.b (list entries share the list's path; in setters a number picks an entry).
 // Every other null public GameObject/Component field of a project component gets a blank child named after it.
@@ -220,6 +221,11 @@ namespace UnityEngine
                 {
                     GameObject r = Resolve(root, val.Substring(1));
                     v = r == null ? null : mt == typeof(GameObject) ? r : mt == typeof(Transform) ? (object)r.transform : r.GetComponent(mt);
+                }
+                else if (mt == typeof(Vector3))
+                {
+                    float[] xyz = Array.ConvertAll(val.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), x => float.Parse(x, CultureInfo.InvariantCulture));
+                    v = new Vector3(xyz[0], xyz[1], xyz[2]);
                 }
                 else v = mt.IsEnum ? Enum.Parse(mt, val, true) : Convert.ChangeType(val, mt, CultureInfo.InvariantCulture);
                 if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
