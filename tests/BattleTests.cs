@@ -80,10 +80,11 @@ public class BattleTests : ClientRun
     }
 
     [Fact]
-    public void ChallengingTheCentreOpponentAndLeavingReturnsToThePvpWindow()
+    public void ChallengingAnOpponentPagedToAndLeavingReturnsToThePvpWindow()
     {
-        string screen = Run(LoggedIn(TutorialsDone), Then(OpenPvp, new[] { "click " + Pvp + "/m_HeroObjList2", "wait 30", "show",
-            "click " + Battle + "/m_LeaveBattleBtn", "wait 30", "show" }));
+        string screen = Run(LoggedIn(TutorialsDone), Then(OpenPvp, new[] { "click " + Pvp + "/m_PvpOppGetPvpPoint", "wait 15", "show",
+            "click " + Pvp + "/m_HeroObjList1", "wait 30", "show", "click " + Battle + "/m_LeaveBattleBtn", "wait 30", "show" }));
+        Assert.Contains(Pvp + "/m_PvpOppName label=\"Cade\"", screen);
         Assert.Contains(Battle + "/m_LeaveBattleBtn", screen);
         string after = screen.Substring(screen.LastIndexOf(Battle));
         Assert.Contains(Pvp + "/m_PvpOppName label=\"Dorn\"", after);
@@ -94,9 +95,13 @@ public class BattleTests : ClientRun
     public void BuyingFromThePvpShopShowsTheItemAndSpendsPoints()
     {
         string screen = Run(LoggedIn(), Then(OpenPvp, new[] { "click " + Pvp + "/m_PvpShopBtn", "wait 30",
-            "click " + Pvp + "/PvpShopWnd(Clone)/m_ItemList/PvpShopObj(Clone)/m_SelectBtn", "wait 20", "show" }));
-        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_ResultWnd/m_ItemList/ItemObjInUseItemResultWnd(Clone)/m_ResultName label=\"Gold Bag\"", screen);
-        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_PvpPoint label=\"200\"", screen);
+            "click " + Pvp + "/PvpShopWnd(Clone)/m_ItemList/PvpShopObj(Clone)/m_SelectBtn", "wait 20", "show", "click " + Pvp + "/PvpShopWnd(Clone)/m_Gold", "wait 5", "show" }));
+        string[] shows = screen.Split("EffectCamera");
+        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_ResultWnd/m_ItemList/ItemObjInUseItemResultWnd(Clone)/m_ResultName label=\"Gold Bag\"", shows[0]);
+        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_PvpPoint label=\"200\"", shows[0]);
+        // The shop closes back to the PvP window.
+        Assert.DoesNotContain("PvpShopWnd(Clone)", shows[1]);
+        Assert.Contains(Pvp + "/m_PvpOppName", shows[1]);
     }
 
     [Fact]
