@@ -45,6 +45,8 @@ public class BattleTests : ClientRun
             "click " + Stage + "/m_SelectFriendWnd/m_ObjList/0-Friend", "wait 5", "click " + Stage + "/m_SelectFriendWnd/m_GoBattleBtn", "wait 30", "show" }));
         Assert.Contains(Battle + "/m_HeroObjBar/m_heroObjList8/m_Head sprite=\"h11008s\"", screen);
         Assert.Contains(Battle + "/m_HeroObjBar/m_heroObjList0/m_Head sprite=\"h11001s\"", screen);
+        // No battle tutorial outside the tutorial battles.
+        Assert.DoesNotContain("BattleTutorialWnd", screen);
     }
 
     [Fact]
