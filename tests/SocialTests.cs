@@ -383,11 +383,14 @@ public class SocialTests : ClientRun
         string screen = Run(LoggedIn(p => p["Replies"]["C2M_RequestSystemMessage"]["M2C_RequestSystemMessage"]["allBulletinBoardDbData"] = JArray.FromObject(new[]
             {
                 new { nType = 0, message = "gift", picName = "b0" }, new { nType = 1, message = "News one", picName = "b1" }, new { nType = 2, message = "News two", picName = "b2" }
-            })), "show");
-        Assert.Contains(Main + "/m_BigBoardGameObj", screen);
-        Assert.Contains(Main + "/m_ButtonList/BulletinBoardItem(Clone) label=\"News one\" sprite=\"b1\"", screen);
-        Assert.Contains(Main + "/m_ButtonList/BulletinBoardItem(Clone) label=\"News two\" sprite=\"b2\"", screen);
+            })), "show", "click " + Main + "/m_CloseBtn", "wait 5", "show");
+        string[] shows = screen.Split("EffectCamera");
+        Assert.Contains(Main + "/m_BigBoardGameObj/m_ButtonList/BulletinBoardItem(Clone) label=\"News one\" sprite=\"b1\"", shows[0]);
+        Assert.Contains(Main + "/m_BigBoardGameObj/m_ButtonList/BulletinBoardItem(Clone) label=\"News two\" sprite=\"b2\"", shows[0]);
         Assert.DoesNotContain("label=\"gift\"", screen);
-        Assert.Contains(Main + "/m_SystemMessage label=\"News one\"", screen);
+        Assert.Contains(Main + "/m_SystemMessage label=\"News one\"", shows[0]);
+        // Folding the board hides its list.
+        Assert.Contains(Main + "/m_SmallBoardGameObj", shows[1]);
+        Assert.DoesNotContain("BulletinBoardItem(Clone)", shows[1]);
     }
 }
