@@ -9,6 +9,8 @@ public class ClientTests : ClientRun
         string screen = Run("wait 10", "show");
         Assert.Contains(Login + "/m_Version label=\"1.0.0.0\"", screen);
         Assert.Contains(Login + "/m_StartBtn", screen);
+        Assert.DoesNotContain(Login + "/m_LoadAccountArea", screen);
+        Assert.DoesNotContain("m_AccountAreaInput", screen);
         // The start-up (tables, tasks) ran through without an error.
         Assert.DoesNotContain("Error", m_Errors.ToString());
     }

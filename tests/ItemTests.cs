@@ -59,10 +59,12 @@ public class ItemTests : ClientRun
     [Fact]
     public void ComposingWithASacrificeOpensTheBoxOnItsResult()
     {
-        string screen = Run(LoggedIn(Level(5)), "click " + Main + "/m_EquipBtn", "wait 30", "click " + Mold + "/m_BtnObj3", "wait 5",
+        string screen = Run(LoggedIn(Level(5)), "click " + Main + "/m_EquipBtn", "wait 30", "click " + Mold + "/m_BtnObj3", "wait 5", "show",
             "click " + Pandora + "/m_SelectItemCollider", "wait 10", "click " + Pandora + "/SelectItemWnd(Clone)/m_ItemList/000005401-9", "wait 40",
             "click " + Pandora + "/m_ItemOblations0", "wait 5", "click " + Pandora + "/SelectItemWnd(Clone)/m_ItemList/000002001-9/m_SelectBtn",
             "click " + Pandora + "/SelectItemWnd(Clone)/m_DecideBtn", "wait 5", "click " + Pandora + "/m_GemShine", "wait 150", "show");
+        // The busy overlay is hidden until the compose plays.
+        Assert.DoesNotContain(Pandora + "/m_BoxShowAniPlaying", screen.Split("EffectCamera")[0]);
         Assert.Contains(Pandora + "/m_ResultWnd", screen);
         Assert.Contains(Pandora + "/m_ResultShow sprite=\"SuccessBg\"", screen);
         Assert.Contains(Pandora + "/m_ResultItemName label=\"Sword\"", screen);

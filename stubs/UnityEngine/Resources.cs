@@ -7,6 +7,7 @@
 //   FIELD.member = v   sets member on a component of that object ('@' = the root, '@FIELD' = the object FIELD holds;
 //                      a Vector3 member takes "x y z")
 //   FIELD.Type:member = v  the same on the component of type Type
+//   FIELD.active = false   that object starts inactive (the code shows it)
 // FIELD is a field name or a path a.b (list entries share the list's path; in setters a number picks an entry).
 // Every other null public GameObject/Component field of a project component gets a blank child named after it.
 using System;
@@ -208,6 +209,7 @@ namespace UnityEngine
             if (colon >= 0) { only = member.Substring(0, colon); member = member.Substring(colon + 1); }
             GameObject go = Resolve(root, dot < 0 ? "" : lhs.Substring(0, dot));
             if (go == null) { Debug.LogError("Placeholder " + root.name + ": no object for '" + line + "'"); return; }
+            if (member == "active" && only == null) { go.SetActive(bool.Parse(val)); return; }
             foreach (Component c in go.m_Components)
             {
                 if (only != null && c.GetType().Name != only) continue;
