@@ -22,10 +22,15 @@ public class BattleTests : ClientRun
     [Fact]
     public void TheStageButtonOpensTheStagesWithTheFirstSelected()
     {
-        string screen = Run(LoggedIn(), Then(OpenStage, new[] { "show" }));
-        Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)/m_StageName label=\"Stage 1-1\"", screen);
-        Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)/m_SelectShow", screen);
+        // Stage 1-1 was cleared with two stars; the team panel shows the battle team.
+        string screen = Run(LoggedIn(p => p["Replies"]["C2M_RequestStageData"]["M2C_StageData"]["StageData"] = JArray.Parse("[{ \"uStageID\": 1101, \"cRate\": 2 }]")),
+            Then(OpenStage, new[] { "click " + Stage + "/m_TeamBtn", "wait 5", "show" }));
+        Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)[1]/m_StageName label=\"Stage 1-1\"", screen);
+        Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)[1]/m_SelectShow", screen);
         Assert.Contains(Stage + "/m_RewardGold label=\"510\"", screen);
+        Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)[1]/m_StarList1", screen);
+        Assert.DoesNotContain(Stage + "/m_StageArea/StageObj(Clone)[1]/m_StarList2", screen);
+        Assert.Contains(Stage + "/m_Team/m_OnBattleTeam/m_BattleTeam0/m_HeroRank sprite=\"IRONRankLvBox\"", screen);
     }
 
     [Fact]
@@ -41,6 +46,8 @@ public class BattleTests : ClientRun
             "click " + Stage + "/m_SelectFriendWnd/m_ObjList/0-Friend", "wait 5", "click " + Stage + "/m_SelectFriendWnd/m_GoBattleBtn", "wait 30", "show" }));
         Assert.Contains(Battle + "/m_HeroObjBar/m_heroObjList8/m_Head sprite=\"h11008s\"", screen);
         Assert.Contains(Battle + "/m_HeroObjBar/m_heroObjList0/m_Head sprite=\"h11001s\"", screen);
+        // No battle tutorial outside the tutorial battles.
+        Assert.DoesNotContain("BattleTutorialWnd", screen);
     }
 
     [Fact]
@@ -88,10 +95,11 @@ public class BattleTests : ClientRun
     }
 
     [Fact]
-    public void ChallengingTheCentreOpponentAndLeavingReturnsToThePvpWindow()
+    public void ChallengingAnOpponentPagedToAndLeavingReturnsToThePvpWindow()
     {
-        string screen = Run(LoggedIn(TutorialsDone), Then(OpenPvp, new[] { "click " + Pvp + "/m_HeroObjList2", "wait 30", "show",
-            "click " + Battle + "/m_LeaveBattleBtn", "wait 30", "show" }));
+        string screen = Run(LoggedIn(TutorialsDone), Then(OpenPvp, new[] { "click " + Pvp + "/m_PvpOppGetPvpPoint", "wait 15", "show",
+            "click " + Pvp + "/m_HeroObjList1", "wait 30", "show", "click " + Battle + "/m_LeaveBattleBtn", "wait 30", "show" }));
+        Assert.Contains(Pvp + "/m_PvpOppName label=\"Cade\"", screen);
         Assert.Contains(Battle + "/m_LeaveBattleBtn", screen);
         string after = screen.Substring(screen.LastIndexOf(Battle));
         Assert.Contains(Pvp + "/m_PvpOppName label=\"Dorn\"", after);
@@ -103,9 +111,13 @@ public class BattleTests : ClientRun
     {
         // The shop's second row sells a Relic for 200 points.
         string screen = Run(LoggedIn(), Then(OpenPvp, new[] { "click " + Pvp + "/m_PvpShopBtn", "wait 30",
-            "click " + Pvp + "/PvpShopWnd(Clone)/m_ItemList/PvpShopObj(Clone)[2]/m_SelectBtn", "wait 20", "show" }));
-        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_ResultWnd/m_ItemList/ItemObjInUseItemResultWnd(Clone)/m_ResultName label=\"Relic\"", screen);
-        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_PvpPoint label=\"100\"", screen);
+            "click " + Pvp + "/PvpShopWnd(Clone)/m_ItemList/PvpShopObj(Clone)[2]/m_SelectBtn", "wait 20", "show", "click " + Pvp + "/PvpShopWnd(Clone)/m_Gold", "wait 5", "show" }));
+        string[] shows = screen.Split("EffectCamera");
+        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_ResultWnd/m_ItemList/ItemObjInUseItemResultWnd(Clone)/m_ResultName label=\"Relic\"", shows[0]);
+        Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_PvpPoint label=\"100\"", shows[0]);
+        // The shop closes back to the PvP window.
+        Assert.DoesNotContain("PvpShopWnd(Clone)", shows[1]);
+        Assert.Contains(Pvp + "/m_PvpOppName", shows[1]);
     }
 
     [Fact]
