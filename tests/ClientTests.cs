@@ -46,14 +46,20 @@ public class ClientTests : ClientRun
     }
 
     [Fact]
-    public void RefusedLogInShowsItsTipAndReturnsToTheTitle()
+    public void RefusedLogInShowsItsTipAndReturnsToTheTitleThenTheLoadAccountAreaLogsIn()
     {
-        StartServer(p => p["Account"] = "acc1");
+        StartServer(p => { p["Account"] = "acc1"; p["SelfData"]["pName"] = "Ash"; });
         Directory.CreateDirectory(Path.Combine(m_Device, "UnityEngineStandIn"));
         File.WriteAllText(Path.Combine(m_Device, "UnityEngineStandIn", "PlayerPrefs.txt"), "AccountToken\tsomeone-else\n");
-        string screen = Run("wait 10", "click " + Login + "/m_StartBtn", "wait 90", "show");
-        Assert.Contains("TipWnd(Clone)/m_Text label=\"Text 6\"", screen);
-        Assert.Contains(Login + "/m_LoginArea", screen);
-        Assert.DoesNotContain("Loading(Clone)", screen);
+        string screen = Run("wait 10", "click " + Login + "/m_StartBtn", "wait 90", "show",
+            "click " + Login + "/m_LoadAccountBtn", "type " + Login + "/m_AccountAreaInput 10001", "type " + Login + "/m_PasswordAreaInput abcdef",
+            "click " + Login + "/m_YesBtn", "wait 90", "show");
+        string[] shows = screen.Split("EffectCamera");
+        Assert.Contains("TipWnd(Clone)/m_Text label=\"Text 6\"", shows[0]);
+        Assert.Contains(Login + "/m_LoginArea", shows[0]);
+        Assert.DoesNotContain("Loading(Clone)", shows[0]);
+        // The second try is sent on a fresh connection and reaches the main screen.
+        Assert.Contains(Main + "/m_Name label=\"Ash\"", shows[1]);
+        Assert.Empty(m_Errors.ToString());
     }
 }

@@ -114,12 +114,15 @@ namespace GameServerStandIn
         }
 
         /// <summary>
-        /// A first log-in (no account yet) is given the player's account; another player's account is refused.
+        /// A first log-in (no account yet) is given the player's account; another player's account is refused
+        /// unless the log-in names the player's invite ID (the load-account area).
         /// </summary>
         void Login(TcpEndPoint from, ProtocolBase request)
         {
             string account = (string)request.GetType().GetField("pAccount").GetValue(request);
             string known = (string)m_Player["Account"];
+            C2A_LoginByInviteID byInvite = request as C2A_LoginByInviteID;
+            if (byInvite != null && byInvite.pInviteID == (string)m_Player["SelfData"]["pInviteID"]) account = known;
             if (account != string.Empty && account != known)
             {
                 Send(from, new A2C_Login { uAct = 0 });

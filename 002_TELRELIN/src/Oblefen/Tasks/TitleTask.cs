@@ -42,8 +42,7 @@ namespace Oblefen.Tasks
         public byte reconnectcnt;
 
         /// <summary>
-        /// HandleMessage expects a ProtocolBase in Param for this ID. The same ID is also used for
-        /// the login-server connect request to NetworkTask.
+        /// HandleMessage expects a ProtocolBase in Param for this ID.
         /// </summary>
         public const int Message_Protocol = 20000;		//このタスクが受け取るプロトコル番号
 
@@ -214,7 +213,7 @@ namespace Oblefen.Tasks
             // PostMessage is handled immediately, so the connect request is already issued when
             // the polling handler is installed below.
             GData.PostMessage(TaskType.NetworkTask,
-                              TitleTask.Message_Protocol,
+                              NetworkTask.MessageHandle_Reconnect,
                               new MessageObject_ConnectServer(pIP, wPort, 10f));
 
             m_lateUpdateHandler = idle_C2A_RequestConnect;
