@@ -339,13 +339,15 @@ public class SocialTests : ClientRun
     }
 
     [Fact]
-    public void QuittingFromTheSettingsAsksFirst()
+    public void QuittingFromTheSettingsAsksFirstThenQuits()
     {
         string screen = Run(LoggedIn(), "click " + Main + "/m_SystemSetBtn", "wait 5", "click " + Set + "/m_QuitGameBtn", "wait 2", "show",
             "click " + Tip + "/m_YesBtn", "wait 5", "show");
         string[] shows = screen.Split("EffectCamera");
         Assert.Contains(Tip + "/m_Text label=\"Text 160\"", shows[0]);
-        Assert.DoesNotContain(Set, shows[1]);
+        // The client has quit: the second show never ran.
+        Assert.Equal(2, shows.Length);
+        Assert.Empty(m_Errors.ToString());
     }
 
     [Fact]

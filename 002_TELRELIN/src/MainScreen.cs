@@ -441,7 +441,7 @@ public class MainScreen : MonoBehaviour
 
     void OnClickSystemSetBtn(GameObject obj)
     {
-        new SystemSet(gameObject);
+        new SystemSet(gameObject, Application.Quit);
     }
     #endregion
 }

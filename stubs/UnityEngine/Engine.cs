@@ -17,6 +17,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> s_Doomed = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo[]> s_Methods = new Dictionary<string, MethodInfo[]>();
         internal static bool s_BuildingAsset;
+        internal static bool s_Quit;
         internal static int s_Frame;
         const BindingFlags Inst = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
@@ -41,6 +42,7 @@ namespace UnityEngine
             Resume(1);
             foreach (KeyValuePair<Object, float> d in s_Doomed.ToArray())
                 if (d.Value <= Time.s_Time) { s_Doomed.Remove(d); DestroyNow(d.Key); }
+            if (s_Quit) Environment.Exit(0);
         }
 
         public static void Reset()

@@ -91,6 +91,8 @@ namespace UnityEngine
             set { s_PersistentDataPath = value; }
         }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+        // The player ends after the frame in which Quit is called.
+        public static void Quit() { Engine.s_Quit = true; }
     }
 
     public static class Screen
