@@ -56,6 +56,10 @@ public class SocialTests : ClientRun
         Assert.Contains("AdvantureHero(Clone)/m_Tip sprite=\"NoAP\"", shows[0]);
         Assert.Contains("AdvantureHero(Clone)/m_Tip sprite=\"\"", shows[1]);
         Assert.Contains("AdvantureHero(Clone)/m_Body sprite=\"h11006a", shows[1]);
+        // Its patrol slot's badge follows.
+        Assert.Contains(Main + "/m_PatrolTeam0/m_AdvantureAp sprite=\"AP0\"", shows[0]);
+        Assert.Contains(Main + "/m_PatrolTeam0/m_AdvantureAp sprite=\"AP1\"", shows[1]);
+        Assert.Empty(m_Errors.ToString());
     }
 
     [Fact]

@@ -143,6 +143,10 @@ public class MainScreen : MonoBehaviour
         int nAP = GData.PlayerParams.GetAndSetNowAp();
         _EXPDATA_ expData = _GAMEDATA_<uint, _EXPDATA_>.GetData(selfData.cLevel);
         m_AP.text = expData == null ? nAP.ToString() : nAP + "/" + expData.uPlayerAP;
+        foreach (PatrolTeamObj patrolTeamObj in m_PatrolTeam)
+        {
+            patrolTeamObj.ResetAdvantureApShow();
+        }
     }
 
     /// <summary>

@@ -836,6 +836,7 @@ namespace Oblefen.Tasks
             tempM2C_RecoverAdvantureAP.Advanture.lAdvantureAP += System.DateTime.Now.Ticks;
             GData.PlayerParams.m_AdvantureAPData.Remove(tempM2C_RecoverAdvantureAP.Advanture.uID);
             GData.PlayerParams.m_AdvantureAPData.Add(tempM2C_RecoverAdvantureAP.Advanture.uID, tempM2C_RecoverAdvantureAP.Advanture);
+            this.ReFreshUIData();
 
             MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
         }
