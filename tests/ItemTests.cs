@@ -69,6 +69,16 @@ public class ItemTests : ClientRun
     }
 
     [Fact]
+    public void TheComposeQuestsGoOpensPandoraAndItStays()
+    {
+        const string Quest = "GUICamera/Panel/MainScreenEx(Clone)/QuestWnd(Clone)";
+        string screen = Run(LoggedIn(Level(5)), "click " + Main + "/m_QuestBtn", "wait 10",
+            "click " + Quest + "/m_HeroText/m_QuestParent/1-CanNotGet-4/m_GoBtn", "wait 10", "show");
+        Assert.Contains(Pandora + "\n", screen);
+        Assert.Empty(m_Errors.ToString());
+    }
+
+    [Fact]
     public void UsingAnItemPackListsWhatItGave()
     {
         string screen = Run(LoggedIn(OnlyItem(5001)), "click " + Main + "/m_ItemBtn", "wait 30", "click " + UseItem + "/m_ItemList/ItemObj(Clone)/m_UseBtn",

@@ -274,8 +274,10 @@ public class MoldWnd : MonoBehaviour
 		CreateEmptyObj();
 		m_EquipList.GetComponent<UIGrid>().Reposition();
 		
-		// After the first load the slots default to equip-to-hero mode.
-		OpenEquipToHeroWnd();
+		// After the first load the slots default to equip-to-hero mode, unless the Pandora window
+		// was opened while they loaded (a compose quest's Go).
+		if( m_PandoraWnd == null)
+			OpenEquipToHeroWnd();
 		MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
 		m_bFirstIni = false;
 		yield break;
