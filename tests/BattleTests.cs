@@ -65,13 +65,18 @@ public class BattleTests : ClientRun
     public void BuyingBattlesAtTheDailyLimitOfAStoryStage()
     {
         const string Story = Ex + "/HeroStoryStageWnd(Clone)";
-        string screen = Run(LoggedIn(p => p["Replies"]["C2M_RequestStageData"]["M2C_StageData"]["StageData"] = JArray.Parse(
-                "[{ \"uStageID\": 3101, \"cRate\": 1, \"cBattleNum\": 2 }]")),
+        string screen = Run(LoggedIn(p =>
+            {
+                p["Replies"]["C2M_RequestStageData"]["M2C_StageData"]["StageData"] = JArray.Parse("[{ \"uStageID\": 3101, \"cRate\": 1, \"cBattleNum\": 2 }]");
+                p["Replies"]["C2M_BuyStageBattleTimes"].First.AddBeforeSelf(new JProperty("M2C_ChangePoint", JObject.Parse("{ \"nPoint\": 90, \"nFreePoint\": 0 }")));
+            }),
             "click " + Main + "/m_HeroBtn", "wait 20", "click " + Ex + "/SelectHeroWnd(Clone)/m_ObjList/000000001-1", "wait 20",
             "click " + Ex + "/CharacterWnd(Clone)/m_HeroStoryWnd/m_DoorObj", "wait 100",
             "click " + Story + "/m_StageArea/StageObj(Clone)", "wait 5", "click " + Ex + "/TipWnd(Clone)/m_YesBtn", "wait 20", "show");
         Assert.Contains(Story + "/m_BattleTimes label=\"0/2\"", screen);
+        Assert.Contains(Story + "/m_StarPoint label=\"90\"", screen);
         Assert.DoesNotContain(Story + "/m_SelectFriendWnd", screen);
+        Assert.Empty(m_Errors.ToString());
     }
 
     [Fact]

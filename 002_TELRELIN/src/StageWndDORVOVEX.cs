@@ -385,8 +385,8 @@ public class StageWndDORVOVEX : MonoBehaviour
     }
 
     /// <summary>
-    /// Buys battles for the selected stage; the reply stores the stage record, then the count is
-    /// redrawn.
+    /// Buys battles for the selected stage; the reply stores the stage record, then the count and
+    /// the resources (the star points spent) are redrawn.
     /// </summary>
     public void BuyStageBattleTimes()
     {
@@ -395,7 +395,7 @@ public class StageWndDORVOVEX : MonoBehaviour
         C2M_BuyStageBattleTimes protocol = new C2M_BuyStageBattleTimes();
         protocol.uStageID = m_SelectStage.m_StageData.id;
         protocol.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, UpdateBattleTimes, Loading.LoadingType.SimpleLoading, false);
+        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, UpdateUIData, Loading.LoadingType.SimpleLoading, false);
     }
 
     void ClickReturnBtn(GameObject obj)
