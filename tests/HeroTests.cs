@@ -144,11 +144,15 @@ public class HeroTests : ClientRun
     [Fact]
     public void LevellingUpAHeroShowsItsNewLevel()
     {
-        string screen = Run(LoggedIn(), Then(OpenRankUp(Hero1), "click " + RankUp + "/m_LevelUpBtn", "wait 150", "show"));
-        Assert.Contains(RankUp + "/m_Lv label=\"Lv.2\"", screen);
-        Assert.Contains(RankUp + "/m_HeroLv label=\"LV.2\"", screen);
-        Assert.Contains(RankUp + "/m_LevelUpCost label=\"150\"", screen);
-        Assert.Contains(RankUp + "/m_Gold label=\"4950\"", screen);
+        string screen = Run(LoggedIn(), Then(OpenRankUp(Hero1), "show", "click " + RankUp + "/m_LevelUpBtn", "wait 150", "show"));
+        string[] shows = screen.Split("EffectCamera");
+        // The picked hero's level shows before any level-up.
+        Assert.Contains(RankUp + "/m_Lv label=\"Lv.1\"", shows[0]);
+        Assert.Contains(RankUp + "/m_Lv label=\"Lv.2\"", shows[1]);
+        Assert.Contains(RankUp + "/m_HeroLv label=\"LV.2\"", shows[1]);
+        Assert.Contains(RankUp + "/m_LevelUpCost label=\"150\"", shows[1]);
+        Assert.Contains(RankUp + "/m_Gold label=\"4950\"", shows[1]);
+        Assert.Empty(m_Errors.ToString());
     }
 
     [Fact]

@@ -773,6 +773,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         SetStar(Hero.cRarity);
         m_HeroName.text = Hero.pName;
         m_HeroLv.text = "LV." + HeroDBData.uLv;
+        m_Lv.text = "Lv." + HeroDBData.uLv;
 
         // This is cleared before SetOblation because that method can only turn it on.
         m_NotEnoughShow.SetActive(false);
