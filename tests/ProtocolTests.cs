@@ -104,6 +104,18 @@ public class ProtocolTests
     }
 
     [Fact]
+    public void AnSbyteArrayUnpacksAsPackedAndTheNextValueAfterIt()
+    {
+        BinaryPacker packer = new BinaryPacker();
+        packer.PackArray(new sbyte[] { -1, 2, 3 });
+        packer.PackU16(0x1234);
+        BinaryUnpacker unpacker = new BinaryUnpacker(packer.GetBuffer());
+        Assert.Equal(new sbyte[] { -1, 2, 3 }, unpacker.GetArray_sbyte());
+        Assert.Equal(0x1234, unpacker.GetU16());
+        Assert.Equal(packer.Count, unpacker.Index);
+    }
+
+    [Fact]
     public void ParseHelpersReadTwosComplementHexAndRejectBadTokens()
     {
         string p = "ffffffff,ff,1,x,";

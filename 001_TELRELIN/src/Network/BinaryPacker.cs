@@ -93,7 +93,7 @@ namespace TELRELIN.Network
         }
 
         /// <summary>
-        /// Takes 1 byte, the same as PackU8. The sbyte array form below uses 2 bytes per element.
+        /// Takes 1 byte, the same as PackU8, and so does each element of the sbyte array form below.
         /// </summary>
         public void PackS8(sbyte value)
         {
@@ -193,9 +193,7 @@ namespace TELRELIN.Network
             PackU16((ushort)values.Length);
             foreach (sbyte n in values)
             {
-                // Each element is widened to 16 bits, so it takes 2 bytes. GetArray_sbyte reads 1
-                // byte per element.
-                PackData(System.BitConverter.GetBytes((short)n));
+                PackS8(n);
             }
         }
 
