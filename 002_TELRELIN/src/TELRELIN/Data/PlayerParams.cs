@@ -100,10 +100,6 @@ namespace TELRELIN.Data
         #region 加载
         public void LoadSelfData(M2C_SelfData data)
         {
-            if (data == null)
-            {
-                return;
-            }
             // lServerTime 是服务器时钟与本地时钟的差值(调用处用 Now.Ticks + lServerTime)
             m_SelfData = data;
         }
@@ -257,7 +253,7 @@ namespace TELRELIN.Data
         /// </summary>
         public void SaveItem(DB_ITEM_DATA item)
         {
-            if (item == null || item.lUniqID == 0)
+            if (item.lUniqID == 0)
             {
                 return;
             }
@@ -296,7 +292,7 @@ namespace TELRELIN.Data
 
         public void SaveStage(DB_STAGE_DATA stage)
         {
-            if (stage != null && stage.uStageID != 0)
+            if (stage.uStageID != 0)
             {
                 m_StageDatas[stage.uStageID] = stage;
             }
@@ -307,7 +303,7 @@ namespace TELRELIN.Data
         /// </summary>
         public void UpdateHeroData(DB_HERO_DATA hero)
         {
-            if (hero == null || hero.uID == 0)
+            if (hero.uID == 0)
             {
                 return;
             }
@@ -335,7 +331,7 @@ namespace TELRELIN.Data
 
         public void UpdateRuneData(DB_RUNE_DATA rune)
         {
-            if (rune != null && rune.lUniqID != 0)
+            if (rune.lUniqID != 0)
             {
                 m_RuneDatas[rune.lUniqID] = rune;
             }
@@ -348,7 +344,7 @@ namespace TELRELIN.Data
 
         public void UpdateGodHouseData(DB_GODHOUSE_DATA data)
         {
-            if (data != null && data.uGodHouseID != 0)
+            if (data.uGodHouseID != 0)
             {
                 m_GodHouseData[data.uGodHouseID] = data;
             }
@@ -364,10 +360,7 @@ namespace TELRELIN.Data
 
         public void UpdateSavePoint(DB_SAVEPOINT_DATA data)
         {
-            if (data != null)
-            {
-                m_SavePointData = data;
-            }
+            m_SavePointData = data;
         }
 
         public void UpdateDailyGift(M2C_UpdateDailyGift data)
@@ -606,7 +599,7 @@ namespace TELRELIN.Data
         public int GetAndSetNowHeroAp(uint uHeroID)
         {
             DB_ADVANTUREAP_DATA ap;
-            if (!m_AdvantureAPData.TryGetValue(uHeroID, out ap) || ap == null)
+            if (!m_AdvantureAPData.TryGetValue(uHeroID, out ap))
             {
                 return 0;
             }
