@@ -248,7 +248,7 @@ public class BattleHandle : MonoBehaviour
 				_ITEMOOM_ data8 = _GAMEDATA_<uint, _ITEMOOM_>.GetData(value.uItemID);
 				if (data8 != null)
 				{
-					if (data8.Type == _ITEMOOM_.ItemType.SKILL_INFINITE)
+					if (data8.Type == _ITEMOOM_.ItemType.BATTLE_UNLIMITED)
 					{
 						m_bUseItem1Unlimited = true;
 					}
@@ -264,7 +264,7 @@ public class BattleHandle : MonoBehaviour
 				_ITEMOOM_ data10 = _GAMEDATA_<uint, _ITEMOOM_>.GetData(value.uItemID);
 				if (data10 != null)
 				{
-					if (data10.Type == _ITEMOOM_.ItemType.SKILL_INFINITE)
+					if (data10.Type == _ITEMOOM_.ItemType.BATTLE_UNLIMITED)
 					{
 						m_bUseItem2Unlimited = true;
 					}
@@ -793,10 +793,10 @@ public class BattleHandle : MonoBehaviour
 				continue;
 			}
 			item2.UpdateBuff();
-			// Once any left ROBOT unit falls below half HP, every enemy entry becomes due at once.
+			// Once any left CASTLE unit falls below half HP, every enemy entry becomes due at once.
 			// nInitTime is reset to now, and nLastCDTime is moved back one cooldown so the next
 			// pass spawns each group. This happens only once per battle.
-			if (item2.m_heroGameData.cCamp == _HERODATA_.Race.ROBOT && !m_bCreateAllLeftUnit && (float)item2.m_nHp / (float)item2.m_nMaxHp < 0.5f)
+			if (item2.m_heroGameData.cCamp == _HERODATA_.Race.CASTLE && !m_bCreateAllLeftUnit && (float)item2.m_nHp / (float)item2.m_nMaxHp < 0.5f)
 			{
 				foreach (EnemyDataForBattle enemyDataForBattle2 in m_enemyDataForBattleList)
 				{
@@ -1141,10 +1141,10 @@ public class BattleHandle : MonoBehaviour
 		int num3 = getPosZForAddOneHero(heroDataForBattle.heroGameData.pHeroPicAtlas);
 		BattleWnd.HERO_CASTLE_OUT_Z = getPosZForAddOneHero(heroDataForBattle.heroGameData.pHeroPicAtlas);
 		float screenPosXFromStagePosX = m_battleWndInstance.getScreenPosXFromStagePosX((float)m_nStageSizeX - 100f);
-		// Non-castle units get a random Y offset of -20 to +19 so they do not stack; ROBOT units
+		// Non-castle units get a random Y offset of -20 to +19 so they do not stack; castle units
 		// keep Y at -200 and use the atlas depth.
-		float posY = (float)((heroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.ROBOT) ? (-200 + num2) : (-200));
-		float posZ = ((heroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.ROBOT) ? ((float)(-2 + num3)) : BattleWnd.HERO_CASTLE_OUT_Z);
+		float posY = (float)((heroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.CASTLE) ? (-200 + num2) : (-200));
+		float posZ = ((heroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.CASTLE) ? ((float)(-2 + num3)) : BattleWnd.HERO_CASTLE_OUT_Z);
 		unitAction.MoveToPos(screenPosXFromStagePosX, posY, posZ);
 		m_RightUnitAction.Add(unitAction);
 		heroDataForBattle.nHeroCount--;
@@ -1206,8 +1206,8 @@ public class BattleHandle : MonoBehaviour
 		if (!bIsLeft)
 		{
 			float screenPosXFromStagePosX = fPosX;
-			float posY = (float)((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.ROBOT) ? (-200 + num2) : (-200));
-			float posZ = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.ROBOT) ? ((float)(-2 + num3)) : BattleWnd.HERO_CASTLE_OUT_Z);
+			float posY = (float)((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.CASTLE) ? (-200 + num2) : (-200));
+			float posZ = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.CASTLE) ? ((float)(-2 + num3)) : BattleWnd.HERO_CASTLE_OUT_Z);
 			// The anchor child is moved by the spawn point's distance from the side's default
 			// start, scaled by fProportion, plus ±280 for the side.
 			unitAction.m_UnitPoint.transform.localPosition = new Vector3((fPosX - getHeroInitPosX(false)) * unitAction.fProportion + 280f, 0f, 0f);
@@ -1219,13 +1219,13 @@ public class BattleHandle : MonoBehaviour
 			// Left units are mirrored on X so they face right.
 			obj.transform.localScale = new Vector3(-1f, 1f, 1f);
 			float screenPosXFromStagePosX2 = fPosX;
-			float posY2 = (float)((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.ROBOT) ? (-200 + num2) : (-200));
-			float posZ2 = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.ROBOT) ? ((float)(-2 + num3)) : BattleWnd.HERO_CASTLE_OUT_Z);
+			float posY2 = (float)((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.CASTLE) ? (-200 + num2) : (-200));
+			float posZ2 = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.CASTLE) ? ((float)(-2 + num3)) : BattleWnd.HERO_CASTLE_OUT_Z);
 			unitAction.m_UnitPoint.transform.localPosition = new Vector3((fPosX - getHeroInitPosX(true)) * unitAction.fProportion + -280f, unitAction.m_UnitPoint.transform.localPosition.y, unitAction.m_UnitPoint.transform.localPosition.z);
 			unitAction.MoveToPos(screenPosXFromStagePosX2, posY2, posZ2);
 			m_LeftUnitAction.Add(unitAction);
 		}
-		if (unitAction.m_heroGameData.cCamp == _HERODATA_.Race.ROBOT)
+		if (unitAction.m_heroGameData.cCamp == _HERODATA_.Race.CASTLE)
 		{
 			SkillPicObj skill = new SkillPicObj("par0009", 0, 0, "0,0,-5", 0f, 0f, string.Empty);
 			StartCoroutine(m_battleWndInstance.SkillEffect(unitAction.gameObject, skill, unitAction.transform.position, null, unitAction.isLeft));
@@ -1256,8 +1256,8 @@ public class BattleHandle : MonoBehaviour
 		if (!bIsLeft)
 		{
 			float screenPosXFromStagePosX = fPosX;
-			float posY = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.ROBOT) ? ((float)(-200 + num2)) : ((float)(-200)));
-			float posZ = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.ROBOT) ? ((float)(-2 + num3)) : BattleWnd.HERO_CASTLE_OUT_Z);
+			float posY = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.CASTLE) ? ((float)(-200 + num2)) : ((float)(-200)));
+			float posZ = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.CASTLE) ? ((float)(-2 + num3)) : BattleWnd.HERO_CASTLE_OUT_Z);
 			unitAction.m_UnitPoint.transform.localPosition = new Vector3((fPosX - getHeroInitPosX(false)) * unitAction.fProportion + 280f, 0f, 0f);
 			unitAction.MoveToPos(screenPosXFromStagePosX, posY, posZ);
 			m_RightUnitAction.Add(unitAction);
@@ -1266,13 +1266,13 @@ public class BattleHandle : MonoBehaviour
 		{
 			obj.transform.localScale = new Vector3(-1f, 1f, 1f);
 			float screenPosXFromStagePosX2 = fPosX;
-			float posY2 = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.ROBOT) ? ((float)(-200 + num2)) : ((float)(-200)));
-			float posZ2 = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.ROBOT) ? ((float)(-2 + num3)) : BattleWnd.HERO_CASTLE_OUT_Z);
+			float posY2 = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.CASTLE) ? ((float)(-200 + num2)) : ((float)(-200)));
+			float posZ2 = ((oneHeroDataForBattle.heroGameData.cCamp != _HERODATA_.Race.CASTLE) ? ((float)(-2 + num3)) : BattleWnd.HERO_CASTLE_OUT_Z);
 			unitAction.m_UnitPoint.transform.localPosition = new Vector3((fPosX - getHeroInitPosX(true)) * unitAction.fProportion + -280f, unitAction.m_UnitPoint.transform.localPosition.y, unitAction.m_UnitPoint.transform.localPosition.z);
 			unitAction.MoveToPos(screenPosXFromStagePosX2, posY2, posZ2);
 			m_LeftUnitAction.Add(unitAction);
 		}
-		if (unitAction.m_heroGameData.cCamp == _HERODATA_.Race.ROBOT)
+		if (unitAction.m_heroGameData.cCamp == _HERODATA_.Race.CASTLE)
 		{
 			SkillPicObj skill = new SkillPicObj("par0009", 0, 0, "0,0,-5", 0f, 0f, string.Empty);
 			StartCoroutine(m_battleWndInstance.SkillEffect(unitAction.gameObject, skill, unitAction.transform.position, null, unitAction.isLeft));
@@ -1584,7 +1584,7 @@ public class BattleHandle : MonoBehaviour
 			}
 			if (uaSrc.m_AttackSkillPic != null)
 			{
-				StartCoroutine(m_battleWndInstance.SkillEffectByHit(item.gameObject, uaSrc.m_AttackSkillPic.HitObj, item.transform.position, item.m_heroGameData.cCamp == _HERODATA_.Race.ROBOT));
+				StartCoroutine(m_battleWndInstance.SkillEffectByHit(item.gameObject, uaSrc.m_AttackSkillPic.HitObj, item.transform.position, item.m_heroGameData.cCamp == _HERODATA_.Race.CASTLE));
 			}
 			MapArea.Clear();
 			StartCoroutine(unitBeHit(item, num5, num2, fDelay));
@@ -1673,7 +1673,7 @@ public class BattleHandle : MonoBehaviour
 			}
 			if (uaSrc.m_CastSkillPic != null)
 			{
-				StartCoroutine(m_battleWndInstance.SkillEffectByHit(item.gameObject, uaSrc.m_CastSkillPic.HitObj, item.transform.position, item.m_heroGameData.cCamp == _HERODATA_.Race.ROBOT));
+				StartCoroutine(m_battleWndInstance.SkillEffectByHit(item.gameObject, uaSrc.m_CastSkillPic.HitObj, item.transform.position, item.m_heroGameData.cCamp == _HERODATA_.Race.CASTLE));
 			}
 			MapArea.Clear();
 			if (!flag2)
@@ -1809,7 +1809,7 @@ public class BattleHandle : MonoBehaviour
 			}
 			else
 			{
-				if (nHPDmg > 0 && uaHit.m_heroGameData.cCamp == _HERODATA_.Race.ROBOT)
+				if (nHPDmg > 0 && uaHit.m_heroGameData.cCamp == _HERODATA_.Race.CASTLE)
 				{
 					StartCoroutine(uaHit.CastleShock());
 				}
@@ -2153,7 +2153,7 @@ public class BattleHandle : MonoBehaviour
 			}
 			if (data != null)
 			{
-				StartCoroutine(m_battleWndInstance.SkillEffectByHit(item.gameObject, data.HitObj, item.transform.position, item.m_heroGameData.cCamp == _HERODATA_.Race.ROBOT));
+				StartCoroutine(m_battleWndInstance.SkillEffectByHit(item.gameObject, data.HitObj, item.transform.position, item.m_heroGameData.cCamp == _HERODATA_.Race.CASTLE));
 			}
 			MapArea.Clear();
 			if (!bFriend)

@@ -1628,7 +1628,7 @@ public class CharacterWnd : MonoBehaviour
     {
         DB_ITEM_DATA DB = Obj as DB_ITEM_DATA;
         _ITEMOOM_ ItemData = _GAMEDATA_<uint, _ITEMOOM_>.GetData(DB.uItemID);
-        if (ItemData.Type != _ITEMOOM_.ItemType.Fruit)
+        if (ItemData.Type != _ITEMOOM_.ItemType.FRUIT)
         {
             return;
         }

@@ -87,7 +87,7 @@ public class ItemObj : MonoBehaviour
 		m_UseItem( m_ItemDBData );
 		
 		_ITEMOOM_ Item = _GAMEDATA_<uint, _ITEMOOM_>.GetData( m_ItemDBData.uItemID );
-		if( Item.Type == _ITEMOOM_.ItemType.HERO )
+		if( Item.Type == _ITEMOOM_.ItemType.SUMMON )
 		{
 			new Tip( TipWnd.TipType.TIP , Item.pComment );
 		}
@@ -99,13 +99,13 @@ public class ItemObj : MonoBehaviour
 		{
 			new Tip( TipWnd.TipType.TIP , Item.pComment );
 		}
-		if( Item.Type == _ITEMOOM_.ItemType.ITEMPACK )
+		if( Item.Type == _ITEMOOM_.ItemType.BOX )
 		{
 			new Tip( TipWnd.TipType.TIP , Item.pComment );
 		}
 		// Resource items show string 189 filled with nGetResource; types not listed here show no
 		// tip after use.
-		if( Item.Type == _ITEMOOM_.ItemType.RESOURCES )
+		if( Item.Type == _ITEMOOM_.ItemType.GOLD )
 		{
 			new Tip( TipWnd.TipType.TIP , string.Format( _GAMEDATA_<uint,_STRINGDATA_>.GetData( 189 ).pString , Item.nGetResource ) );
 		}

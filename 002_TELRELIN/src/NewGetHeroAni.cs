@@ -71,7 +71,7 @@ public class NewGetHeroAni : MonoBehaviour
         SetHeroAtlas();
         
 		// Only god and legend ranks get the extra m_par0175 effect.
-		if (HeroData.cRank == SVR_DEFINE.RANK.RANK_GOD || HeroData.cRank ==  SVR_DEFINE.RANK.RANK_LEGEND)//不是金银铜映现
+		if (HeroData.cRank == SVR_DEFINE.RANK.GOD || HeroData.cRank ==  SVR_DEFINE.RANK.LEGEND)//不是金银铜映现
         {
             LegendFlag = true;
         }
@@ -290,27 +290,27 @@ public class NewGetHeroAni : MonoBehaviour
         
         m_HeroPic.gameObject.SetActive(true);
 
-        if (HeroData.cRank == SVR_DEFINE.RANK.RANK_GOD)
+        if (HeroData.cRank == SVR_DEFINE.RANK.GOD)
         {
             m_HeroRank.SetIconEx("God","atlas17_ui","OOMDATA/ALLINONE/");
         }
-        if (HeroData.cRank == SVR_DEFINE.RANK.RANK_LEGEND)
+        if (HeroData.cRank == SVR_DEFINE.RANK.LEGEND)
         {
             m_HeroRank.SetIconEx("Legend","atlas17_ui","OOMDATA/ALLINONE/");
         }
-        if (HeroData.cRank == SVR_DEFINE.RANK.RANK_GOLD)
+        if (HeroData.cRank == SVR_DEFINE.RANK.GOLD)
         {
             m_HeroRank.SetIconEx("Gold","atlas17_ui","OOMDATA/ALLINONE/");
         }
-        if (HeroData.cRank == SVR_DEFINE.RANK.RANK_SILVER)
+        if (HeroData.cRank == SVR_DEFINE.RANK.SILVER)
         {
             m_HeroRank.SetIconEx("Silver","atlas17_ui","OOMDATA/ALLINONE/");
         }
-        if (HeroData.cRank == SVR_DEFINE.RANK.RANK_COPPER)
+        if (HeroData.cRank == SVR_DEFINE.RANK.COPPER)
         {
             m_HeroRank.SetIconEx("Copper","atlas17_ui","OOMDATA/ALLINONE/");
         }
-        if (HeroData.cRank == SVR_DEFINE.RANK.RANK_IRON)
+        if (HeroData.cRank == SVR_DEFINE.RANK.IRON)
         {
             m_HeroRank.SetIconEx("Iron","atlas17_ui","OOMDATA/ALLINONE/");
         }

@@ -898,7 +898,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 		
 		// The confirm prompt is shown only when at least one card matches. Either way, the sell
 		// area is toggled closed afterwards.
-		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.RANK_NORMAL);
+		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.IRON);
 		if(nNum != 0)
 		{
 			new Tip(TipWnd.TipType.CHOOSE, string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(202u).pString, nNum), DoBreakHero, null, string.Empty, string.Empty);
@@ -917,7 +917,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 	public virtual void BreakHeroByCopper(GameObject obj)
 	{
 		
-		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.RANK_BRANCH);
+		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.COPPER);
 		if(nNum != 0)
 		{
 			new Tip(TipWnd.TipType.CHOOSE, string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(202u).pString, nNum), DoBreakHero, null, string.Empty, string.Empty);
@@ -935,7 +935,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 	public virtual void BreakHeroBySilver(GameObject obj)
 	{
 		
-		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.RANK_BRONZE);
+		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.SILVER);
 		if(nNum != 0)
 		{
 			new Tip(TipWnd.TipType.CHOOSE, string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(202u).pString, nNum), DoBreakHero, null, string.Empty, string.Empty);
@@ -952,7 +952,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 	/// </summary>
 	public virtual void BreakHeroByGold(GameObject obj)
 	{	
-		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.RANK_GOLD);
+		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.GOLD);
 		if(nNum != 0)
 		{
 			new Tip(TipWnd.TipType.CHOOSE, string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(202u).pString, nNum), DoBreakHero, null, string.Empty, string.Empty);
@@ -969,7 +969,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 	/// </summary>
 	public virtual void BreakHeroByLegend(GameObject obj)
 	{		
-		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.RANK_LEGEND);
+		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.LEGEND);
 		if(nNum != 0)
 		{
 			new Tip(TipWnd.TipType.CHOOSE, string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(202u).pString, nNum), DoBreakHero, null, string.Empty, string.Empty);
@@ -986,7 +986,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 	/// </summary>
 	public virtual void BreakHeroByGod(GameObject obj)
 	{		
-		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.RANK_GOD);
+		int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.GOD);
 		if(nNum != 0)
 		{
 			new Tip(TipWnd.TipType.CHOOSE, string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(202u).pString, nNum), DoBreakHero, null, string.Empty, string.Empty);
@@ -1003,7 +1003,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
     /// </summary>
     public virtual void BreakHeroByAll(GameObject obj)
     {
-        int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.RANK_NORMAL, false);
+        int nNum = SelectAllBreakHeroByRank(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.RANK.IRON, false);
         if (nNum != 0)
         {
             new Tip(TipWnd.TipType.CHOOSE, string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(202u).pString, nNum), DoBreakHero, null, string.Empty, string.Empty);

@@ -110,7 +110,7 @@ public class SelectItemWnd : MonoBehaviour
             // after it.
             if (ItemData == null)
                 yield break;
-            if (ItemData.Type != _ITEMOOM_.ItemType.Fruit)
+            if (ItemData.Type != _ITEMOOM_.ItemType.FRUIT)
                 continue;
 
             // Skips fruit that is already equipped and the fruit currently picked in the character
@@ -170,7 +170,7 @@ public class SelectItemWnd : MonoBehaviour
             _ITEMOOM_ ItemData = _GAMEDATA_<uint, _ITEMOOM_>.GetData(ItemDBData.uItemID);
             if (ItemData == null)
                 yield break;
-            if (ItemData.Type != _ITEMOOM_.ItemType.Relic && ItemData.Type != _ITEMOOM_.ItemType.Assist)
+            if (ItemData.Type != _ITEMOOM_.ItemType.BATTLE && ItemData.Type != _ITEMOOM_.ItemType.BATTLE_UNLIMITED)
                 continue;
             // Items with flag bit 1 or bit 2 set are left out of the battle item list.
             if ((ItemDBData.uFlag & 1u) != 0 ||

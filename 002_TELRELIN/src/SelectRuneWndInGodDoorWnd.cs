@@ -159,7 +159,7 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
 
     void SelectAllIron(GameObject Obj)
     {
-        SellectManyRuneByRank(SVR_DEFINE.RANK.RANK_IRON);
+        SellectManyRuneByRank(SVR_DEFINE.RANK.IRON);
         SetLvOpjExp();
         m_SelectAllIron.Play(false);
         m_SelectAllCopper.Play(false);
@@ -172,7 +172,7 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
 
     void SelectAllCopper(GameObject Obj)
     {
-        SellectManyRuneByRank(SVR_DEFINE.RANK.RANK_COPPER);
+        SellectManyRuneByRank(SVR_DEFINE.RANK.COPPER);
         SetLvOpjExp();
         m_SelectAllIron.Play(false);
         m_SelectAllCopper.Play(false);
@@ -203,7 +203,7 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
 
     void SellAllIron(GameObject Obj)
     {
-        int nTotal = SelectAllSellRuneByRankAndReturnPrice(SVR_DEFINE.RANK.RANK_IRON);
+        int nTotal = SelectAllSellRuneByRankAndReturnPrice(SVR_DEFINE.RANK.IRON);
         MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.OneBtnSell(true, nTotal);
 
         m_SellAllIron.Play(false);
@@ -212,7 +212,7 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
 
     void SellAllCopper(GameObject Obj)
     {
-        int nTotal = SelectAllSellRuneByRankAndReturnPrice(SVR_DEFINE.RANK.RANK_COPPER);
+        int nTotal = SelectAllSellRuneByRankAndReturnPrice(SVR_DEFINE.RANK.COPPER);
         MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.OneBtnSell(false, nTotal);
 
         m_SellAllIron.Play(false);

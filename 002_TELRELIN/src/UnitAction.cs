@@ -394,7 +394,7 @@ public class UnitAction : MonoBehaviour
         m_cState = WAIT_STATE;
         state_stime = Time.time;
 
-        if (herodataforbattle.heroGameData.cCamp == _HERODATA_.Race.RACE_MONSTER)
+        if (herodataforbattle.heroGameData.cCamp == _HERODATA_.Race.MONSTER)
         {
             m_UnitPoint = new UnitPoint(this.isLeft, this.transform.parent.parent.GetComponent<BattleWnd>().m_UnitPointArea, -1f).m_UnitPoint;
         }
@@ -711,7 +711,7 @@ public class UnitAction : MonoBehaviour
             case SVR_DEFINE.SKILLEFFECT.BUFF7:
                 {
                     //如果是怪物则跳过MoveSpeed的Buff
-                    if (m_heroGameData.cCamp != _HERODATA_.Race.RACE_MONSTER)
+                    if (m_heroGameData.cCamp != _HERODATA_.Race.MONSTER)
                     {
                         MakeBuff(Skill.nEffect, bIsHad, fParam, Skill.fEffectValue, Skill.uEffectTime, m_nMoveSpeed_Base, ref Buff, ref m_nMoveSpeed);
                     }
@@ -926,7 +926,7 @@ public class UnitAction : MonoBehaviour
             case SVR_DEFINE.SKILLEFFECT.BUFF7:
                 {
                     //如果是怪物则跳过MoveSpeed的Buff
-                    if (m_heroGameData.cCamp != _HERODATA_.Race.RACE_MONSTER)
+                    if (m_heroGameData.cCamp != _HERODATA_.Race.MONSTER)
                     {
                         MakeBuff(Skill.nEffect, bIsHad, fParam, Skill.fEffectValue, Skill.uEffectTime, m_nMoveSpeed_Base, ref Buff, ref m_nMoveSpeed);
                         MoveStop();

@@ -265,7 +265,7 @@ public class UseItemWnd : MonoBehaviour
         {
             return false;
         }
-        if (Type == _ITEMOOM_.ItemType.MATERIAL)
+        if (Type == _ITEMOOM_.ItemType.COMPOSE)
         {
             return false;
         }

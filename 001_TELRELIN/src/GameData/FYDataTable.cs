@@ -104,8 +104,6 @@ namespace TELRELIN.GameData
             HERO = 3,
             GOD = 4,
             CASTLE = 5,
-            RACE_MONSTER = MONSTER,
-            ROBOT = CASTLE,
         }
         public enum Arms : byte
         {

@@ -42,14 +42,6 @@ namespace TELRELIN.GameData {
 		  INLAYSTONE = 19,
 		  KEY_CHOICE_P = 20,
 		  KEY_CHOICE_R = 21,
-		  RESOURCES = GOLD,
-		  ITEMPACK = BOX,
-		  MATERIAL = COMPOSE,
-		  HERO = SUMMON,
-		  Fruit = FRUIT,
-		  Relic = BATTLE,
-		  Assist = BATTLE_UNLIMITED,
-		  SKILL_INFINITE = BATTLE_UNLIMITED,
 		}
 
 		public enum Stack : byte{

@@ -6,7 +6,6 @@ namespace TELRELIN.Network
     public enum ConnectedResult
     {
         Success = 0,
-        SUCCESS = Success,
         TimeOut = 1,
     }
 }

@@ -111,7 +111,7 @@ namespace TELRELIN.NetworkTasks
 
             switch (e.result)
             {
-                case ConnectedResult.SUCCESS:
+                case ConnectedResult.Success:
                     // 链接服务器成功
                     ConnectStatus = ConnectStatus.Connected;
                     return;

@@ -314,16 +314,7 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
             COPPER = 2,
             IRON = 1,
             LEGEND = 5,
-            SILVER = 3,
-            RANK_IRON = IRON,
-            RANK_COPPER = COPPER,
-            RANK_SILVER = SILVER,
-            RANK_GOLD = GOLD,
-            RANK_LEGEND = LEGEND,
-            RANK_GOD = GOD,
-            RANK_NORMAL = IRON,
-            RANK_BRANCH = COPPER,
-            RANK_BRONZE = SILVER
+            SILVER = 3
         }
 
         public enum SKILLEFFECT
