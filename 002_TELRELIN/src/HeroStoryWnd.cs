@@ -138,7 +138,7 @@ public class HeroStoryWnd : MonoBehaviour
         {
             m_TalkBox.SetActive(true);
         }
-        // The roll gives 0 or 1 only, so talk lines past the second are never shown; the count
+        // The roll gives 0, 1 or 2, so talk lines past the third are never shown; the count
         // check leaves the old text when the hero has fewer lines.
         int nRanNum = TELRELIN.Utility.GetRandomInt(0, 2);
         if(nRanNum < m_HeroData.pTalk.Count)

@@ -272,7 +272,7 @@ namespace TELRELIN.NetworkTasks
 		
 		/// <summary>
 		/// Sends a protocol by addressing this task through GData, so it reaches HandleMessage
-		/// under MessageHandle_NetWork and is subject to the same polling check.
+		/// under Message.GlobalMessage_SendPacket and is subject to the same polling check.
 		/// </summary>
 		public static
 		object PostPacket(TELRELIN.Network.ProtocolBase protocolBase)
