@@ -147,15 +147,17 @@ public class HeroTests : ClientRun
     [Fact]
     public void LevellingUpAHeroShowsItsNewLevel()
     {
-        // Back on the level-up tab after the skill tab.
-        string screen = Run(LoggedIn(p => Level(p, 5)), Then(OpenRankUp(Hero1), "click " + RankUp + "/m_BtnObj3", "wait 5", "click " + RankUp + "/m_Lv", "wait 5",
+        // The picked hero's level shows before any level-up; the level-up tab is reached again after the skill tab.
+        string screen = Run(LoggedIn(p => Level(p, 5)), Then(OpenRankUp(Hero1), "show", "click " + RankUp + "/m_BtnObj3", "wait 5", "click " + RankUp + "/m_Lv", "wait 5",
             "click " + RankUp + "/m_LevelUpBtn", "wait 150", "show"));
-        Assert.Contains(RankUp + "/m_LevelUpShow", screen);
-        Assert.DoesNotContain(RankUp + "/m_LearnSkillShow", screen);
-        Assert.Contains(RankUp + "/m_Lv label=\"Lv.2\"", screen);
-        Assert.Contains(RankUp + "/m_HeroLv label=\"LV.2\"", screen);
-        Assert.Contains(RankUp + "/m_LevelUpCost label=\"150\"", screen);
-        Assert.Contains(RankUp + "/m_Gold label=\"4950\"", screen);
+        string[] shows = screen.Split("EffectCamera");
+        Assert.Contains(RankUp + "/m_Lv label=\"Lv.1\"", shows[0]);
+        Assert.Contains(RankUp + "/m_LevelUpShow", shows[1]);
+        Assert.DoesNotContain(RankUp + "/m_LearnSkillShow", shows[1]);
+        Assert.Contains(RankUp + "/m_Lv label=\"Lv.2\"", shows[1]);
+        Assert.Contains(RankUp + "/m_HeroLv label=\"LV.2\"", shows[1]);
+        Assert.Contains(RankUp + "/m_LevelUpCost label=\"150\"", shows[1]);
+        Assert.Contains(RankUp + "/m_Gold label=\"4950\"", shows[1]);
     }
 
     [Fact]

@@ -49,6 +49,9 @@ public class SocialTests : ClientRun
         Assert.Contains("AdvantureHero(Clone)/m_Tip sprite=\"NoAP\"", shows[0]);
         Assert.Contains("AdvantureHero(Clone)/m_Tip sprite=\"\"", shows[1]);
         Assert.Contains("AdvantureHero(Clone)/m_Body sprite=\"h11006a", shows[1]);
+        // Its patrol slot's badge follows.
+        Assert.Contains(Main + "/m_PatrolTeam0/m_AdvantureAp sprite=\"AP0\"", shows[0]);
+        Assert.Contains(Main + "/m_PatrolTeam0/m_AdvantureAp sprite=\"AP1\"", shows[1]);
     }
 
     [Fact]
@@ -348,13 +351,14 @@ public class SocialTests : ClientRun
     }
 
     [Fact]
-    public void QuittingFromTheSettingsAsksFirst()
+    public void QuittingFromTheSettingsAsksFirstThenQuits()
     {
         string screen = Run(LoggedIn(), "click " + Main + "/m_SystemSetBtn", "wait 5", "click " + Set + "/m_QuitGameBtn", "wait 2", "show",
             "click " + Tip + "/m_YesBtn", "wait 5", "show");
         string[] shows = screen.Split("EffectCamera");
         Assert.Contains(Tip + "/m_Text label=\"Text 160\"", shows[0]);
-        Assert.DoesNotContain(Set, shows[1]);
+        // The client has quit: the second show never ran.
+        Assert.Equal(2, shows.Length);
     }
 
     [Fact]

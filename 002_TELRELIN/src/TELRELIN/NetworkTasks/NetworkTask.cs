@@ -111,7 +111,7 @@ namespace TELRELIN.NetworkTasks
 
             switch (e.result)
             {
-                case ConnectedResult.SUCCESS:
+                case ConnectedResult.Success:
                     // 链接服务器成功
                     ConnectStatus = ConnectStatus.Connected;
                     return;
@@ -272,7 +272,7 @@ namespace TELRELIN.NetworkTasks
 		
 		/// <summary>
 		/// Sends a protocol by addressing this task through GData, so it reaches HandleMessage
-		/// under MessageHandle_NetWork and is subject to the same polling check.
+		/// under Message.GlobalMessage_SendPacket and is subject to the same polling check.
 		/// </summary>
 		public static
 		object PostPacket(TELRELIN.Network.ProtocolBase protocolBase)
