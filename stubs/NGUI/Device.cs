@@ -51,7 +51,7 @@ public static class Device
     static List<GameObject> Roots()
     {
         List<GameObject> roots = new List<GameObject>();
-        foreach (GameObject go in Engine.s_Objects)
+        foreach (GameObject go in Engine.m_Objects)
         {
             if (go.transform.parent == null)
             {

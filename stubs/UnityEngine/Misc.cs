@@ -10,29 +10,33 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        static string s_FilePath, s_Loaded;
-        static readonly Dictionary<string, string> s_Values = new Dictionary<string, string>();
+        static string m_Loaded;
+        static readonly Dictionary<string, string> m_Values = new Dictionary<string, string>();
 
-        public static string FilePath
+        static string FilePath
         {
-            get { return s_FilePath ?? Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); }
-            set { s_FilePath = value; }
+            get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); }
         }
 
         // One "key<TAB>value" line per key; tab, newline and backslash are escaped.
         static Dictionary<string, string> Values()
         {
             string path = FilePath;
-            if (s_Loaded == path) return s_Values;
-            s_Values.Clear();
-            s_Loaded = path;
+            if (m_Loaded == path) return m_Values;
+            m_Values.Clear();
+            m_Loaded = path;
             if (File.Exists(path))
+            {
                 foreach (string line in File.ReadAllLines(path))
                 {
                     int tab = line.IndexOf('\t');
-                    if (tab > 0) s_Values[Unescape(line.Substring(0, tab))] = Unescape(line.Substring(tab + 1));
+                    if (tab > 0)
+                    {
+                        m_Values[Unescape(line.Substring(0, tab))] = Unescape(line.Substring(tab + 1));
+                    }
                 }
-            return s_Values;
+            }
+            return m_Values;
         }
 
         static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
@@ -41,35 +45,56 @@ namespace UnityEngine
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < s.Length; i++)
             {
-                if (s[i] != '\\' || i + 1 == s.Length) { sb.Append(s[i]); continue; }
+                if (s[i] != '\\' || i + 1 == s.Length)
+                {
+                    sb.Append(s[i]);
+                    continue;
+                }
                 char c = s[++i];
                 sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
             }
             return sb.ToString();
         }
 
-        static void Put(string key, string value) { Values()[key] = value; Save(); }
-        static string Get(string key) { string v; return Values().TryGetValue(key, out v) ? v : null; }
+        static void Put(string key, string value)
+        {
+            Values()[key] = value;
+            Save();
+        }
+
+        static string Get(string key)
+        {
+            string v;
+            return Values().TryGetValue(key, out v) ? v : null;
+        }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { int v; return int.TryParse(Get(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : defaultValue; }
+
+        public static int GetInt(string key, int defaultValue)
+        {
+            int v;
+            return int.TryParse(Get(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
+        }
+
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key) ?? defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { float v; return float.TryParse(Get(key), NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { Put(key, value.ToString(CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Put(key, value ?? ""); }
-        public static void SetFloat(string key, float value) { Put(key, value.ToString("R", CultureInfo.InvariantCulture)); }
-        public static bool HasKey(string key) { return Values().ContainsKey(key); }
 
         public static void Save()
         {
             string path = FilePath;
             Dictionary<string, string> values = Values();
             string dir = Path.GetDirectoryName(path);
-            if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
+            if (!string.IsNullOrEmpty(dir))
+            {
+                Directory.CreateDirectory(dir);
+            }
             StringBuilder sb = new StringBuilder();
-            foreach (KeyValuePair<string, string> kv in values) sb.Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value)).Append('\n');
+            foreach (KeyValuePair<string, string> kv in values)
+            {
+                sb.Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value)).Append('\n');
+            }
             File.WriteAllText(path, sb.ToString());
         }
     }
@@ -83,16 +108,15 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string s_PersistentDataPath;
+        static string m_PersistentDataPath;
         public static bool runInBackground;
         public static string persistentDataPath
         {
-            get { return s_PersistentDataPath ?? (s_PersistentDataPath = Path.Combine(Path.GetTempPath(), "UnityEngineStandIn")); }
-            set { s_PersistentDataPath = value; }
+            get { return m_PersistentDataPath ?? (m_PersistentDataPath = Path.Combine(Path.GetTempPath(), "UnityEngineStandIn")); }
         }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         // The player ends after the frame in which Quit is called.
-        public static void Quit() { Engine.s_Quit = true; }
+        public static void Quit() { Engine.m_Quit = true; }
     }
 
     public static class Screen
@@ -123,11 +147,11 @@ namespace UnityEngine
 
     public static class LayerMask
     {
-        static readonly List<string> s_Names = new List<string>();
+        static readonly List<string> m_Names = new List<string>();
         public static int NameToLayer(string layerName)
         {
-            if (!s_Names.Contains(layerName)) s_Names.Add(layerName);
-            return 8 + s_Names.IndexOf(layerName);
+            if (!m_Names.Contains(layerName)) m_Names.Add(layerName);
+            return 8 + m_Names.IndexOf(layerName);
         }
     }
 

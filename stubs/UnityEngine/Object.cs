@@ -57,7 +57,7 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            m_Asset = Engine.s_BuildingAsset;
+            m_Asset = Engine.m_BuildingAsset;
             m_Transform = new Transform();
             m_Transform.m_GameObject = this;
             m_Components.Add(m_Transform);
@@ -126,7 +126,7 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag)
         {
-            foreach (GameObject go in Engine.s_Objects) if (go.tag == tag && go.activeInHierarchy) return go;
+            foreach (GameObject go in Engine.m_Objects) if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
         }
     }

@@ -110,8 +110,8 @@ namespace UnityEngine
                 }
                 specs[line.Substring(0, colon).Trim()] = s;
             }
-            bool was = Engine.s_BuildingAsset;
-            Engine.s_BuildingAsset = true;
+            bool was = Engine.m_BuildingAsset;
+            Engine.m_BuildingAsset = true;
             try
             {
                 GameObject root = new GameObject(name);
@@ -126,7 +126,7 @@ namespace UnityEngine
                 foreach (string line in setters) Set(root, line);
                 return root;
             }
-            finally { Engine.s_BuildingAsset = was; }
+            finally { Engine.m_BuildingAsset = was; }
         }
 
         static Type FindType(string name)
