@@ -38,16 +38,13 @@ public class UISprite : UIWidget
 {
     [SerializeField] string mSpriteName = "";
     [SerializeField] float mFillAmount = 1f;
-    [SerializeField] string mIconAtlas = "";
     public string spriteName { get { return mSpriteName; } set { mSpriteName = value ?? ""; } }
     public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
     public Vector4 border { get { return new Vector4(0, 0, 0, 0); } }
 
-    // The maker's additions: the icon's atlas (by name) and sprite (always found here); the sprite's size (its scale, as in NGUI 2).
-    public string iconAtlas { get { return mIconAtlas; } }
+    // The maker's additions: the icon's sprite (always found here); the sprite's size (its scale, as in NGUI 2).
     public bool SetIconEx(string sprite, string atlas, string path)
     {
-        mIconAtlas = atlas;
         spriteName = sprite;
         // The atlas placeholder <path>/<atlas>/<atlas>, when there is one, gives the art's size: NGUI 2's MakePixelPerfect scale.
         GameObject a = Resources.Load(path.TrimEnd('/') + "/" + atlas + "/" + atlas, typeof(GameObject)) as GameObject;

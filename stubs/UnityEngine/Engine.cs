@@ -275,7 +275,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map)
         {
-            GameObject go = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+            GameObject go = new GameObject(src.name) { tag = src.tag };
             go.m_ActiveSelf = src.m_ActiveSelf;
             map[src] = go;
             map[src.transform] = go.transform;

@@ -51,7 +51,6 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true, m_Asset;
         readonly Transform m_Transform;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
