@@ -80,8 +80,17 @@ public class TweenAlpha : UITweener
     // The alpha of the widget on this object, else a value of its own.
     public float alpha
     {
-        get { UIWidget w = GetComponent<UIWidget>(); return w != null ? w.alpha : mAlpha; }
-        set { UIWidget w = GetComponent<UIWidget>(); if (w != null) w.alpha = value; mAlpha = value; }
+        get
+        {
+            UIWidget w = GetComponent<UIWidget>();
+            return w != null ? w.alpha : mAlpha;
+        }
+        set
+        {
+            UIWidget w = GetComponent<UIWidget>();
+            if (w != null) w.alpha = value;
+            mAlpha = value;
+        }
     }
     protected override void OnUpdate(float factor, bool isFinished) { alpha = from * (1f - factor) + to * factor; }
 }
@@ -102,8 +111,16 @@ public class UISpriteAnimation : MonoBehaviour
     int mIndex;
     float mDelta;
 
-    public bool isPlaying { get { return mActive; } set { mActive = value; } }
-    public int nSetmIndex { get { return mIndex; } set { mIndex = value; } }
+    public bool isPlaying
+    {
+        get { return mActive; }
+        set { mActive = value; }
+    }
+    public int nSetmIndex
+    {
+        get { return mIndex; }
+        set { mIndex = value; }
+    }
 
     void Update()
     {

@@ -6,15 +6,27 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     [SerializeField] Color mColor = Color.white;
-    public Color color { get { return mColor; } set { mColor = value; } }
-    public float alpha { get { return mColor.a; } set { mColor.a = value; } }
+    public Color color
+    {
+        get { return mColor; }
+        set { mColor = value; }
+    }
+    public float alpha
+    {
+        get { return mColor.a; }
+        set { mColor.a = value; }
+    }
 }
 
 public class UILabel : UIWidget
 {
     [SerializeField] string mText = "";
     public Color effectColor = Color.black;
-    public string text { get { return mText; } set { mText = value ?? ""; } }
+    public string text
+    {
+        get { return mText; }
+        set { mText = value ?? ""; }
+    }
 
     // Printed size in line heights: a wide (non-ASCII) character counts 1, any other 0.5.
     public Vector2 relativeSize
@@ -38,8 +50,16 @@ public class UISprite : UIWidget
 {
     [SerializeField] string mSpriteName = "";
     [SerializeField] float mFillAmount = 1f;
-    public string spriteName { get { return mSpriteName; } set { mSpriteName = value ?? ""; } }
-    public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
+    public string spriteName
+    {
+        get { return mSpriteName; }
+        set { mSpriteName = value ?? ""; }
+    }
+    public float fillAmount
+    {
+        get { return mFillAmount; }
+        set { mFillAmount = Mathf.Clamp01(value); }
+    }
     public Vector4 border { get { return new Vector4(0, 0, 0, 0); } }
 
     // The maker's additions: the icon's sprite (always found here); the sprite's size (its scale, as in NGUI 2).
@@ -54,16 +74,33 @@ public class UISprite : UIWidget
     }
     public bool SetIconEx(string sprite, string atlas, Enum type, string path) { return SetIconEx(sprite, atlas, path); }
     public void SetIcon(string sprite) { spriteName = sprite; }
-    public Rect GetSpriteScale { get { Vector3 s = transform.localScale; return new Rect(0, 0, s.x, s.y); } }
+    public Rect GetSpriteScale
+    {
+        get
+        {
+            Vector3 s = transform.localScale;
+            return new Rect(0, 0, s.x, s.y);
+        }
+    }
     public float FillWidth
     {
         get { return transform.localScale.x; }
-        set { Vector3 s = transform.localScale; s.x = value; transform.localScale = s; }
+        set
+        {
+            Vector3 s = transform.localScale;
+            s.x = value;
+            transform.localScale = s;
+        }
     }
     public float FillHeight
     {
         get { return transform.localScale.y; }
-        set { Vector3 s = transform.localScale; s.y = value; transform.localScale = s; }
+        set
+        {
+            Vector3 s = transform.localScale;
+            s.y = value;
+            transform.localScale = s;
+        }
     }
 }
 
@@ -80,7 +117,11 @@ public class UIInput : MonoBehaviour
     [SerializeField] string mText = "";
     public bool isPassword;
     public bool selected;
-    public string text { get { return mText; } set { mText = value ?? ""; } }
+    public string text
+    {
+        get { return mText; }
+        set { mText = value ?? ""; }
+    }
 }
 
 public class UIDrawCall
@@ -98,7 +139,12 @@ public class UIPanel : MonoBehaviour
     Vector3 mPos;
 
     // The maker's additions: Refresh notes the clip and position that CheckVisibility compares against.
-    public void Refresh() { mRefreshed = true; mClip = clipRange; mPos = transform.localPosition; }
+    public void Refresh()
+    {
+        mRefreshed = true;
+        mClip = clipRange;
+        mPos = transform.localPosition;
+    }
     public bool CheckVisibility { get { return !mRefreshed || mClip.x != clipRange.x || mClip.y != clipRange.y || mClip.z != clipRange.z || mClip.w != clipRange.w || mPos != transform.localPosition; } }
 }
 
@@ -142,7 +188,11 @@ public class UIGrid : MonoBehaviour
         {
             float depth = t.localPosition.z;
             t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, depth) : new Vector3(cellWidth * y, -cellHeight * x, depth);
-            if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
+            if (++x >= maxPerLine && maxPerLine > 0)
+            {
+                x = 0;
+                ++y;
+            }
         }
     }
 }
@@ -186,5 +236,9 @@ public static class NGUITools
     public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
 
     // The maker's addition: activates the object and answers true, for use inside a condition.
-    public static bool ActivateEndReturnTrue(Transform t) { SetActive(t.gameObject, true); return true; }
+    public static bool ActivateEndReturnTrue(Transform t)
+    {
+        SetActive(t.gameObject, true);
+        return true;
+    }
 }

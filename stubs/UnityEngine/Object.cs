@@ -25,7 +25,11 @@ namespace UnityEngine
         internal bool m_Destroyed;
         string m_Name = "";
 
-        public virtual string name { get { return m_Name; } set { m_Name = value; } }
+        public virtual string name
+        {
+            get { return m_Name; }
+            set { m_Name = value; }
+        }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -42,7 +46,11 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t) { Engine.DestroyLater(obj, t); }
         public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
         public static Object Instantiate(Object original) { return Engine.Clone(original); }
-        internal Object CloneShallow() { Object o = (Object)MemberwiseClone(); return o; }
+        internal Object CloneShallow()
+        {
+            Object o = (Object)MemberwiseClone();
+            return o;
+        }
     }
 
     public sealed class GameObject : Object
@@ -85,7 +93,10 @@ namespace UnityEngine
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type)
         {
-            foreach (Component c in m_Components) if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
+            foreach (Component c in m_Components)
+            {
+                if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
+            }
             return null;
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
@@ -108,7 +119,10 @@ namespace UnityEngine
         void Collect<T>(Type type, bool includeInactive, List<T> list)
         {
             if (!includeInactive && !ActiveChain) return;
-            foreach (Component c in m_Components) if (type.IsInstanceOfType(c) && !c.m_Destroyed) list.Add((T)(object)c);
+            foreach (Component c in m_Components)
+            {
+                if (type.IsInstanceOfType(c) && !c.m_Destroyed) list.Add((T)(object)c);
+            }
             foreach (Transform t in m_Transform.m_Children) t.m_GameObject.Collect(type, includeInactive, list);
         }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -125,7 +139,10 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag)
         {
-            foreach (GameObject go in Engine.s_Objects) if (go.tag == tag && go.activeInHierarchy) return go;
+            foreach (GameObject go in Engine.s_Objects)
+            {
+                if (go.tag == tag && go.activeInHierarchy) return go;
+            }
             return null;
         }
     }
@@ -139,9 +156,23 @@ namespace UnityEngine
         public override string name
         {
             get { return m_GameObject == null ? base.name : m_GameObject.name; }
-            set { if (m_GameObject == null) base.name = value; else m_GameObject.name = value; }
+            set
+            {
+                if (m_GameObject == null)
+                {
+                    base.name = value;
+                }
+                else
+                {
+                    m_GameObject.name = value;
+                }
+            }
         }
-        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
+        public string tag
+        {
+            get { return m_GameObject.tag; }
+            set { m_GameObject.tag = value; }
+        }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
@@ -167,11 +198,31 @@ namespace UnityEngine
         [SerializeField] Quaternion m_LocalRotation = Quaternion.identity;
         [SerializeField] Vector3 m_LocalScale = Vector3.one;
 
-        public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
-        public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-        public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
-        public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 localPosition
+        {
+            get { return m_LocalPosition; }
+            set { m_LocalPosition = value; }
+        }
+        public Vector3 localScale
+        {
+            get { return m_LocalScale; }
+            set { m_LocalScale = value; }
+        }
+        public Quaternion localRotation
+        {
+            get { return m_LocalRotation; }
+            set { m_LocalRotation = value; }
+        }
+        public Vector3 localEulerAngles
+        {
+            get { return m_LocalRotation.eulerAngles; }
+            set { m_LocalRotation = Quaternion.Euler(value); }
+        }
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
+        }
         public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Quaternion rotation
@@ -231,7 +282,11 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         [SerializeField] bool m_Enabled = true;
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set { m_Enabled = value; }
+        }
     }
 
     public class MonoBehaviour : Behaviour
