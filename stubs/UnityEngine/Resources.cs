@@ -8,6 +8,8 @@
 //                      a Vector3 member takes "x y z")
 //   FIELD.Type:member = v  the same on the component of type Type
 //   FIELD.active = false   that object starts inactive (the code shows it)
+//   NAME: [Type…]      NAME is no field of its object: a child named NAME of the root (or of the object a path a.b
+//                      before it names) carries those components, e.g. a button the editor wires; setters and '@' find it by name
 // FIELD is a field name or a path a.b (list entries share the list's path; in setters a number picks an entry).
 // Every other null public GameObject/Component field of a project component gets a blank child named after it.
 using System;
@@ -123,6 +125,15 @@ namespace UnityEngine
                 HashSet<Type> chain = new HashSet<Type>();
                 foreach (Component c in root.m_Components) chain.Add(c.GetType());
                 Fill(root, "", specs, chain, 0);
+                foreach (KeyValuePair<string, Spec> kv in specs)
+                {
+                    int dot = kv.Key.LastIndexOf('.');
+                    string seg = kv.Key.Substring(dot + 1);
+                    GameObject parent = Resolve(root, dot < 0 ? "" : kv.Key.Substring(0, dot));
+                    Component owner;
+                    if (parent != null && FieldOf(parent, seg, out owner) == null)
+                        Child(parent, seg, typeof(GameObject), kv.Value, kv.Key, specs, new HashSet<Type>(), 0);
+                }
                 foreach (string line in setters) Set(root, line);
                 return root;
             }
@@ -245,14 +256,23 @@ namespace UnityEngine
                 if (cur is IList && int.TryParse(seg, out i)) { cur = ((IList)cur)[i]; continue; }
                 GameObject go = cur is Component ? ((Component)cur).m_GameObject : cur as GameObject;
                 if (go == null) return null;
-                cur = null;
-                foreach (Component c in go.m_Components)
-                {
-                    FieldInfo f = c.GetType().GetField(seg, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    if (f != null) { cur = f.GetValue(c); break; }
-                }
+                Component owner;
+                FieldInfo f = FieldOf(go, seg, out owner);
+                Transform t = f == null ? go.transform.m_Children.Find(x => x.name == seg) : null;
+                cur = f != null ? f.GetValue(owner) : t != null ? t.m_GameObject : null;
             }
             return cur is Component ? ((Component)cur).m_GameObject : cur as GameObject;
+        }
+
+        static FieldInfo FieldOf(GameObject go, string name, out Component owner)
+        {
+            foreach (Component c in go.m_Components)
+            {
+                FieldInfo f = c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null) { owner = c; return f; }
+            }
+            owner = null;
+            return null;
         }
     }
 }
