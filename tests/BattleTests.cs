@@ -97,7 +97,7 @@ public class BattleTests : ClientRun
     [Fact]
     public void ChallengingAnOpponentPagedToAndLeavingReturnsToThePvpWindow()
     {
-        string screen = Run(LoggedIn(TutorialsDone), Then(OpenPvp, new[] { "click " + Pvp + "/m_PvpOppGetPvpPoint", "wait 15", "show",
+        string screen = Run(LoggedIn(TutorialsDone), Then(OpenPvp, new[] { "click " + Pvp + "/ChangePageToRight", "wait 15", "show",
             "click " + Pvp + "/m_HeroObjList1", "wait 30", "show", "click " + Battle + "/m_LeaveBattleBtn", "wait 30", "show" }));
         Assert.Contains(Pvp + "/m_PvpOppName label=\"Cade\"", screen);
         Assert.Contains(Battle + "/m_LeaveBattleBtn", screen);
@@ -111,7 +111,7 @@ public class BattleTests : ClientRun
     {
         // The shop's second row sells a Relic for 200 points.
         string screen = Run(LoggedIn(), Then(OpenPvp, new[] { "click " + Pvp + "/m_PvpShopBtn", "wait 30",
-            "click " + Pvp + "/PvpShopWnd(Clone)/m_ItemList/PvpShopObj(Clone)[2]/m_SelectBtn", "wait 20", "show", "click " + Pvp + "/PvpShopWnd(Clone)/m_Gold", "wait 5", "show" }));
+            "click " + Pvp + "/PvpShopWnd(Clone)/m_ItemList/PvpShopObj(Clone)[2]/m_SelectBtn", "wait 20", "show", "click " + Pvp + "/PvpShopWnd(Clone)/ReturnBtn", "wait 5", "show" }));
         string[] shows = screen.Split("EffectCamera");
         Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_ResultWnd/m_ItemList/ItemObjInUseItemResultWnd(Clone)/m_ResultName label=\"Relic\"", shows[0]);
         Assert.Contains(Pvp + "/PvpShopWnd(Clone)/m_PvpPoint label=\"100\"", shows[0]);

@@ -148,7 +148,7 @@ public class HeroTests : ClientRun
     public void LevellingUpAHeroShowsItsNewLevel()
     {
         // Back on the level-up tab after the skill tab.
-        string screen = Run(LoggedIn(p => Level(p, 5)), Then(OpenRankUp(Hero1), "click " + RankUp + "/m_BtnObj3", "wait 5", "click " + RankUp + "/m_Lv", "wait 5",
+        string screen = Run(LoggedIn(p => Level(p, 5)), Then(OpenRankUp(Hero1), "click " + RankUp + "/m_BtnObj3", "wait 5", "click " + RankUp + "/OnLevelUpType", "wait 5",
             "click " + RankUp + "/m_LevelUpBtn", "wait 150", "show"));
         Assert.Contains(RankUp + "/m_LevelUpShow", screen);
         Assert.DoesNotContain(RankUp + "/m_LearnSkillShow", screen);

@@ -103,7 +103,7 @@ public class SocialTests : ClientRun
                 waiting["cFriendType"] = 2;
                 Reply(p, "C2M_InviteFriend", "M2C_InviteFriend", new { FriendHeroData = waiting });
             }),
-            "click " + Main + "/m_FriendBtn", "wait 30", "click " + Friend + "/m_SelectSeeFriendTitleWordIcon",
+            "click " + Main + "/m_FriendBtn", "wait 30", "click " + Friend + "/OpenAddNewFriendWnd",
             "click " + Friend + "/m_GetRandomFriend", "wait 20", "click " + Friend + "/m_InviteObjList/000000001-RandomFriend", "wait 2",
             "click " + Friend + "/m_InviteFriendBtn", "wait 20", "show");
         Assert.Contains(Friend + "/m_InviteObjList/000000001-WaitOtherAgreeFriend/m_FriendName label=\"Cid\"", screen);
@@ -114,8 +114,8 @@ public class SocialTests : ClientRun
     public void FindingOnesOwnIdGivesItsTip()
     {
         string screen = Run(LoggedIn(),
-            "click " + Main + "/m_FriendBtn", "wait 30", "click " + Friend + "/m_SelectSeeFriendTitleWordIcon",
-            "click " + Friend + "/m_AddNewFriendShowTitleIcon", "type " + Friend + "/m_Input 10001",
+            "click " + Main + "/m_FriendBtn", "wait 30", "click " + Friend + "/OpenAddNewFriendWnd",
+            "click " + Friend + "/OpenFindFriendWnd", "type " + Friend + "/m_Input 10001",
             "click " + Friend + "/m_FindFriendBtn", "wait 2", "click " + Tip + "/m_YesBtn", "wait 2", "show");
         Assert.Contains(Tip + "/m_Text label=\"Text 3524\"", screen);
     }
@@ -124,7 +124,7 @@ public class SocialTests : ClientRun
     public void AcceptingAnInviteMakesAFriend()
     {
         string screen = Run(LoggedIn(Friends(Player("20004", "Dee", 1, 11001))),
-            "click " + Main + "/m_FriendBtn", "wait 30", "click " + Friend + "/m_SelectSeeFriendTitleWordIcon",
+            "click " + Main + "/m_FriendBtn", "wait 30", "click " + Friend + "/OpenAddNewFriendWnd",
             "click " + Friend + "/m_InviteObjList/000000001-WaitMeAgreeFriend", "wait 2", "click " + Friend + "/m_WaitMeAgreeAcceptBtn", "wait 20",
             "click " + Friend + "/m_AddNewFriendShowReturnBtn", "wait 2", "show");
         Assert.Contains(Friend + "/m_ObjList/HeroObj(Clone)/m_FriendName label=\"Dee\"", screen);
@@ -136,7 +136,7 @@ public class SocialTests : ClientRun
     public void RefusingAnInviteDropsIt()
     {
         string screen = Run(LoggedIn(Friends(Player("20004", "Dee", 1, 11001))),
-            "click " + Main + "/m_FriendBtn", "wait 30", "click " + Friend + "/m_SelectSeeFriendTitleWordIcon",
+            "click " + Main + "/m_FriendBtn", "wait 30", "click " + Friend + "/OpenAddNewFriendWnd",
             "click " + Friend + "/m_InviteObjList/000000001-WaitMeAgreeFriend", "wait 2", "click " + Friend + "/m_WaitMeAgreeNotAcceptBtn", "wait 20", "show");
         Assert.Contains(Friend + "/m_AddNewFriendShow", screen);
         Assert.DoesNotContain("WaitMeAgreeFriend", screen);
@@ -147,7 +147,7 @@ public class SocialTests : ClientRun
     public void CancellingAnInviteDropsIt()
     {
         string screen = Run(LoggedIn(Friends(Player("20005", "Eve", 2, 11001))),
-            "click " + Main + "/m_FriendBtn", "wait 30", "click " + Friend + "/m_SelectSeeFriendTitleWordIcon",
+            "click " + Main + "/m_FriendBtn", "wait 30", "click " + Friend + "/OpenAddNewFriendWnd",
             "click " + Friend + "/m_InviteObjList/000000001-WaitOtherAgreeFriend", "wait 2", "show",
             "click " + Friend + "/m_WaitOtherAgreeCancelBtn", "wait 20", "show");
         string[] shows = screen.Split("EffectCamera");
