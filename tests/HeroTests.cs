@@ -148,7 +148,7 @@ public class HeroTests : ClientRun
     public void LevellingUpAHeroShowsItsNewLevel()
     {
         // The picked hero's level shows before any level-up; the level-up tab is reached again after the skill tab.
-        string screen = Run(LoggedIn(p => Level(p, 5)), Then(OpenRankUp(Hero1), "show", "click " + RankUp + "/m_BtnObj3", "wait 5", "click " + RankUp + "/m_Lv", "wait 5",
+        string screen = Run(LoggedIn(p => Level(p, 5)), Then(OpenRankUp(Hero1), "show", "click " + RankUp + "/m_BtnObj3", "wait 5", "click " + RankUp + "/OnLevelUpType", "wait 5",
             "click " + RankUp + "/m_LevelUpBtn", "wait 150", "show"));
         string[] shows = screen.Split("EffectCamera");
         Assert.Contains(RankUp + "/m_Lv label=\"Lv.1\"", shows[0]);
