@@ -24,7 +24,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes { get; internal set; }
     }
 
     public sealed class AudioClip : Object
@@ -34,16 +33,15 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static string s_Root;
-        internal static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
-        static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
-        static readonly string[] s_Audio = { ".audio", ".wav", ".ogg", ".mp3" };
+        static string m_Root;
+        static readonly Dictionary<string, Object> m_Cache = new Dictionary<string, Object>();
+        static readonly Dictionary<string, Type> m_Types = new Dictionary<string, Type>();
+        static readonly string[] m_Audio = { ".audio", ".wav", ".ogg", ".mp3" };
         const int MaxDepth = 6;
 
         public static string Root
         {
-            get { return s_Root ?? (s_Root = FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppContext.BaseDirectory)); }
-            set { s_Root = value; s_Cache.Clear(); }
+            get { return m_Root ?? (m_Root = FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppContext.BaseDirectory)); }
         }
 
         static string FindRoot(string start)
@@ -63,7 +61,7 @@ namespace UnityEngine
             if (Root == null || string.IsNullOrEmpty(path)) return null;
             string key = systemTypeInstance.Name + ":" + path;
             Object o;
-            if (s_Cache.TryGetValue(key, out o) && o != null) return o;
+            if (m_Cache.TryGetValue(key, out o) && o != null) return o;
             string file = Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar));
             string dir = Path.GetDirectoryName(file), stem = Path.GetFileName(file);
             if (!Directory.Exists(dir)) return null;
@@ -72,21 +70,26 @@ namespace UnityEngine
             {
                 string ext = Path.GetExtension(f).ToLowerInvariant();
                 if (Path.GetFileNameWithoutExtension(f) != stem || ext == ".meta") continue;
-                bool audio = Array.IndexOf(s_Audio, ext) >= 0;
+                bool audio = Array.IndexOf(m_Audio, ext) >= 0;
                 if (ext == ".prefab" && systemTypeInstance.IsAssignableFrom(typeof(GameObject))) o = BuildPrefab(stem, File.ReadAllLines(f));
                 else if (audio && systemTypeInstance.IsAssignableFrom(typeof(AudioClip))) o = new AudioClip { name = stem };
                 else if (ext != ".prefab" && !audio && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
-                    o = new TextAsset { name = stem, text = File.ReadAllText(f), bytes = File.ReadAllBytes(f) };
+                    o = new TextAsset { name = stem, text = File.ReadAllText(f) };
                 if (o != null) break;
             }
-            if (o != null) s_Cache[key] = o;
+            if (o != null) m_Cache[key] = o;
             return o;
         }
 
         public static void UnloadUnusedAssets() { }
 
         // ---- placeholder prefabs ----
-        sealed class Spec { public int m_Count; public bool m_Prefab, m_None; public readonly List<Type> m_Types = new List<Type>(); }
+        sealed class Spec
+        {
+            public int m_Count;
+            public bool m_Prefab, m_None;
+            public readonly List<Type> m_Types = new List<Type>();
+        }
 
         static GameObject BuildPrefab(string name, string[] lines)
         {
@@ -96,10 +99,22 @@ namespace UnityEngine
             {
                 string line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
-                if (rootTypes == null) { rootTypes = new List<string>(line.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries)); continue; }
-                if (line.Contains("=")) { setters.Add(line); continue; }
+                if (rootTypes == null)
+                {
+                    rootTypes = new List<string>(line.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                    continue;
+                }
+                if (line.Contains("="))
+                {
+                    setters.Add(line);
+                    continue;
+                }
                 int colon = line.IndexOf(':');
-                if (colon < 0) { Debug.LogError("Placeholder " + name + ": bad line '" + line + "'"); continue; }
+                if (colon < 0)
+                {
+                    Debug.LogError("Placeholder " + name + ": bad line '" + line + "'");
+                    continue;
+                }
                 Spec s = new Spec();
                 foreach (string tok in line.Substring(colon + 1).Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries))
                 {
@@ -123,7 +138,10 @@ namespace UnityEngine
                     if (t != null && root.GetComponent(t) == null) root.AddComponent(t);
                 }
                 HashSet<Type> chain = new HashSet<Type>();
-                foreach (Component c in root.m_Components) chain.Add(c.GetType());
+                foreach (Component c in root.m_Components)
+                {
+                    chain.Add(c.GetType());
+                }
                 Fill(root, "", specs, chain, 0);
                 foreach (KeyValuePair<string, Spec> kv in specs)
                 {
@@ -132,29 +150,49 @@ namespace UnityEngine
                     GameObject parent = Resolve(root, dot < 0 ? "" : kv.Key.Substring(0, dot));
                     Component owner;
                     if (parent != null && FieldOf(parent, seg, out owner) == null)
+                    {
                         Child(parent, seg, typeof(GameObject), kv.Value, kv.Key, specs, new HashSet<Type>(), 0);
+                    }
                 }
-                foreach (string line in setters) Set(root, line);
+                foreach (string line in setters)
+                {
+                    Set(root, line);
+                }
                 return root;
             }
-            finally { Engine.m_BuildingAsset = was; }
+            finally
+            {
+                Engine.m_BuildingAsset = was;
+            }
         }
 
         static Type FindType(string name)
         {
             Type t;
-            if (s_Types.TryGetValue(name, out t)) return t;
+            if (m_Types.TryGetValue(name, out t)) return t;
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;
-                try { types = a.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { types = e.Types; }
+                try
+                {
+                    types = a.GetTypes();
+                }
+                catch (ReflectionTypeLoadException e)
+                {
+                    types = e.Types;
+                }
                 foreach (Type x in types)
-                    if (x != null && (x.Name == name || x.FullName == name) && typeof(Component).IsAssignableFrom(x)) { t = x; break; }
+                {
+                    if (x != null && (x.Name == name || x.FullName == name) && typeof(Component).IsAssignableFrom(x))
+                    {
+                        t = x;
+                        break;
+                    }
+                }
                 if (t != null) break;
             }
             if (t == null) Debug.LogError("Placeholder: no component type " + name);
-            else s_Types[name] = t;
+            else m_Types[name] = t;
             return t;
         }
 
@@ -184,12 +222,17 @@ namespace UnityEngine
                         int n = spec == null ? 0 : spec.m_Count;
                         IList list = f.GetValue(c) as IList;
                         if (list != null && (ft.IsArray ? list.Count >= n : list.Count > 0)) continue;
-                        if (list == null || ft.IsArray) { list = ft.IsArray ? Array.CreateInstance(et, n) : (IList)Activator.CreateInstance(ft); f.SetValue(c, list); }
+                        if (list == null || ft.IsArray)
+                        {
+                            list = ft.IsArray ? Array.CreateInstance(et, n) : (IList)Activator.CreateInstance(ft);
+                            f.SetValue(c, list);
+                        }
                         for (int i = 0; i < n; i++)
                         {
                             object v = IsRef(et) ? Child(go, f.Name + i, et, spec, key, specs, chain, depth)
                                 : et == typeof(string) ? "" : et.IsValueType ? Activator.CreateInstance(et) : null;
-                            if (ft.IsArray) list[i] = v; else list.Add(v);
+                            if (ft.IsArray) list[i] = v;
+                            else list.Add(v);
                         }
                     }
                 }
@@ -203,9 +246,18 @@ namespace UnityEngine
             GameObject go = new GameObject(name);
             if (spec == null || !spec.m_Prefab) go.transform.SetParent(parent.transform);
             if (comp) go.AddComponent(ft);
-            if (spec != null) foreach (Type t in spec.m_Types) if (go.GetComponent(t) == null) go.AddComponent(t);
+            if (spec != null)
+            {
+                foreach (Type t in spec.m_Types)
+                {
+                    if (go.GetComponent(t) == null) go.AddComponent(t);
+                }
+            }
             HashSet<Type> sub = new HashSet<Type>(chain);
-            foreach (Component c in go.m_Components) sub.Add(c.GetType());
+            foreach (Component c in go.m_Components)
+            {
+                sub.Add(c.GetType());
+            }
             Fill(go, key + ".", specs, sub, depth + 1);
             return ft == typeof(GameObject) ? go : ft == typeof(Transform) ? (object)go.transform : go.GetComponent(ft);
         }
@@ -217,10 +269,22 @@ namespace UnityEngine
             int dot = lhs.LastIndexOf('.');
             string member = lhs.Substring(dot + 1), only = null;
             int colon = member.IndexOf(':');
-            if (colon >= 0) { only = member.Substring(0, colon); member = member.Substring(colon + 1); }
+            if (colon >= 0)
+            {
+                only = member.Substring(0, colon);
+                member = member.Substring(colon + 1);
+            }
             GameObject go = Resolve(root, dot < 0 ? "" : lhs.Substring(0, dot));
-            if (go == null) { Debug.LogError("Placeholder " + root.name + ": no object for '" + line + "'"); return; }
-            if (member == "active" && only == null) { go.SetActive(bool.Parse(val)); return; }
+            if (go == null)
+            {
+                Debug.LogError("Placeholder " + root.name + ": no object for '" + line + "'");
+                return;
+            }
+            if (member == "active" && only == null)
+            {
+                go.SetActive(bool.Parse(val));
+                return;
+            }
             foreach (Component c in go.m_Components)
             {
                 if (only != null && c.GetType().Name != only) continue;
@@ -241,7 +305,8 @@ namespace UnityEngine
                     v = new Vector3(xyz[0], xyz[1], xyz[2]);
                 }
                 else v = mt.IsEnum ? Enum.Parse(mt, val, true) : Convert.ChangeType(val, mt, CultureInfo.InvariantCulture);
-                if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
+                if (f != null) f.SetValue(c, v);
+                else p.SetValue(c, v);
                 return;
             }
             Debug.LogError("Placeholder " + root.name + ": no member for '" + line + "'");
@@ -253,7 +318,11 @@ namespace UnityEngine
             foreach (string seg in path.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int i;
-                if (cur is IList && int.TryParse(seg, out i)) { cur = ((IList)cur)[i]; continue; }
+                if (cur is IList && int.TryParse(seg, out i))
+                {
+                    cur = ((IList)cur)[i];
+                    continue;
+                }
                 GameObject go = cur is Component ? ((Component)cur).m_GameObject : cur as GameObject;
                 if (go == null) return null;
                 Component owner;
@@ -269,7 +338,11 @@ namespace UnityEngine
             foreach (Component c in go.m_Components)
             {
                 FieldInfo f = c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (f != null) { owner = c; return f; }
+                if (f != null)
+                {
+                    owner = c;
+                    return f;
+                }
             }
             owner = null;
             return null;
