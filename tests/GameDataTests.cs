@@ -7,7 +7,7 @@ using Xunit;
 public class GameDataTests
 {
     // The tables are static and a second load throws, so every test shares this one load.
-    static readonly Lazy<bool> s_Loaded = new Lazy<bool>(() =>
+    static readonly Lazy<bool> m_Loaded = new Lazy<bool>(() =>
     {
         string res = Path.Combine(ClientRun.Root, "002_TELRELIN", "Resources");
         // As GameMainObject.FirstSetup: (folder, table name) -> reader over <folder>/<name>.xml.
@@ -23,7 +23,7 @@ public class GameDataTests
     [Fact]
     public void ShippedTablesLoadAndLookUp()
     {
-        Assert.True(s_Loaded.Value);
+        Assert.True(m_Loaded.Value);
         Assert.Equal("Hero 1", _HERODATA_.GetData(11001).pName);
         Assert.Null(_HERODATA_.GetData(99));
         Assert.Equal(new uint[] { 1101, 1102, 1103 }, _OOMSTAGEDATA_.RangeData(1101, 1199).ConvertAll(s => s.id));
@@ -38,7 +38,7 @@ public class GameDataTests
     [Fact]
     public void NameChecks()
     {
-        Assert.True(s_Loaded.Value);
+        Assert.True(m_Loaded.Value);
         Assert.True(_GAMEDATA_.IsSpecialWord(""));
         Assert.True(_GAMEDATA_.IsSpecialWord("a b"));
         Assert.False(_GAMEDATA_.IsSpecialWord("Ash"));

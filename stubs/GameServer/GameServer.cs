@@ -20,10 +20,10 @@ namespace GameServerStandIn
 {
     public class GameServer
     {
-        static readonly Dictionary<string, Type> s_Types = typeof(ProtocolBase).Assembly.GetTypes()
+        static readonly Dictionary<string, Type> m_Types = typeof(ProtocolBase).Assembly.GetTypes()
             .Where(t => t.IsSubclassOf(typeof(ProtocolBase)) && t.GetConstructor(Type.EmptyTypes) != null)
             .ToDictionary(t => t.Name);
-        static readonly Dictionary<ProtocolID, Type> s_ByID = s_Types.Values
+        static readonly Dictionary<ProtocolID, Type> m_ByID = m_Types.Values
             .GroupBy(t => ((ProtocolBase)Activator.CreateInstance(t)).ID).ToDictionary(g => g.Key, g => g.First());
 
         readonly Listener m_AccountListener = new Listener();
@@ -89,7 +89,7 @@ namespace GameServerStandIn
         void Receive(TcpEndPoint from, byte[] binary)
         {
             Type type;
-            if (!s_ByID.TryGetValue(ProtocolBase.UnpackProtocolID(binary), out type))
+            if (!m_ByID.TryGetValue(ProtocolBase.UnpackProtocolID(binary), out type))
             {
                 return;
             }
@@ -170,7 +170,7 @@ namespace GameServerStandIn
                     Send(from, Fill(Build(reply.Name, m_Player["SelfData"], request, Stamped(reply.Value)), request));
                 }
             }
-            else if (name.StartsWith("C2M_") && s_Types.ContainsKey("M2C_" + name.Substring(4)))
+            else if (name.StartsWith("C2M_") && m_Types.ContainsKey("M2C_" + name.Substring(4)))
             {
                 Send(from, Fill(Build("M2C_" + name.Substring(4), null, request, null), request));
             }
@@ -223,7 +223,7 @@ namespace GameServerStandIn
 
         static ProtocolBase Build(string name, JToken self, ProtocolBase request, JToken fields)
         {
-            ProtocolBase reply = (ProtocolBase)Activator.CreateInstance(s_Types[name]);
+            ProtocolBase reply = (ProtocolBase)Activator.CreateInstance(m_Types[name]);
             if (self != null)
             {
                 JsonConvert.PopulateObject(self.ToString(), reply);
