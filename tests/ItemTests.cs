@@ -38,7 +38,7 @@ public class ItemTests : ClientRun
     [Fact]
     public void StrengtheningRaisesTheLevelBesideTheOldOne()
     {
-        string screen = Run(LoggedIn(Level(5)), "click " + Main + "/m_EquipBtn", "wait 30", "click " + Mold + "/m_BtnObj4", "wait 2",
+        string screen = Run(LoggedIn(Level(5)), "click " + Main + "/m_EquipBtn", "wait 30", "click " + Mold + "/m_MoldItemNum", "wait 2",
             "click " + Sword + "/m_ClickBtn", "wait 5", "click " + Mold + "/m_StrengtheningResultWnd/m_EventBtn", "wait 30", "show");
         Assert.Contains(Mold + "/m_StrengtheningResultWnd/m_LvBefor label=\"LV.1\"", screen);
         Assert.Contains(Mold + "/m_StrengtheningResultWnd/m_Lv label=\"LV.2\"", screen);

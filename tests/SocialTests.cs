@@ -376,19 +376,19 @@ public class SocialTests : ClientRun
         const string ex = "GUICamera/Panel/MainScreenEx(Clone)";
         const string tutorial = ex + "/TutorialWndEx(Clone)";
         string[] login = LoggedIn();
-        string[] battle = { "click " + Main + "/m_StageBtn", "wait 30", "click " + ex + "/StageWnd(Clone)/m_StageArea/StageObj(Clone)", "wait 20",
-            "click " + ex + "/StageWnd(Clone)/m_SelectFriendWnd/m_GoBattleBtn", "wait 30", "show" };
+        string[] battle = { "click " + Main + "/m_StageBtn", Until("StageObj(Clone)"), "click " + ex + "/StageWnd(Clone)/m_StageArea/StageObj(Clone)", "wait 20",
+            "click " + ex + "/StageWnd(Clone)/m_SelectFriendWnd/m_GoBattleBtn", Until(tutorial + "/m_MainTip"), "show" };
         string mask = "click " + tutorial + "/m_MaskBox", box = "click " + tutorial + "/m_ClickBox";
-        // The placeholder buttons have no collider, so the tutorial forwards no click: the button is tapped, then the tutorial.
-        string first = Run(login.Concat(battle).ToArray(), mask, "wait 2", mask, "wait 2", mask, "wait 2", mask, "wait 2",
-            "click " + ex + "/BattleWnd(Clone)/m_HeroObjBar/m_heroObjList0", box, "wait 2", mask, "wait 2", "show",
-            "click " + ex + "/BattleWnd(Clone)/m_LeaveBattleBtn", "wait 70", "click " + ex + "/BattleResultWnd(Clone)/m_Btn", "wait 30", mask, "wait 5",
-            "click " + ex + "/StageWnd(Clone)/m_ReturnBtn", "wait 5", box, "wait 5", "click " + Main + "/m_MagicBtn", "wait 10", box, "wait 10", box, "wait 5", "show");
+        // A tap on the highlighted control goes through to it: the first hero, the stage window's return, the magic door, the summon.
+        string first = Run(login.Concat(battle).ToArray(), mask, "wait 2", mask, "wait 2", mask, "wait 2", mask, "wait 2", box, "wait 2", mask, "wait 2", "show",
+            "click " + ex + "/BattleWnd(Clone)/m_LeaveBattleBtn", Until("BattleResultWnd(Clone)/m_Btn"), "click " + ex + "/BattleResultWnd(Clone)/m_Btn", Until("StageWnd(Clone)"),
+            mask, "wait 5", box, Until(Main), box, Until("MagicDoorWnd(Clone)"), box, Until("NewGetHero(Clone)"), "show");
         string[] shows = first.Split("EffectCamera");
         Assert.Contains(tutorial + "/m_MainTip label=\"Tutorial 16 step 1\"", shows[0]);
         // The last step in the battle waits for a tap after it, on the stage window.
         Assert.Contains(tutorial + "/m_MainTip label=\"Tutorial 16 step 7\"", shows[1]);
-        Assert.Contains(ex + "/MagicDoorWnd(Clone)", shows[2]);
+        Assert.Contains(ex + "/BattleWnd(Clone)/m_HeroObjBar/m_heroObjList0/m_BattleTimesLabel label=\"0\"", shows[1]);
+        Assert.Contains(ex + "/MagicDoorWnd(Clone)/NewGetHero(Clone)/m_HeroName label=\"Hero 8\"", shows[2]);
         Assert.DoesNotContain(tutorial, shows[2]);
         // The stand-in kept the flags the tutorial sent: the next log-in's battle shows the next tutorial.
         string next = Run(login, battle);
