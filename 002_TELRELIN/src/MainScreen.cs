@@ -112,11 +112,6 @@ public class MainScreen : MonoBehaviour
         m_SelectHeroWnd.gameObject.SetActive(false);
         m_Team.ObjShow(false);
 
-        // JP builds have their own stage button.
-        bool bJp = GData.gameMainObject.m_VersionType == GData.VERSIONTYPE.JP_TEST || GData.gameMainObject.m_VersionType == GData.VERSIONTYPE.JP;
-        m_StageBtn.SetActive(!bJp);
-        m_StageBtnJp.SetActive(bJp);
-
         m_bInit = true;
     }
 
