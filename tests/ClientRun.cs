@@ -160,11 +160,12 @@ public abstract class ClientRun : IDisposable
                     start.StandardInput.WriteLine(line);
                     continue;
                 }
+                string text = line.Substring(UntilLine.Length);
                 ReadToFence(start, printed, output);
                 Stopwatch watch = Stopwatch.StartNew();
-                while (!ReadToFence(start, printed, new System.Text.StringBuilder(), "wait 3", "show").Contains(line.Substring(UntilLine.Length)))
+                while (!ReadToFence(start, printed, new System.Text.StringBuilder(), "wait 3", "show").Contains(text))
                 {
-                    Assert.True(watch.ElapsedMilliseconds < 20000, "no show printed " + line.Substring(UntilLine.Length));
+                    Assert.True(watch.ElapsedMilliseconds < 20000, "no show printed " + text);
                 }
             }
             start.StandardInput.Close();

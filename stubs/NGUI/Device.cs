@@ -114,9 +114,10 @@ public static class Device
         foreach (GameObject go in active)
         {
             string path = parent + go.name;
-            if (active.FindAll(o => o.name == go.name).Count > 1)
+            List<GameObject> named = active.FindAll(o => o.name == go.name);
+            if (named.Count > 1)
             {
-                path += "[" + (active.FindAll(o => o.name == go.name).IndexOf(go) + 1) + "]";
+                path += "[" + (named.IndexOf(go) + 1) + "]";
             }
             Show(go, path, sb);
         }
