@@ -28,8 +28,8 @@ public class BattleTests : ClientRun
         Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)[1]/m_StageName label=\"Stage 1-1\"", screen);
         Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)[1]/m_SelectShow", screen);
         Assert.Contains(Stage + "/m_RewardGold label=\"510\"", screen);
-        Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)[1]/m_StarList1", screen);
-        Assert.DoesNotContain(Stage + "/m_StageArea/StageObj(Clone)[1]/m_StarList2", screen);
+        Assert.Contains(Stage + "/m_StageArea/StageObj(Clone)[1]/m_Star/m_StarList1", screen);
+        Assert.DoesNotContain(Stage + "/m_StageArea/StageObj(Clone)[1]/m_Star/m_StarList2", screen);
         Assert.Contains(Stage + "/m_Team/m_OnBattleTeam/m_BattleTeam0/m_HeroRank sprite=\"IRONRankLvBox\"", screen);
     }
 
@@ -96,6 +96,8 @@ public class BattleTests : ClientRun
         Assert.Contains(Story + "/m_BattleTimes label=\"0/2\"", screen);
         Assert.Contains(Story + "/m_StarPoint label=\"90\"", screen);
         Assert.DoesNotContain(Story + "/m_SelectFriendWnd", screen);
+        // The window hides the stars, cleared or not.
+        Assert.DoesNotContain(Story + "/m_StageArea/StageObj(Clone)/m_Star", screen);
     }
 
     [Fact]

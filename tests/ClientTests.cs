@@ -11,6 +11,7 @@ public class ClientTests : ClientRun
         Assert.Contains(Login + "/m_StartBtn", screen);
         Assert.DoesNotContain(Login + "/m_LoadAccountArea", screen);
         Assert.DoesNotContain("m_AccountAreaInput", screen);
+        Assert.DoesNotContain("m_PlayerNameInput", screen);
     }
 
     [Fact]
@@ -18,7 +19,7 @@ public class ClientTests : ClientRun
     {
         StartServer();
         string screen = Run("wait 10", "click " + Login + "/m_StartBtn", "wait 60",
-            "type " + Login + "/m_PlayerNameInput Ash", "click " + Login + "/m_DecideNameBtn", "wait 90", "show");
+            "type " + Login + "/m_CreateCharacterArea/m_PlayerNameInput Ash", "click " + Login + "/m_CreateCharacterArea/m_DecideNameBtn", "wait 90", "show");
         Assert.Contains(Main + "/m_Name label=\"Ash\"", screen);
         Assert.Contains(Main + "/m_Level label=\"1\"", screen);
         Assert.Contains(Main + "/m_Gold label=\"5000\"", screen);
@@ -41,7 +42,7 @@ public class ClientTests : ClientRun
     {
         StartServer();
         string screen = Run("wait 10", "click " + Login + "/m_StartBtn", "wait 60",
-            "click " + Login + "/m_DecideNameBtn", "wait 5", "show");
+            "click " + Login + "/m_CreateCharacterArea/m_DecideNameBtn", "wait 5", "show");
         Assert.Contains("TipWnd(Clone)/m_Text label=\"Text 30\"", screen);
         Assert.Contains(Login + "/m_CreateCharacterArea", screen);
         Assert.DoesNotContain(Main, screen);

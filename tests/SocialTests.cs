@@ -217,7 +217,8 @@ public class SocialTests : ClientRun
             "click " + God + "/m_BuyBtn", "wait 2", "click " + Tip + "/m_YesBtn", "wait 10", "show");
         string[] shows = screen.Split("EffectCamera");
         Assert.Contains(God + "/m_BuyCost label=\"30\"", shows[0]);
-        Assert.Contains(God + "/m_GodLvInGodData label=\"Text 1006\"", shows[0]);
+        // An unowned god shows no attack, defence or HP: they went with their area.
+        Assert.DoesNotContain(God + "/m_Atk", shows[0]);
         Assert.Contains(God + "/m_GodLvInSelectArea label=\"LV.1\"", shows[1]);
         Assert.Contains(God + "/m_LevelUpBtn", shows[1]);
         Assert.DoesNotContain(God + "/m_BuyBtn", shows[1]);
@@ -322,19 +323,22 @@ public class SocialTests : ClientRun
     [Fact]
     public void SettingsToggleTheSound()
     {
-        string screen = Run(LoggedIn(), "click " + Main + "/m_SystemSetBtn", "wait 5", "click " + Set + "/m_Sound", "wait 2", "show");
-        Assert.Contains(Set + "/m_SoundLabel label=\"OFF\"", screen);
-        Assert.Contains(Set + "/m_BGMLabel label=\"ON\"", screen);
+        string screen = Run(LoggedIn(), "click " + Main + "/m_SystemSetBtn", "wait 5", "click " + Set + "/m_SystemSetWndObj/m_Sound", "wait 2", "show");
+        Assert.Contains(Set + "/m_SystemSetWndObj/m_SoundLabel label=\"OFF\"", screen);
+        Assert.Contains(Set + "/m_SystemSetWndObj/m_BGMLabel label=\"ON\"", screen);
     }
 
     [Fact]
     public void SettingAReloadPasswordChecksItThenSendsIt()
     {
-        string screen = Run(LoggedIn(), "click " + Main + "/m_SystemSetBtn", "wait 5", "click " + Set + "/m_SetLoadAccountBtn",
-            "type " + Set + "/m_PasswordInput abcdef", "type " + Set + "/m_RePasswordInput abcdeg", "click " + Set + "/m_SetLoadAccountYesBtn", "wait 2", "show",
-            "click " + Tip + "/m_OkBtn", "type " + Set + "/m_RePasswordInput abcdef", "click " + Set + "/m_SetLoadAccountYesBtn", "wait 20", "show");
+        const string load = Set + "/m_SetLoadAccountWndObj";
+        string screen = Run(LoggedIn(), "click " + Main + "/m_SystemSetBtn", "wait 5", "click " + Set + "/m_SystemSetWndObj/m_SetLoadAccountBtn",
+            "type " + load + "/m_PasswordInput abcdef", "type " + load + "/m_RePasswordInput abcdeg", "click " + load + "/m_SetLoadAccountYesBtn", "wait 2", "show",
+            "click " + Tip + "/m_OkBtn", "type " + load + "/m_RePasswordInput abcdef", "click " + load + "/m_SetLoadAccountYesBtn", "wait 20", "show");
         string[] shows = screen.Split("EffectCamera");
-        Assert.Contains(Set + "/m_SetLoadAccountWndObj", shows[0]);
+        Assert.Contains(load, shows[0]);
+        // The settings' own controls went with their area.
+        Assert.DoesNotContain("m_SoundLabel", shows[0]);
         Assert.Contains(Tip + "/m_Text label=\"Text 206\"", shows[0]);
         Assert.Contains(Tip + "/m_Text label=\"Text 207\"", shows[1]);
     }
@@ -343,8 +347,8 @@ public class SocialTests : ClientRun
     public void AGiftCodeIsSentAndTheWindowCloses()
     {
         string screen = Run(LoggedIn(p => Reply(p, "C2M_GetVitem", "M2C_GetVitem", new { result = 3 })),
-            "click " + Main + "/m_SystemSetBtn", "wait 5", "click " + Set + "/m_GetVitemBtn",
-            "type " + Set + "/m_VitemWndCardnoInput CODE1", "click " + Set + "/m_VitemWndConfirmBtn", "wait 20", "show");
+            "click " + Main + "/m_SystemSetBtn", "wait 5", "click " + Set + "/m_SystemSetWndObj/m_GetVitemBtn",
+            "type " + Set + "/m_GetVitemWndObj/m_VitemWndCardnoInput CODE1", "click " + Set + "/m_GetVitemWndObj/m_VitemWndConfirmBtn", "wait 20", "show");
         Assert.Contains(Tip + "/m_Text label=\"Text 179\"", screen);
         Assert.DoesNotContain(Set, screen);
     }
@@ -352,7 +356,7 @@ public class SocialTests : ClientRun
     [Fact]
     public void QuittingFromTheSettingsAsksFirstThenQuits()
     {
-        string screen = Run(LoggedIn(), "click " + Main + "/m_SystemSetBtn", "wait 5", "click " + Set + "/m_QuitGameBtn", "wait 2", "show",
+        string screen = Run(LoggedIn(), "click " + Main + "/m_SystemSetBtn", "wait 5", "click " + Set + "/m_SystemSetWndObj/m_QuitGameBtn", "wait 2", "show",
             "click " + Tip + "/m_YesBtn", "wait 5", "show");
         string[] shows = screen.Split("EffectCamera");
         Assert.Contains(Tip + "/m_Text label=\"Text 160\"", shows[0]);
