@@ -805,6 +805,7 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.m_AdvantureItems.Remove(tempM2C_GetAdvantureItem.Advanture.uID);
             GData.PlayerParams.m_AdvantureItems.Add(tempM2C_GetAdvantureItem.Advanture.uID, tempM2C_GetAdvantureItem.GetIDs);
+            this.ReFreshUIData();
 
             MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
         }
