@@ -80,6 +80,23 @@ public class NetworkTests
     }
 
     [Fact]
+    public void AConnectionOverThePerAddressLimitIsClosed()
+    {
+        Logger.Instance.Initialize(new ListTarget());
+        ushort port = FreePort();
+        Listener listener = new Listener();
+        listener.MaxClientCountPerIP = 1;
+        listener.StartListen("127.0.0.1", port);
+        TcpClient first = new TcpClient("127.0.0.1", port);
+        Until(() => listener.GetEndPointList().Length == 1, () => listener.Think());
+        TcpClient second = new TcpClient("127.0.0.1", port);
+        second.ReceiveTimeout = 2000;
+        Assert.Equal(0, second.GetStream().Read(new byte[1], 0, 1));
+        first.Close();
+        listener.Close();
+    }
+
+    [Fact]
     public void ConnectingWhereNothingListensReportsTimeOut()
     {
         Logger.Instance.Initialize(new ListTarget());

@@ -135,6 +135,7 @@ namespace TELRELIN.Network
                 if (nIPCNT >= MaxClientCountPerIP)
                 {
                     Logger.Instance.Notice("Auth EndPoint Reject IPCNT, " + ((IPEndPoint)(tcpClient.Client.RemoteEndPoint)).Address.ToString() + ", " + EndPointList.Count.ToString());
+                    tcpClient.Close();
                     return;
                 }
 
@@ -143,6 +144,7 @@ namespace TELRELIN.Network
                 if(lEndPointID == 0)
                 {
                     Logger.Instance.Notice("Auth EndPoint Reject NonID, " + ((IPEndPoint)(tcpClient.Client.RemoteEndPoint)).Address.ToString() + ", " + EndPointList.Count.ToString());
+                    tcpClient.Close();
                     return;
                 }
 
@@ -167,6 +169,7 @@ namespace TELRELIN.Network
                 if (EndPointList.Count >= MaxClientCount)
                 {
                     endpoint.Disconnect();
+                    tcpClient.Close();
                     Logger.Instance.Notice("Auth EndPoint Reject Max, " + endpoint.GetRemoteIPAddress(endpoint.ID) + ", " + EndPointList.Count.ToString());
                     return;
                 }
@@ -342,17 +345,20 @@ namespace TELRELIN.Network
         }
 
         /// <summary>
-        /// Looks up by endpoint ID without taking syncClients. Returns null when the ID is absent.
+        /// Looks up by endpoint ID under syncClients. Returns null when the ID is absent.
         /// </summary>
         public TcpEndPoint FindEndPoint(ulong id)
         {
-            TcpEndPoint EP;
-            if (EndPointList.TryGetValue(id, out EP))
+            lock (syncClients)
             {
-                return EP;
-            }
+                TcpEndPoint EP;
+                if (EndPointList.TryGetValue(id, out EP))
+                {
+                    return EP;
+                }
 
-            return null;
+                return null;
+            }
         }
     }
 }
