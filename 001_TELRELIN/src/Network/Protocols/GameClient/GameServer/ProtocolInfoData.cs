@@ -203,10 +203,10 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
         }
 
         /// <summary>
-        /// This overload only assigns the three fields. ID is set only by the parameterless
-        /// constructor.
+        /// This overload assigns the three fields after the parameterless constructor has set
+        /// ID.
         /// </summary>
-        public TalkObj(string Talk, string Name, UInt32 IconID)
+        public TalkObj(string Talk, string Name, UInt32 IconID) : this()
         {
             pTalk = Talk;
             pName = Name;

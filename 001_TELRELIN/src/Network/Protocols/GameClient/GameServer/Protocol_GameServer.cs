@@ -17,9 +17,9 @@ namespace TELRELIN.Network.Protocols.GameClient.GameServer
         }
 
         /// <summary>
-        /// This constructor sets only the two fields and does not assign ID.
+        /// This constructor sets the two fields after the parameterless constructor has set ID.
         /// </summary>
-        public MemberObj(long t_lAid,string t_pName)
+        public MemberObj(long t_lAid,string t_pName) : this()
         {
             this.lAid = t_lAid;
             this.pName = t_pName;
