@@ -30,6 +30,8 @@ namespace TELRELIN.Network
 
         bool m_bNeedKeepAlive = true;
 
+        bool m_bAuthenticated = false;
+
         public TcpEndPoint()
         {
             Initialize();
@@ -143,6 +145,7 @@ namespace TELRELIN.Network
 
         public override void VC_DisConnect(int errorcode)
         {
+            m_bAuthenticated = false;
             OnDisConnect(new DisconnectedEventArgs(this));
         }
 
@@ -161,6 +164,12 @@ namespace TELRELIN.Network
             switch (binary[0])
             {
                 case (byte)PROTOCOL_TYPE.BINARY:
+                    if (!m_bAuthenticated)
+                    {
+                        SetSocketStatus(SOCKSETSTATE.SOCKET_CLOSING);
+                        Logger.Instance.Notice("Not Authenticated:{0}", binary[0]);
+                        return false;
+                    }
                     ReceiveProtocolBinary(binary, size);
                     break;
                 case (byte)PROTOCOL_TYPE.KEEPALIVE_PING: //Keepalive Ping
@@ -193,6 +202,7 @@ namespace TELRELIN.Network
             LocalIndex = response.set_localindex;
             RemoteType = (EndPointType)response.remotetype;
             RemoteIndex = response.remoteindex;
+            m_bAuthenticated = (connectionResult == ConnectedResult.Success);
             OnConnected(new ConnectedEventArgs(connectionResult, this));
         }
         void ReceiveProtocolAuthRequest(byte[] binary, int size)
@@ -209,6 +219,7 @@ namespace TELRELIN.Network
                 //ここで認証をする
                 OnAuthHasRequested(new AuthHasRequestedArgs(this, request));
                 response = new SOCKET_AUTH_RESPONSE_STRUCT(0, LocalType, LocalIndex, RemoteType, RemoteIndex);
+                m_bAuthenticated = true;
                 ConnectedResult connectionResult = ConnectedResult.Success;
                 OnConnected(new ConnectedEventArgs(connectionResult, this));
             }
