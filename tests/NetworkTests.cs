@@ -80,6 +80,29 @@ public class NetworkTests
     }
 
     [Fact]
+    public void AnEndPointConnectsAgainAfterItsConnectionCloses()
+    {
+        Logger.Instance.Initialize(new ListTarget());
+        ushort port = FreePort();
+        Listener listener = new Listener();
+        listener.StartListen("127.0.0.1", port);
+        TcpEndPoint client = new TcpEndPoint();
+        int connects = 0, disconnects = 0;
+        client.Connected += (s, e) => connects++;
+        client.Disconnected += (s, e) => disconnects++;
+        Action think = () => { client.Think(); listener.Think(); };
+        client.StartConnect("127.0.0.1", port, 3000);
+        Until(() => connects == 1, think);
+        client.CloseConnect();
+        Until(() => disconnects == 1, think);
+
+        client.StartConnect("127.0.0.1", port, 3000);
+        Until(() => connects == 2, think);
+        Assert.Equal(TcpEndPointBase.SOCKSETSTATE.SOCKET_CONNECT, client.SocketStatus);
+        listener.Close();
+    }
+
+    [Fact]
     public void AConnectionOverThePerAddressLimitIsClosed()
     {
         Logger.Instance.Initialize(new ListTarget());

@@ -189,6 +189,13 @@ namespace TELRELIN.Network
                             m_socket.Close();
                             m_socket = null;
                         }
+                        else
+                        {
+                            m_socket.Close();
+                        }
+                        m_socket = new TcpClient();
+                        m_socket.NoDelay = true;
+                        m_readstate = READSTATE.IDLE;
                         SetSocketStatus(SOCKSETSTATE.SOCKET_NULL);
                         VC_DisConnect(0);
                         return false;
@@ -201,6 +208,13 @@ namespace TELRELIN.Network
                             m_socket.Close();
                             m_socket = null;
                         }
+                        else
+                        {
+                            m_socket.Close();
+                        }
+                        m_socket = new TcpClient();
+                        m_socket.NoDelay = true;
+                        m_readstate = READSTATE.IDLE;
                         SetSocketStatus(SOCKSETSTATE.SOCKET_NULL);
                         VC_DisConnect(1);
                         return false;
@@ -351,7 +365,8 @@ namespace TELRELIN.Network
             {
                 if (i++ > 65536)
                     break;
-                if(refstream.DataAvailable == false)
+                if(refstream.DataAvailable == false
+                   && !(m_readstate == READSTATE.READING && readpacketbufferpos == readpacketsize))
                   break;
                 if(ReadPacketSize(ref refstream) == false)
                     break;
@@ -429,7 +444,16 @@ namespace TELRELIN.Network
         /// <returns></returns>
         private bool ReadPacketSize(NetworkStream refstream)
         {
-            int size = refstream.Read(readpacketsizebuffer, 1, 1);
+            int size = 0;
+            try
+            {
+                size = refstream.Read(readpacketsizebuffer, 1, 1);
+            }
+            catch (Exception e)
+            {
+                SocketExceptionError(e);
+                return false;
+            }
             if (size == 0)
             {
                 SetSocketStatus(SOCKSETSTATE.SOCKET_CLOSING);
@@ -454,7 +478,21 @@ namespace TELRELIN.Network
         /// <returns></returns>
         private bool ReadPacketReading(NetworkStream refstream)
         {
-            int size = refstream.Read(readpacketbuffer, readpacketbufferpos, readpacketsize - readpacketbufferpos);
+            if (readpacketbufferpos == readpacketsize)
+            {
+                //未消費のデータをもう一度渡す
+                return DeliverPacket();
+            }
+            int size = 0;
+            try
+            {
+                size = refstream.Read(readpacketbuffer, readpacketbufferpos, readpacketsize - readpacketbufferpos);
+            }
+            catch (Exception e)
+            {
+                SocketExceptionError(e);
+                return false;
+            }
             if (size == 0)
             {
                 SetSocketStatus(SOCKSETSTATE.SOCKET_CLOSING);
@@ -463,10 +501,7 @@ namespace TELRELIN.Network
             else if ((size + readpacketbufferpos) == readpacketsize)
             {
                 //デーたそろったよ!
-                m_readstate = READSTATE.IDLE;
-                readpacketbufferpos = 0;
-                int tempsize = readpacketsize;
-                return VC_RecvBinary(readpacketbuffer, tempsize);
+                return DeliverPacket();
             }
             else
             {
@@ -486,6 +521,7 @@ namespace TELRELIN.Network
             catch (Exception e)
             {
                 SocketExceptionError(e);
+                return false;
             }
 
             if (size == 0)
@@ -497,8 +533,7 @@ namespace TELRELIN.Network
             else if (size == readpacketsize)
             {
                 //データたくさんきた
-                m_readstate = READSTATE.IDLE;
-                return VC_RecvBinary(readpacketbuffer, size);
+                return DeliverPacket();
             }
             else
             {
@@ -507,6 +542,20 @@ namespace TELRELIN.Network
                 m_readstate = READSTATE.READING;
                 return false;
             }
+        }
+
+        /// <summary>
+        /// そろったデータを渡す。消費されなかったら次回もう一度渡す
+        /// </summary>
+        private bool DeliverPacket()
+        {
+            m_readstate = READSTATE.IDLE;
+            readpacketbufferpos = 0;
+            if (VC_RecvBinary(readpacketbuffer, readpacketsize))
+                return true;
+            m_readstate = READSTATE.READING;
+            readpacketbufferpos = readpacketsize;
+            return false;
         }
 
         private void SocketExceptionError(Exception e)
