@@ -146,6 +146,14 @@ public class ActivityStageWnd : StageWndDORVOVEX
       }
     }
 
+    if (uStageID != 0 && m_BtnList.Find(delegate(StageBtn r)
+      {
+        return r.m_BtnObj.m_BtnData.id == _GAMEDATA_<uint, _OOMSTAGEDATA_>.GetData(uStageID).uStageBtnID;
+      }) == null)
+    {
+      uStageID = 0;
+    }
+
     if (uStageID != 0)
     {
       StageObj stage = null;
@@ -155,8 +163,8 @@ public class ActivityStageWnd : StageWndDORVOVEX
         {
           if (m_StageList[0].m_StageObj != null)
           {
-            // Find returns null when no button matches the stage's button ID, and this then
-            // throws; the requested stage must belong to an open button.
+            // A stage whose button is not open was turned into the default selection above, so
+            // this Find always matches an open button.
             SetStage(m_BtnList.Find(delegate(StageBtn r)
             {
               return r.m_BtnObj.m_BtnData.id == _GAMEDATA_<uint, _OOMSTAGEDATA_>.GetData(uStageID).uStageBtnID;
