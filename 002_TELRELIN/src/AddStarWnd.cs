@@ -385,6 +385,7 @@ public class AddStarWnd : MonoBehaviour
         UpdateUIData();
         OpenAddStarTab();
         //初始化VIP切换信息
+        if (m_CenterArea != null) GameObject.Destroy(m_CenterArea.gameObject);
         m_CenterArea = GData.dataLoadManager.LoadObject("CenterArea", "OOMGUI/AddStarWnd/")
                                 .GetComponent<TweenPosition>();
         m_CenterArea.gameObject.transform.parent = this.m_CenterAreaParent.transform;
