@@ -37,7 +37,7 @@ public class AdvantureItem : MonoBehaviour
                 float fTimeP = Time.time - m_fStarTime;
                 float fP = fTimeP / m_fDurationTime;
                 float Y = Mathf.Sin(Mathf.PI * fP) * 100;
-                float X = fP * m_fXRange;
+                float X = (fP - 1) * m_fXRange;
                 // At fP = 0 the item sits at its start position and at fP = 1 it lands on
                 // m_EndPos. The sine lifts it up to 100 units at the midpoint.
                 transform.localPosition = m_EndPos - new Vector3(X, -1 * Y, 0);
