@@ -1344,7 +1344,7 @@ public class BattleHandle : MonoBehaviour
 				{
 					continue;
 				}
-				float num6 = num5 - posX;
+				float num6 = posX - num5;
 				if (num5 >= posX - (float)num2 && num6 < num)
 				{
 					num = num6;
