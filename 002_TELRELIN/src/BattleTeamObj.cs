@@ -73,7 +73,7 @@ public class BattleTeamObj : MonoBehaviour
                     AniSprite = m_HeroShow.gameObject.AddComponent<UISpriteAnimation>();
                 }
 
-                m_HeroShow.SetIconEx(HeroData.pHeroShowSprite + "w01",HeroData.pHeroPicAtlas,"OOMDATA/ROLE/");
+                m_HeroShow.SetIconEx(HeroData.pHeroPicSprite + "w01",HeroData.pHeroPicAtlas,"OOMDATA/ROLE/");
                 AniSprite.namePrefix = HeroData.pHeroPicSprite + "w0";
                 AniSprite.loop = true;
                 AniSprite.isPlaying = true;

@@ -814,7 +814,7 @@ public class MagicDoorWnd : MonoBehaviour {
 				iUI =tmpHeroCard.m_Face.gameObject.AddComponent<UISpriteAnimation>();
 			}
 
-			tmpHeroCard.m_Face.SetIconEx(tmpHeroData.pHeroShowSprite + "w01", tmpHeroData.pHeroPicAtlas,"OOMDATA/ROLE/");
+			tmpHeroCard.m_Face.SetIconEx(tmpHeroData.pHeroPicSprite + "w01", tmpHeroData.pHeroPicAtlas,"OOMDATA/ROLE/");
 			iUI.namePrefix = tmpHeroData.pHeroPicSprite + "w0";
 			iUI.loop = true;
 			iUI.isPlaying = true;
@@ -1032,7 +1032,7 @@ public class MagicDoorWnd : MonoBehaviour {
 				iUI = tmpHeroCard.m_Face.gameObject.AddComponent<UISpriteAnimation>();
 			}
 			
-			tmpHeroCard.m_Face.SetIconEx(tmpHeroData.pHeroShowSprite + "w01", tmpHeroData.pHeroPicAtlas,"OOMDATA/ROLE/");
+			tmpHeroCard.m_Face.SetIconEx(tmpHeroData.pHeroPicSprite + "w01", tmpHeroData.pHeroPicAtlas,"OOMDATA/ROLE/");
 			iUI.namePrefix = tmpHeroData.pHeroPicSprite + "w0";
 			iUI.loop = true;
 			iUI.isPlaying = true;

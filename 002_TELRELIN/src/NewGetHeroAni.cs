@@ -281,7 +281,7 @@ public class NewGetHeroAni : MonoBehaviour
             AniSprite = m_HeroPic.gameObject.AddComponent<UISpriteAnimation>();
         }
         
-        m_HeroPic.SetIconEx(HeroData.pHeroShowSprite + "w01",HeroData.pHeroPicAtlas,"OOMDATA/ROLE/");
+        m_HeroPic.SetIconEx(HeroData.pHeroPicSprite + "w01",HeroData.pHeroPicAtlas,"OOMDATA/ROLE/");
         AniSprite.namePrefix = HeroData.pHeroPicSprite + "w0";
         AniSprite.loop = true;
         AniSprite.isPlaying = true;

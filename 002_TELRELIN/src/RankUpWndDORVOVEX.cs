@@ -744,7 +744,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         } else {
             sa = m_Face.gameObject.AddComponent<UISpriteAnimation>();
         }
-        m_Face.SetIconEx(Hero.pHeroShowSprite + "w01",
+        m_Face.SetIconEx(Hero.pHeroPicSprite + "w01",
             Hero.pHeroPicAtlas,
             "OOMDATA/ROLE/");
         // NGUI's UISpriteAnimation loops through every sprite in the atlas whose name starts with
@@ -935,7 +935,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         } else {
             sa = m_Face.gameObject.AddComponent<UISpriteAnimation>();
         }
-        m_Face.SetIconEx(Hero.pHeroShowSprite + "w01",
+        m_Face.SetIconEx(Hero.pHeroPicSprite + "w01",
             Hero.pHeroPicAtlas,
             "OOMDATA/ROLE/");
         sa.namePrefix = Hero.pHeroPicSprite + "w0";
@@ -987,7 +987,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         } else {
             sa = m_Face.gameObject.AddComponent<UISpriteAnimation>();
         }
-        m_Face.SetIconEx(Hero.pHeroShowSprite + "w01",
+        m_Face.SetIconEx(Hero.pHeroPicSprite + "w01",
             Hero.pHeroPicAtlas,
             "OOMDATA/ROLE/");
         sa.namePrefix = Hero.pHeroPicSprite + "w0";
