@@ -210,8 +210,10 @@ public class BlackMarketWnd : MonoBehaviour
                 if (data != null)
                 {
                     SellHeroObj Obj = GData.dataLoadManager.LoadObject("SellHeroObj", "OOMGUI/GodDoorWnd/").GetComponent<SellHeroObj>();
-                    Obj.gameObject.transform.localPosition = new Vector3(0f, 0f, -600f);
+                    Vector3 scale = Obj.gameObject.transform.localScale;
                     Obj.gameObject.transform.parent = m_HeroListParent.transform;
+                    Obj.gameObject.transform.localScale = scale;
+                    Obj.gameObject.transform.localPosition = new Vector3(0f, 0f, -600f);
                     NGUITools.SetActive(Obj.gameObject, true);
                     Obj.m_cPosition = i;//达到排序的作用
                     Obj.UpdateData(id, bBuyOrSell);
