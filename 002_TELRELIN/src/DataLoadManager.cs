@@ -77,7 +77,7 @@ public class DataLoadManager : MonoBehaviour {
             Debug.Log("DataLoadManager LoadEx :" + filename.ToString());
         }
 
-        if (bIsInstantiate)
+        if (bIsInstantiate && objlres != null)
         {
             objlres = (GameObject)Object.Instantiate(objlres);
         }
@@ -101,7 +101,7 @@ public class DataLoadManager : MonoBehaviour {
         if (pPath.Substring(pPath.Length - 1, 1) == "/") {
             pPath = pPath.Substring(0, pPath.Length - 1);
         }
-        GameObject Go = LoadEx(pPath, pName, false, false);
+        GameObject Go = LoadEx(pPath, pName, bMutiPack, false);
 		
         return Go;
     }
