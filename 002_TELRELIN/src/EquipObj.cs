@@ -168,6 +168,12 @@ public class EquipObj : MonoBehaviour
             return;
         }
 
+        for (int i = 0; i < transform.GetChildCount(); i++)
+        {
+            transform.GetChild(i).gameObject.SetActive(true);
+        }
+        m_Empty.SetActive(false);
+
         _ITEMOOM_ Soul = _GAMEDATA_<uint, _ITEMOOM_>.GetData(m_ItemData.uItemID);
         _MOLD_ Mold = _GAMEDATA_<uint, _MOLD_>.GetData(Soul.uMoldID);
 
