@@ -134,6 +134,22 @@ public class GodDoorTests : ClientRun
     }
 
     [Fact]
+    public void AVipFreeSearchSpinsTheWheelWithoutActionPoints()
+    {
+        // VIP 2 has one free search a day; no ordinary one is left and AP is short.
+        string screen = Run(LoggedIn(p =>
+            {
+                JToken data = p["Replies"]["C2M_RequestLoginInLoadData"]["M2C_RequestLoginInLoadData"];
+                data["uTotalPoints"] = 300;
+                data["cFreeFindItemTimes"] = 0;
+                data["lFullApTime"] = TimeSpan.FromMinutes(10).Ticks;
+            }).Concat(Open).ToArray(), "click " + Door + "/m_TreasureBtn", "wait 150",
+            "click " + Door + "/FindItemWnd(Clone)/m_StartBtn", "wait 10", "show");
+        Assert.DoesNotContain(Tip + " label=\"Text 135\"", screen);
+        Assert.Contains(Door + "/FindItemWnd(Clone)/m_BlackBtn", screen);
+    }
+
+    [Fact]
     public void FindingARuneShowsItAndMovesOnToTheNextMap()
     {
         string screen = Run(LoggedIn(Level5).Concat(Open).ToArray(), "click " + Door + "/m_FindRuneBtn", "wait 5",

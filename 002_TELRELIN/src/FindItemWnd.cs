@@ -208,7 +208,8 @@ public class FindItemWnd : MonoBehaviour
 		int ap = GData.PlayerParams.GetAndSetNowAp();
         // Action points are checked only when no free tries remain; under 30 offers to buy points
         // instead of spinning.
-        if(GData.PlayerParams.cFreeFindItemTimes < 1)
+        int VipFreeLeft = Math.Max(0, _GAMEDATA_<UInt32, _VIP_>.GetData((UInt32)GData.PlayerParams.nVIP).cFindItemVipTimes - GData.PlayerParams.cVIPFreeFindItemTimes);
+        if(GData.PlayerParams.cFreeFindItemTimes + VipFreeLeft < 1)
         {
 			if(ap< 30)
 			{
