@@ -253,6 +253,8 @@ public class FindRuneWnd : MonoBehaviour
         RunPlay(false);
         WaitingPlay(false, true);
         AttackPlay(false);
+        StopCoroutine("ShowManAttack");
+        StopCoroutine("ShowManAttackX10");
         ManJump(false);
         MapChange(false);
 
@@ -321,6 +323,7 @@ public class FindRuneWnd : MonoBehaviour
         {
             return;
         }
+        StopAllCoroutines();
         UpdateData();
         m_SelectRuneWnd.ObjShow(false);
         m_RuneExchangeWnd.ObjShow(false);
