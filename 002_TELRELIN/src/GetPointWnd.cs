@@ -103,6 +103,7 @@ public class GetPointWnd : MonoBehaviour
             if (CheckCanGet(SavePointData.lGetPoint1Time))
             {
                 m_BronzeTip.text = _STRINGDATA_.GetString(4520u);
+                m_BronzeBox.SetActive(true);
             }
             else
             {
@@ -120,6 +121,7 @@ public class GetPointWnd : MonoBehaviour
             if (CheckCanGet(SavePointData.lGetPoint2Time))
             {
                 m_SilverTip.text = _STRINGDATA_.GetString(4520u);
+                m_SilverBox.SetActive(true);
             }
             else
             {
@@ -137,6 +139,7 @@ public class GetPointWnd : MonoBehaviour
             if (CheckCanGet(SavePointData.lGetPoint3Time))
             {
                 m_GoldTip.text = _STRINGDATA_.GetString(4520u);
+                m_GoldBox.SetActive(true);
             }
             else
             {
