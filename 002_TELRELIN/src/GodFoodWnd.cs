@@ -31,8 +31,8 @@ public class GodFoodItem : MonoBehaviour
 				// Vertical lift follows a half sine, 0 at both ends and 100 at mid-flight; at
 				// TimeRatio 0.5 the icon is 100 units above the straight path.
 				float p_value = Mathf.Sin(Mathf.PI*TimeRatio)*100.0f;
-				float X = TimeRatio* m_fXRange;
-				// X runs from 0 to m_fXRange, so the position starts at the start x and ends at
+				float X = (TimeRatio - 1.0f)* m_fXRange;
+				// X runs from -m_fXRange to 0, so the position starts at the start x and ends at
 				// m_EndPos.x.
 				transform.localPosition = m_EndPos - new Vector3(X,-1.0f * p_value,0);
 			}
