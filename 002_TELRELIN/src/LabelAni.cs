@@ -67,5 +67,6 @@ public class LabelAni : MonoBehaviour {
         if (m_Target != null) {
             m_Target.SendMessage(m_pFunctionName, SendMessageOptions.DontRequireReceiver);
         }
+        Destroy(this.gameObject);
     }
 }
