@@ -508,14 +508,19 @@ public class LoginWnd : MonoBehaviour {
 		string httpSend = string.Format("{0}?facid={1}&accountid={2}&accountpwd={3}&userip={4}&timestamp={5}&extradata={6}&hash={7}",
 										m_1758LOGINAPI,
 										m_1758FACID,
-										pAccount,	//帳號
-										pPasswd,	//密碼
+										WWW.EscapeURL(pAccount),	//帳號
+										WWW.EscapeURL(pPasswd),	//密碼
 										m_1758USERIPDEFAULT,
 										nowTime,	//timestamp	(C#以1970年1月1日為初始時間)
 										deviceUniqueID,
 										checkHash);
 		WWW http = new WWW(httpSend);
 		yield return http;
+		if(!string.IsNullOrEmpty(http.error) || string.IsNullOrEmpty(http.text)) {
+			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
+			yield break;
+		}
 
 		string returnMsgNo = string.Empty;
 		string returnMsg = string.Empty;
@@ -554,6 +559,11 @@ public class LoginWnd : MonoBehaviour {
 		WWW http2 = new WWW(httpSend);
 		yield return http2;
 		Debug.Log(http2.text);
+		if(!string.IsNullOrEmpty(http2.error) || string.IsNullOrEmpty(http2.text)) {
+			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
+			yield break;
+		}
 		
 		string pAccountID = string.Empty;
 		returnMsgNo = string.Empty;
@@ -592,14 +602,19 @@ public class LoginWnd : MonoBehaviour {
 		string httpSend = string.Format("{0}?facid={1}&accountid={2}&accountpwd={3}&userip={4}&timestamp={5}&extradata={6}&hash={7}",
 										m_1758LOGINAPI,
 										m_1758FACID,
-										pAccount,	//帳號
-										pPasswd,	//密碼
+										WWW.EscapeURL(pAccount),	//帳號
+										WWW.EscapeURL(pPasswd),	//密碼
 										m_1758USERIPDEFAULT,
 										nowTime,	//timestamp	(C#以1970年1月1日為初始時間)
 										deviceUniqueID,
 										checkHash);
 		WWW http = new WWW(httpSend);
 		yield return http;
+		if(!string.IsNullOrEmpty(http.error) || string.IsNullOrEmpty(http.text)) {
+			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
+			yield break;
+		}
 		
 		string returnMsgNo = string.Empty;
 		string returnMsg = string.Empty;
@@ -638,13 +653,18 @@ public class LoginWnd : MonoBehaviour {
 										m_1758CHANGEPASSWDAPI,
 										m_1758FACID,
 										pOtp,
-										pPasswd,
+										WWW.EscapeURL(pPasswd),
 										m_1758USERIPDEFAULT,
 										nowTime,
 										checkHash);
 		WWW http = new WWW(httpSend);
 		yield return http;
 		Debug.Log(http.text);
+		if(!string.IsNullOrEmpty(http.error) || string.IsNullOrEmpty(http.text)) {
+			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(24).pString);
+			yield break;
+		}
 
 		string returnMsgNo = string.Empty;
 		string returnMsg = string.Empty;
@@ -681,6 +701,10 @@ public class LoginWnd : MonoBehaviour {
 										checkHash);
 		WWW http = new WWW(httpSend);
 		yield return http;
+		if(!string.IsNullOrEmpty(http.error) || string.IsNullOrEmpty(http.text)) {
+			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			yield break;
+		}
 
 		string pAcc = string.Empty;
 		string pPwd = string.Empty;
@@ -715,14 +739,19 @@ public class LoginWnd : MonoBehaviour {
 		string httpSend = string.Format("{0}?facid={1}&accountid={2}&accountpwd={3}&userip={4}&timestamp={5}&extradata={6}&hash={7}",
 										m_1758JOINAPI,
 										m_1758FACID,
-										pAccount,	//帳號
-										pPasswd,	//密碼
+										WWW.EscapeURL(pAccount),	//帳號
+										WWW.EscapeURL(pPasswd),	//密碼
 										m_1758USERIPDEFAULT,
 										nowTime,	//timestamp	(C#以1970年1月1日為初始時間)
 										deviceUniqueID,
 										checkHash);
 		WWW http = new WWW(httpSend);
 		yield return http;
+		if(!string.IsNullOrEmpty(http.error) || string.IsNullOrEmpty(http.text)) {
+			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(27).pString);
+			yield break;
+		}
 
 		string returnMsgNo = string.Empty;
 		string returnMsg = string.Empty;
@@ -759,6 +788,11 @@ public class LoginWnd : MonoBehaviour {
 		WWW http2 = new WWW(httpSend);
 		yield return http2;
 		Debug.Log(http2.text);
+		if(!string.IsNullOrEmpty(http2.error) || string.IsNullOrEmpty(http2.text)) {
+			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
+			yield break;
+		}
 		
 		string pAccountID = string.Empty;
 		returnMsgNo = string.Empty;

@@ -243,5 +243,6 @@ namespace UnityEngine
         public string text { get { return ""; } }
         public AssetBundle assetBundle { get { return null; } }
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+        public static string EscapeURL(string s) { return System.Uri.EscapeDataString(s); }
     }
 }
