@@ -195,6 +195,7 @@ public class HeroTests : ClientRun
             "click " + Door + "/NewGetHero(Clone)/m_ReturnBtn", "wait 150", "show", "click " + Door + "/m_ResultReturnBtn", "wait 5", "show");
         string[] shows = screen.Split("EffectCamera");
         Assert.Contains(Door + "/m_CardParent/HeroCard(Clone)/m_HeroName label=\"Hero 8\"", shows[0]);
+        Assert.DoesNotContain(Door + "/m_CardParent/HeroCard(Clone)[2]", shows[0]);
         Assert.Contains(Door + "/m_HeroName label=\"Hero 8\"", shows[0]);
         Assert.Contains(Door + "/m_HeroLv label=\"LV.1\"", shows[0]);
         Assert.Contains(Door + "/m_StarPoint label=\"95\"", shows[0]);

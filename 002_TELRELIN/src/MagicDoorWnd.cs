@@ -498,6 +498,7 @@ public class MagicDoorWnd : MonoBehaviour {
 		if ((GData.PlayerParams.m_NeverGetHeroDatas.Count > 0) && m_NewGetHero == null)
 		{
 			ShowNewGetHero();
+			m_AllShine.callWhenFinished = string.Empty;
 			m_AllShine.Play(false);
 		}
 		else

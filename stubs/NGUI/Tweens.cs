@@ -28,9 +28,9 @@ public abstract class UITweener : MonoBehaviour
         {
             mFactor = Mathf.Clamp01(mFactor);
             OnUpdate(mFactor, true);
-            Finished();
-            // A callback may have played the tween again; it stops only if it still rests at its end.
+            // Stopped before the callback, which may play it again (also back from where it rests).
             if (mFactor == 1f && mDir > 0f || mFactor == 0f && mDir < 0f) enabled = false;
+            Finished();
         }
         else OnUpdate(Mathf.Clamp01(mFactor), false);
     }
