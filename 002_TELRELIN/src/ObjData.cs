@@ -261,8 +261,8 @@ public class ObjData : MonoBehaviour
 				return true;
 
 			case _QUEST_.AccomplishType.HaveQuality://达成一定品阶的道具数量
-				// Any item of the quality in pTarget is enough. AccomplishNum is ignored.
-				if (GData.PlayerParams.GetQualityNum(byte.Parse(m_Quest.pTarget)) > 0)
+				// At least AccomplishNum items of the quality in pTarget are needed.
+				if (GData.PlayerParams.GetQualityNum(byte.Parse(m_Quest.pTarget)) >= m_Quest.AccomplishNum)
 					return true;
 
 				return false;
