@@ -1966,7 +1966,7 @@ namespace Oblefen.Tasks
             tempM2C_ChangeBattleTeam.Unpack(protocol.Data);
             GData.PlayerParams.ChangeBattleTeam(tempM2C_ChangeBattleTeam.NewHero, tempM2C_ChangeBattleTeam.cIndex);
 
-            if (m_MainScreenExDORVOVEX.m_MainScreen != null)
+            if (m_MainScreenExDORVOVEX.m_MainScreen != null && m_MainScreenExDORVOVEX.m_MainScreen.m_BattleTeamObj != null)
             {
                 uint heroID = 0;
                 if (GData.PlayerParams.m_BattleHeroDatas.TryGetValue((uint)tempM2C_ChangeBattleTeam.cIndex, out heroID))
@@ -1982,7 +1982,7 @@ namespace Oblefen.Tasks
                 m_MainScreenExDORVOVEX.m_MainScreen.m_SelectHeroWnd.gameObject.SetActive(false);
             }
 
-            if (m_MainScreenExDORVOVEX.m_StageWnd != null)
+            if (m_MainScreenExDORVOVEX.m_StageWnd != null && m_MainScreenExDORVOVEX.m_StageWnd.m_BattleTeamObj != null)
             {
                 uint heroID = 0;
                 if (GData.PlayerParams.m_BattleHeroDatas.TryGetValue((uint)tempM2C_ChangeBattleTeam.cIndex, out heroID))
@@ -1998,7 +1998,7 @@ namespace Oblefen.Tasks
                 m_MainScreenExDORVOVEX.m_StageWnd.m_SelectHeroWnd.gameObject.SetActive(false);
             }
 
-            if (m_MainScreenExDORVOVEX.m_ActivityStageWnd != null)
+            if (m_MainScreenExDORVOVEX.m_ActivityStageWnd != null && m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_BattleTeamObj != null)
             {
                 uint heroID = 0;
                 if (GData.PlayerParams.m_BattleHeroDatas.TryGetValue((uint)tempM2C_ChangeBattleTeam.cIndex, out heroID))
@@ -2014,7 +2014,7 @@ namespace Oblefen.Tasks
                 m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_SelectHeroWnd.gameObject.SetActive(false);
             }
 
-            if (m_MainScreenExDORVOVEX.m_HeroStoryStageWnd != null)
+            if (m_MainScreenExDORVOVEX.m_HeroStoryStageWnd != null && m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.m_BattleTeamObj != null)
             {
                 uint heroID = 0;
                 if (GData.PlayerParams.m_BattleHeroDatas.TryGetValue((uint)tempM2C_ChangeBattleTeam.cIndex, out heroID))
