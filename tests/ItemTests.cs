@@ -71,6 +71,19 @@ public class ItemTests : ClientRun
     }
 
     [Fact]
+    public void TakingTheLastSacrificeBackLeavesNothingToCompose()
+    {
+        string screen = Run(LoggedIn(Level(5)), "click " + Main + "/m_EquipBtn", "wait 30", "click " + Mold + "/m_BtnObj3", "wait 5",
+            "click " + Pandora + "/m_SelectItemCollider", "wait 10", "click " + Pandora + "/SelectItemWnd(Clone)/m_ItemList/000005401-9", "wait 40",
+            "click " + Pandora + "/m_ItemOblations0", "wait 5", "click " + Pandora + "/SelectItemWnd(Clone)/m_ItemList/000002001-9/m_SelectBtn",
+            "click " + Pandora + "/SelectItemWnd(Clone)/m_DecideBtn", "wait 5",
+            "click " + Pandora + "/m_ItemOblations0", "wait 5", "click " + Pandora + "/SelectItemWnd(Clone)/m_ItemList/000002001-9/m_SelectBtn",
+            "click " + Pandora + "/SelectItemWnd(Clone)/m_DecideBtn", "wait 5", "click " + Pandora + "/m_GemShine", "wait 10", "show");
+        Assert.DoesNotContain(Pandora + "/m_BoxShowAniPlaying", screen);
+        Assert.DoesNotContain(Pandora + "/m_ResultWnd", screen);
+    }
+
+    [Fact]
     public void TheComposeQuestsGoOpensPandoraAndItStays()
     {
         const string Quest = "GUICamera/Panel/MainScreenEx(Clone)/QuestWnd(Clone)";

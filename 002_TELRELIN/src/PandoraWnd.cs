@@ -233,6 +233,9 @@ public class PandoraWnd : MonoBehaviour
         else
         {
             m_Prob.color = m_ZeroColor;
+            StopCoroutine("Shine");
+            m_GemShine.GetComponent<BoxCollider>().enabled = false;
+            m_GemShine.alpha = 0;
 
             m_BoxTalkLabel.text = _GAMEDATA_<_STRINGDATA_>.GetData(2513).pString;
         }
@@ -390,8 +393,8 @@ public class PandoraWnd : MonoBehaviour
 
     public void SendComposeData()
     {
-        // The busy overlay turns on before the checks below, so a send with no sacrifices returns
-        // with the overlay still showing.
+        // The busy overlay turns on before the checks below, and a send with no sacrifices hides
+        // it again before returning.
         BoxAniPlaying();
         C2M_ComposeItem compose = new C2M_ComposeItem();
 
@@ -405,7 +408,10 @@ public class PandoraWnd : MonoBehaviour
         }
         // The request is only posted when at least one sacrifice is in a slot.
         if (0 == uniqIDs.Count)
+        {
+            BoxAniStop();
             return;
+        }
 
         compose.lOblationID = uniqIDs.ToArray();
 
