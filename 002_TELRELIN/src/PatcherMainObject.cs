@@ -91,6 +91,10 @@ public class PatcherMainObject : MonoBehaviour
 				}
 				else
 				{
+					if (abInfos.Values[i].Link.error != null)
+					{
+						throw new Exception(abInfos.Values[i].Link.error);
+					}
 					GData.dataLoadManager.MountAdd(abInfos.Values[i].Filename, abInfos.Values[i].Link.assetBundle);
 					currentDownloadSize += abInfos.Values[i].Size;
 					abInfos.RemoveAt(i--);
