@@ -111,7 +111,7 @@ public class PatrolTeamObj : MonoBehaviour
             }
             // The still icon uses frame "w01". The animation cycles every sprite starting with the
             // same base plus "w0" at 8 fps, e.g. base "X" plays "Xw01", "Xw02" and so on.
-            m_HeroShow.SetIconEx(HeroData.pHeroShowSprite + "w01", HeroData.pHeroPicAtlas, "OOMDATA/ROLE/");
+            m_HeroShow.SetIconEx(HeroData.pHeroPicSprite + "w01", HeroData.pHeroPicAtlas, "OOMDATA/ROLE/");
             a.namePrefix = HeroData.pHeroPicSprite + "w0";
             a.loop = true;
             a.isPlaying = true;
