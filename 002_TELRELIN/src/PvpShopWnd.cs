@@ -272,11 +272,11 @@ public class PvpShopWnd : MonoBehaviour
         //清空空的Obj
         for (int i = 0; i <= 4; i++)
         {
-            if (m_ShopObjList.ContainsKey(i))
+            if (m_ShopObjList.ContainsKey(-i))
             {
-                DestroyImmediate(m_ShopObjList[i].gameObject);
+                DestroyImmediate(m_ShopObjList[-i].gameObject);
             }
-            m_ShopObjList.Remove(i);
+            m_ShopObjList.Remove(-i);
         }
         return true;
     }
@@ -285,19 +285,18 @@ public class PvpShopWnd : MonoBehaviour
     {
         if (m_ShopObjList.Count % 4 != 0 || m_ShopObjList.Count == 0)
         {
-            // Pads the last page up to four slots, keyed by slot numbers k+1..4 counting down.
-            // With 6 entries, k = 2 and keys 4 and 3 are added. These small integer keys share the
-            // dictionary with shop data ids, so an existing entry under the same key is destroyed
-            // and replaced first.
+            // Pads the last page up to four slots, keyed by negated slot numbers -(k+1)..-4.
+            // With 6 entries, k = 2 and keys -4 and -3 are added. Negative keys stay apart from the
+            // shop data ids; an existing filler under the same key is destroyed and replaced first.
             for (int k = m_ShopObjList.Count % 4, i = 4; i > k; i--)
             {
-                if (m_ShopObjList.ContainsKey(i))
+                if (m_ShopObjList.ContainsKey(-i))
                 {
-                    if (m_ShopObjList[i] != null)
+                    if (m_ShopObjList[-i] != null)
                     {
-                        DestroyImmediate(m_ShopObjList[i].gameObject);
+                        DestroyImmediate(m_ShopObjList[-i].gameObject);
                     }
-                    m_ShopObjList.Remove(i);
+                    m_ShopObjList.Remove(-i);
                 }
                 GameObject Empty = Instantiate(Resources.Load("OOMGUI/PvpWnd/PvpShopObj")) as GameObject;
                 PvpShopObj item = Empty.GetComponent<PvpShopObj>();
@@ -307,7 +306,7 @@ public class PvpShopWnd : MonoBehaviour
                 item.gameObject.transform.localPosition = new Vector3(240 * m_ShopObjList.Count, 0, 0);
                 item.gameObject.name = "999999999";
                 item.SetEmpty();
-                m_ShopObjList.Add(i, item);
+                m_ShopObjList.Add(-i, item);
             }
         }
         return true;
