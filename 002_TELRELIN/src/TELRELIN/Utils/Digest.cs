@@ -61,7 +61,7 @@ namespace TELRELIN.Utils
 			// Returns null when the file does not exist. The using block closes the stream after
 			// hashing.
 			if(File.Exists(path)) {
-				using (FileStream file = new FileStream(path, System.IO.FileMode.Open)){
+				using (FileStream file = new FileStream(path, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite)){
 					return Md5(file);
 				}
 			}
