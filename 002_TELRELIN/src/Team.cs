@@ -81,6 +81,7 @@ public class Team : MonoBehaviour {
             return;
 
         // 默认出战伙伴
+        bBattleTeamTabOpen = false;
         ChangeTeamTab();
 
         // 修改为历练伙伴
