@@ -419,6 +419,7 @@ public class TutorialWnd : MonoBehaviour
                 }
             }
         }      
+        m_Box.gameObject.SetActive(false);
         // Destroys all tips directly, whether or not bDelSmallTip was set.
         foreach (SmallTip t_sptemp in m_SmallTip)
         {
