@@ -109,9 +109,8 @@ public class TutorialWndEx : MonoBehaviour
         float[] data = TransData.StringTransFloat(tutorialGameData.pParams[0], 5, '/');
         m_ArrowTarget.transform.localPosition = new Vector3(data[0], data[1], -3.0f);
         m_ArrowTarget.transform.localScale = new Vector3(data[2], data[3], 1.0f);
-        // Rotate adds to the arrow's current rotation instead of setting it. Rotations from
-        // earlier guided steps therefore stack on the same arrow object.
-        m_ArrowTarget.transform.Rotate(new Vector3(0, 0, data[4]));
+        // The arrow's rotation is set outright, so each guided step shows its own angle.
+        m_ArrowTarget.transform.localRotation = Quaternion.Euler(0, 0, data[4]);
         // Clears the mask's click handler so that only the click box can advance a guided step.
         // The step method called next may assign the mask handler again.
         UIEventListener.Get(m_MaskBox).onClick = null;
