@@ -832,14 +832,14 @@ public class UnitAction : MonoBehaviour
             count = this.transform.localPosition.x + nRange;
             // Right-side units are pushed toward -x but never past fMaxPos. The push is cut to end
             // exactly on it.
-            nRange = count >= fMaxPos ? nRange : (int)(count - fMaxPos);
+            nRange = count >= fMaxPos ? nRange : (int)(fMaxPos - this.transform.localPosition.x);
 
         }
         else
         {
             count = this.transform.localPosition.x + nRange;
             // Left-side units are pushed toward +x, limited the same way.
-            nRange = count <= fMaxPos ? nRange : (int)(count - fMaxPos);
+            nRange = count <= fMaxPos ? nRange : (int)(fMaxPos - this.transform.localPosition.x);
         }
 
         TweenPosition tpObject = this.gameObject.GetComponent<TweenPosition>();
