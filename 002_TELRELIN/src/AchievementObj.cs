@@ -47,9 +47,9 @@ public class AchievementObj : QuestObj
 			m_Data.m_GetBtn.SetActive(true);
 			m_Data.m_GoBtn.SetActive(false);
 			m_Data.name = "0-CanGet-" + m_Achievement.id;
-			if (!MainScreenExDORVOVEX.m_MainScreenEx.m_QuestWnd.m_FinishAchievementList.Contains(m_Achievement.id))
+			if (!MainScreenEx.m_MainScreenEx.m_QuestWnd.m_FinishAchievementList.Contains(m_Achievement.id))
 			{
-				MainScreenExDORVOVEX.m_MainScreenEx.m_QuestWnd.m_FinishAchievementList.Add(m_Achievement.id);
+				MainScreenEx.m_MainScreenEx.m_QuestWnd.m_FinishAchievementList.Add(m_Achievement.id);
 			}
 		}
 		else

@@ -4,7 +4,7 @@ using TELRELIN.GameData;
 using TELRELIN.NetworkTasks;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 
-public class ActivityStageWnd : StageWndDORVOVEX
+public class ActivityStageWnd : StageWnd
 {
   public ActivityStageWnd():base()
   {

@@ -165,7 +165,7 @@ public class AddStarWnd : MonoBehaviour
             m_Iabs.Add(iab);
         }
 
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(GetSendInAppBilling(),null,Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(GetSendInAppBilling(),null,Loading.LoadingType.SimpleLoading, false);
     }
 
     // Use this for initialization
@@ -321,11 +321,11 @@ public class AddStarWnd : MonoBehaviour
 
 
         //装备数据从数据表读出
-        TELRELIN.GameData._ITEMOOM_ pTempItemDORVOVEXData = TELRELIN.GameData._GAMEDATA_<uint, TELRELIN.GameData._ITEMOOM_>.GetData(1401);
-        if (pTempItemDORVOVEXData != null)
+        TELRELIN.GameData._ITEMOOM_ pTempItemData = TELRELIN.GameData._GAMEDATA_<uint, TELRELIN.GameData._ITEMOOM_>.GetData(1401);
+        if (pTempItemData != null)
         {
-            m_EquipPic.SetIconEx(pTempItemDORVOVEXData.pIconID, "itemicon", "OOMDATA/ICON/");
-            m_EquipName.text = pTempItemDORVOVEXData.pName;
+            m_EquipPic.SetIconEx(pTempItemData.pIconID, "itemicon", "OOMDATA/ICON/");
+            m_EquipName.text = pTempItemData.pName;
         }
         //神符数据从数据表读出
         TELRELIN.GameData._RUNE_ pTempRuneData = TELRELIN.GameData._GAMEDATA_<uint, TELRELIN.GameData._RUNE_>.GetData(5503);
@@ -441,7 +441,7 @@ public class AddStarWnd : MonoBehaviour
             return;
         }
 
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+        MainScreenEx.m_MainScreenEx.OpenMainScreen();
     }
     //切换向右时，动画话程序
     private void ChangeRight()
@@ -745,7 +745,7 @@ public class AddStarWnd : MonoBehaviour
         TELRELIN.Network.Protocols.GameClient.GameServer.C2M_UpdatePPBilling pt =
             new TELRELIN.Network.Protocols.GameClient.GameServer.C2M_UpdatePPBilling();
         pt.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(
             pt, null, Loading.LoadingType.SimpleLoading, true);
     }
 
@@ -765,7 +765,7 @@ public class AddStarWnd : MonoBehaviour
 
             TELRELIN.Network.Protocols.GameClient.GameServer.C2M_UpdateMyCardBilling send = new TELRELIN.Network.Protocols.GameClient.GameServer.C2M_UpdateMyCardBilling();
             send.login_id = GData.m_lLoginID;
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(send,null,Loading.LoadingType.SimpleLoading,true);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(send,null,Loading.LoadingType.SimpleLoading,true);
         }
         yield break;
     }

@@ -288,7 +288,7 @@ public class AdvantureHero : MonoBehaviour
             }
             if (m_ShowItemTime < DateTime.Now)
             {
-                new ShowAdvantureItem(this.transform.localPosition, m_NewGetIDs[m_nIndex], MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_ItemBtn);
+                new ShowAdvantureItem(this.transform.localPosition, m_NewGetIDs[m_nIndex], MainScreenEx.m_MainScreenEx.m_MainScreen.m_ItemBtn);
                 m_nIndex++;
                 // Reveals one item every 0.1 seconds. This matches the 0.1 seconds per item added
                 // to the BePush duration.
@@ -306,7 +306,7 @@ public class AdvantureHero : MonoBehaviour
             }
             if (m_ShowItemTime < DateTime.Now)
             {
-                new ShowAdvantureItem(this.transform.localPosition, m_NewGetIDs[m_nIndex], MainScreenExDORVOVEX.m_MainScreenEx.m_FriendWnd.m_PushShow);
+                new ShowAdvantureItem(this.transform.localPosition, m_NewGetIDs[m_nIndex], MainScreenEx.m_MainScreenEx.m_FriendWnd.m_PushShow);
                 m_nIndex++;
                 m_ShowItemTime = DateTime.Now.AddSeconds(0.1f);
             }
@@ -391,7 +391,7 @@ public class AdvantureHero : MonoBehaviour
     public void ClickFriend(GameObject Obj)//点击好友触发 推图
     {
         //播放音效
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_ADVENTURE_GET);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_ADVENTURE_GET);
         // Once a push has been sent, later clicks only play the hurt animation, so each friend's
         // hero sends one push request per instance.
         if (bFriendPush)
@@ -409,14 +409,14 @@ public class AdvantureHero : MonoBehaviour
             C2M_PushAdvantureAP send = new C2M_PushAdvantureAP();
             send.FriendHeroData = m_HeroDBData;
             send.login_id = GData.m_lLoginID;
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(send, GetPushItem, Loading.LoadingType.SimpleLoading, false);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(send, GetPushItem, Loading.LoadingType.SimpleLoading, false);
         }
         else
         {
             C2M_PushItem send = new C2M_PushItem();
             send.FriendHeroData = m_HeroDBData;
             send.login_id = GData.m_lLoginID;
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(send, GetPushItem, Loading.LoadingType.SimpleLoading, false);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(send, GetPushItem, Loading.LoadingType.SimpleLoading, false);
         }
         bFriendPush = true;
     }
@@ -427,26 +427,26 @@ public class AdvantureHero : MonoBehaviour
         if (GData.PlayerParams.GetAndSetNowHeroAp(((_GAMEDATA_<_HERODATA_>)HeroData).id) <= 0)
         {
             //播放音效
-            MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_AD_DEATH);
+            MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_AD_DEATH);
             C2M_RecoverAdvantureAP send = new C2M_RecoverAdvantureAP();
             send.uHeroID = ((_GAMEDATA_<_HERODATA_>)HeroData).id;
             send.login_id = GData.m_lLoginID;
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(send, RecoverAP, Loading.LoadingType.SimpleLoading, false);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(send, RecoverAP, Loading.LoadingType.SimpleLoading, false);
             return;
         }
         if (m_bGetItem)
         {
             //播放音效
-            MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_ADVENTURE_GET);
+            MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_ADVENTURE_GET);
             C2M_GetAdvantureItem send = new C2M_GetAdvantureItem();
             send.login_id = GData.m_lLoginID;
             send.uHeroID = ((_GAMEDATA_<_HERODATA_>)HeroData).id;
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(send, GetItem, Loading.LoadingType.SimpleLoading, false);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(send, GetItem, Loading.LoadingType.SimpleLoading, false);
         }
         else
         {
             //播放音效
-            MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_ADVENTURE_GET);
+            MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_ADVENTURE_GET);
             BePush(1);
         }
     }

@@ -61,7 +61,7 @@ public class AdvantureItem : MonoBehaviour
             // exactly.
             m_TweenPos.m_functionName = "EndMove";
 
-            MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.ADVENTURING_GET_AWARD);
+            MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.ADVENTURING_GET_AWARD);
             m_TweenPos.Play(true);
         }
     }
@@ -69,14 +69,14 @@ public class AdvantureItem : MonoBehaviour
     void EndMove()
     {
         m_TweenScal.m_functionName = "Destroy";
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.ItemShock();
+            MainScreenEx.m_MainScreenEx.m_MainScreen.ItemShock();
         }
         m_TweenScal.Play(true);
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.FlagControl();
+            MainScreenEx.m_MainScreenEx.m_MainScreen.FlagControl();
         }
     }
     void Destroy()
@@ -91,6 +91,6 @@ public class AdvantureItem : MonoBehaviour
         // Horizontal offset from the start to m_EndPos. The arc covers it linearly over
         // m_fDurationTime.
         m_fXRange = this.transform.localPosition.x - m_EndPos.x;
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.ADVENTURING_AWARD);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.ADVENTURING_AWARD);
     }
 }

@@ -2190,7 +2190,7 @@ public class BattleHandle : MonoBehaviour
 
 	private void SummonGod()
 	{
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.OnlyForCover, false);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.OnlyForCover, false);
 		// This relies on the summoned god being the last unit added to the right list, since
 		// AddOneHeroByGameData appended it just before.
 		UnitAction unitAction = m_RightUnitAction[m_RightUnitAction.Count - 1];
@@ -2201,7 +2201,7 @@ public class BattleHandle : MonoBehaviour
 	private void SummonGodShowEnd(object Obj)
 	{
 		m_battleWndInstance.PauseBattle();
-		MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+		MainScreenEx.m_MainScreenEx.CloseLoading(null);
 	}
 
 	private void SetSkillToCD(uint uSkillID, float fCDTime)
@@ -2366,7 +2366,7 @@ public class BattleHandle : MonoBehaviour
 		{
 			m_battleWndInstance.BeginGodHeroObjTiming();
 		}
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.OnlyForCover, false);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.OnlyForCover, false);
 		// A unit that lived out its lifetime plays the vanish effect while the battle is paused,
 		// and GodDone unpauses it. bDeath keeps this from running twice.
 		if (!component.bDeath)
@@ -2383,6 +2383,6 @@ public class BattleHandle : MonoBehaviour
 		GameObject gameObject = Obj as GameObject;
 		gameObject.GetComponent<UnitAction>().DeadButNoAnimation();
 		m_battleWndInstance.PauseBattle();
-		MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+		MainScreenEx.m_MainScreenEx.CloseLoading(null);
 	}
 }

@@ -54,30 +54,30 @@ public class BattleResultWnd : MonoBehaviour {
         {
             if (cReturnType == 1)
             {
-                HeroTalkWndCreator.CreateHeroTalkWnd(uTalkID, HeroTalkWnd.ReturnType.NORMAL, MainScreenExDORVOVEX.m_MainScreenEx.gameObject, false, 0);
+                HeroTalkWndCreator.CreateHeroTalkWnd(uTalkID, HeroTalkWnd.ReturnType.NORMAL, MainScreenEx.m_MainScreenEx.gameObject, false, 0);
             }
             else if (cReturnType == 2)
             {
-                HeroTalkWndCreator.CreateHeroTalkWnd(uTalkID, HeroTalkWnd.ReturnType.ACTIVITY, MainScreenExDORVOVEX.m_MainScreenEx.gameObject, false, uStageID);
+                HeroTalkWndCreator.CreateHeroTalkWnd(uTalkID, HeroTalkWnd.ReturnType.ACTIVITY, MainScreenEx.m_MainScreenEx.gameObject, false, uStageID);
             }
             else
             {
-                HeroTalkWndCreator.CreateHeroTalkWnd(uTalkID, HeroTalkWnd.ReturnType.HERO, MainScreenExDORVOVEX.m_MainScreenEx.gameObject, false, uStageID);
+                HeroTalkWndCreator.CreateHeroTalkWnd(uTalkID, HeroTalkWnd.ReturnType.HERO, MainScreenEx.m_MainScreenEx.gameObject, false, uStageID);
             }
         }
         else
         {
             if (cReturnType == 1)
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.OpenStageWnd();
+                MainScreenEx.m_MainScreenEx.OpenStageWnd();
             }
             else if (cReturnType == 2)
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.OpenActivityStageWnd(uStageID);
+                MainScreenEx.m_MainScreenEx.OpenActivityStageWnd(uStageID);
             }
             else
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.OpenHeroStoryStageWnd(GData.PlayerParams.m_uHeroStageID, uStageID);
+                MainScreenEx.m_MainScreenEx.OpenHeroStoryStageWnd(GData.PlayerParams.m_uHeroStageID, uStageID);
             }
         }
        
@@ -134,7 +134,7 @@ public class BattleResultWnd : MonoBehaviour {
             return;
         }
         _protocols.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(_protocols, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(_protocols, null, Loading.LoadingType.SimpleLoading, false);
         // After the invite is sent, the next click closes the window instead of asking again.
         UIEventListener.Get(m_Btn).onClick = CloseWnd;
 
@@ -156,9 +156,9 @@ public class BattleResultWnd : MonoBehaviour {
 	public void OpenWnd(int nMoney, int nExp, byte cRate, uint[] GetList, byte[] TypeList, byte t_cReturnType, uint t_uTalkID, uint t_uStageID, bool bFirstPerfect, bool bLevelUp, byte cLevel, byte cBefLevel)
     {
         // Hides the battle tutorial overlay so it does not cover the result screen.
-        if (MainScreenExDORVOVEX.m_MainScreenEx != null && MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null && MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.m_BattleTutorialWnd != null)
+        if (MainScreenEx.m_MainScreenEx != null && MainScreenEx.m_MainScreenEx.m_BattleWnd != null && MainScreenEx.m_MainScreenEx.m_BattleWnd.m_BattleTutorialWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.m_BattleTutorialWnd.gameObject.SetActive(false);
+            MainScreenEx.m_MainScreenEx.m_BattleWnd.m_BattleTutorialWnd.gameObject.SetActive(false);
         }
         foreach(UISprite t_Star in m_Star)
         {
@@ -439,25 +439,25 @@ public class FailTalkWnd
 
     void OpenMagicArea(GameObject Obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMagicDoorWnd();
+        MainScreenEx.m_MainScreenEx.OpenMagicDoorWnd();
         m_BattleResultWnd.CloseWnd();
     }
 
     void OpenRankUpWnd(GameObject Obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenRankUpWnd();
+        MainScreenEx.m_MainScreenEx.OpenRankUpWnd();
         m_BattleResultWnd.CloseWnd();
     }
 
     void OpenEquipWnd(GameObject Obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMoldWnd();
+        MainScreenEx.m_MainScreenEx.OpenMoldWnd();
         m_BattleResultWnd.CloseWnd();
     }
 
     void OpenTeamEdit(GameObject Obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenTeamEdit();
+        MainScreenEx.m_MainScreenEx.OpenTeamEdit();
         m_BattleResultWnd.CloseWnd();
     }
 }

@@ -78,7 +78,7 @@ public class BattleTutorialWnd : MonoBehaviour
     public void Init(BattleType t_BattleType)
     {
         // Must run before Update relies on m_BattleHandle; the battle window must already exist.
-        m_BattleHandle = MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.GetBattleHendle();
+        m_BattleHandle = MainScreenEx.m_MainScreenEx.m_BattleWnd.GetBattleHendle();
         m_BattleType = t_BattleType;
         // The click box is hidden for every tutorial; only BattleThree turns it back on.
         m_Box.SetActive(false);
@@ -199,7 +199,7 @@ public class BattleTutorialWnd : MonoBehaviour
         // The final step pauses the battle and all hero cooldowns so the player can act on the
         // last prompt.
         m_BattleHandle.PauseBattle(true);
-        MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.m_HeroObjBar.PauseAllCDTiming();
+        MainScreenEx.m_MainScreenEx.m_BattleWnd.m_HeroObjBar.PauseAllCDTiming();
      }
 
     /// <summary>
@@ -244,7 +244,7 @@ public class BattleTutorialWnd : MonoBehaviour
 /// </summary>
 public class OpenBattleTutorial
 {
-    public BattleWnd m_BattleWnd = MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd;
+    public BattleWnd m_BattleWnd = MainScreenEx.m_MainScreenEx.m_BattleWnd;
     public OpenBattleTutorial(BattleTutorialWnd.BattleType t_BattleType)
     {
         // Without a battle window no tutorial is built.

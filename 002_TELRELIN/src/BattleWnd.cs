@@ -165,11 +165,11 @@ public class BattleWnd : MonoBehaviour
     {
         if (TELRELIN.Utility.GetRandomAddOrCost() > 0)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.PlayBgm("Battle1");
+            MainScreenEx.m_MainScreenEx.PlayBgm("Battle1");
         }
         else
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.PlayBgm("Battle2");
+            MainScreenEx.m_MainScreenEx.PlayBgm("Battle2");
         }
 
         m_EndPic.gameObject.SetActive(false);
@@ -465,9 +465,9 @@ public class BattleWnd : MonoBehaviour
         m_EndPic.gameObject.SetActive(true);
         yield return new WaitForSeconds(fDelayTime);
 
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_LoadingWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_LoadingWnd != null)
 		{
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+			MainScreenEx.m_MainScreenEx.CloseLoading(null);
 		}
 
         // In player-versus-player battles the result is sent to the server and the window opens in
@@ -478,17 +478,17 @@ public class BattleWnd : MonoBehaviour
             sendData.cRate = cBattleResult;
             sendData.login_id = GData.m_lLoginID;
             sendData.Opplogin_id = m_battlehandle.m_lPvpOppLoginId;
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(sendData, GetPvpBattleResultData, Loading.LoadingType.SimpleLoading, false);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(sendData, GetPvpBattleResultData, Loading.LoadingType.SimpleLoading, false);
         }
         else
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.OpenStageWndWhenBattleEnd((uint)uStageID, cBattleResult);
+            MainScreenEx.m_MainScreenEx.OpenStageWndWhenBattleEnd((uint)uStageID, cBattleResult);
         }
     }
     public void GetPvpBattleResultData()
     {
         //被动回傳PVP對戰結果
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenPvpBattleWnd();
+        MainScreenEx.m_MainScreenEx.OpenPvpBattleWnd();
     }
 
     public IEnumerator SkillEffect(GameObject Parent, SkillPicObj SkillPicObj, Vector3 Pos, SkillEffectEndCallBack EndDo = null, bool bIsParentLeft = false)

@@ -119,7 +119,7 @@ public class BlackMarketWnd : MonoBehaviour
 		{
 			C2M_BuyMoney protocol = new C2M_BuyMoney();
 			protocol.login_id = GData.m_lLoginID;
-			MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
+			MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
 		}
 		/// <summary>
 		/// 购买钱

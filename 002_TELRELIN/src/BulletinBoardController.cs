@@ -150,7 +150,7 @@ public class BulletinBoardController : MonoBehaviour
         {
             C2M_GetLoginGift Protocol = new C2M_GetLoginGift();
             Protocol.login_id = GData.m_lLoginID;
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(Protocol, CreateLoginGiftWnd, Loading.LoadingType.SimpleLoading, false);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(Protocol, CreateLoginGiftWnd, Loading.LoadingType.SimpleLoading, false);
         }
     }
     void CreateLoginGiftWnd()

@@ -37,13 +37,13 @@ public class CenterArea : MonoBehaviour
     {
         if (bPress)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_AddStarWnd.m_BoxCommentObj.SetActive(true);
-            MainScreenExDORVOVEX.m_MainScreenEx.m_AddStarWnd.m_BoxComment.text = m_VIPData.pBoxComment;
-            MainScreenExDORVOVEX.m_MainScreenEx.m_AddStarWnd.SetBgWH();
+            MainScreenEx.m_MainScreenEx.m_AddStarWnd.m_BoxCommentObj.SetActive(true);
+            MainScreenEx.m_MainScreenEx.m_AddStarWnd.m_BoxComment.text = m_VIPData.pBoxComment;
+            MainScreenEx.m_MainScreenEx.m_AddStarWnd.SetBgWH();
         }
         else
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_AddStarWnd.m_BoxCommentObj.SetActive(false);
+            MainScreenEx.m_MainScreenEx.m_AddStarWnd.m_BoxCommentObj.SetActive(false);
         }
     }
 
@@ -130,7 +130,7 @@ public class CenterArea : MonoBehaviour
         BuyShop.login_id = GData.m_lLoginID;
         // HasBuyShine runs as the completion callback for this request, swapping the button for
         // the bought shine.
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(BuyShop, HasBuyShine, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(BuyShop, HasBuyShine, Loading.LoadingType.SimpleLoading, false);
     }
 
     void HasBuyShine()

@@ -194,7 +194,7 @@ public class CharacterWnd : MonoBehaviour
 
     private void ReturnBtn()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenSelectHeroWnd();
+        MainScreenEx.m_MainScreenEx.OpenSelectHeroWnd();
         return;
     }
 
@@ -1223,7 +1223,7 @@ public class CharacterWnd : MonoBehaviour
         C2M_UnloadEquip C2MUnloadEquip = new C2M_UnloadEquip();
         C2MUnloadEquip.login_id = GData.m_lLoginID;
         C2MUnloadEquip.lEquipID = m_itemDBDataForEquip.lUniqID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MUnloadEquip, new Loading.GetDo(this.EndUnloadEquip), Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MUnloadEquip, new Loading.GetDo(this.EndUnloadEquip), Loading.LoadingType.SimpleLoading, false);
     }
 
     /// <summary>
@@ -1248,7 +1248,7 @@ public class CharacterWnd : MonoBehaviour
         C2MChangeEquip.login_id = GData.m_lLoginID;
         // No completion callback is passed, so the refreshed screen depends on whatever handles
         // the server reply.
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MChangeEquip, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MChangeEquip, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     /// <summary>
@@ -1314,7 +1314,7 @@ public class CharacterWnd : MonoBehaviour
         C2M_UnloadRune C2MUnloadRune = new C2M_UnloadRune();
         C2MUnloadRune.lRuneID = RuneID;
         C2MUnloadRune.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MUnloadRune, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MUnloadRune, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     /// <summary>
@@ -1454,7 +1454,7 @@ public class CharacterWnd : MonoBehaviour
         C2M_BreakHero C2MBreakHero = new C2M_BreakHero();
         C2MBreakHero.uID = m_TargetHeroDBData.uID;
         C2MBreakHero.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MBreakHero, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MBreakHero, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     private void SaveFruitBtn(GameObject Obj)
@@ -1472,7 +1472,7 @@ public class CharacterWnd : MonoBehaviour
         C2MSaveFruit.login_id = GData.m_lLoginID;
         C2MSaveFruit.lFruitID = m_lSelectFruitID;
         C2MSaveFruit.uHeroID = m_TargetHeroDBData.uID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MSaveFruit, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MSaveFruit, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     private void RemoveFruitBtn()
@@ -1486,7 +1486,7 @@ public class CharacterWnd : MonoBehaviour
         C2MRemoveFruit.login_id = GData.m_lLoginID;
         C2MRemoveFruit.uHeroID = m_TargetHeroDBData.uID;
         C2MRemoveFruit.lFruitID = m_lRemoveFruitID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MRemoveFruit, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MRemoveFruit, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     /// <summary>
@@ -1617,7 +1617,7 @@ public class CharacterWnd : MonoBehaviour
         C2MSellHeroFromCharacter.uHeroID = m_TargetHeroDBData.uID;
         C2MSellHeroFromCharacter.uSellNum = SellNum;
         C2MSellHeroFromCharacter.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MSellHeroFromCharacter, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(C2MSellHeroFromCharacter, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     /// <summary>

@@ -42,7 +42,7 @@ public class EquipObj : MonoBehaviour
 
     void Start()
     {
-        m_MoldWnd = MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd;
+        m_MoldWnd = MainScreenEx.m_MainScreenEx.m_MoldWnd;
         UIEventListener.Get(m_ClickBtn).onClick = OnClickBtn;
     }
     

@@ -38,7 +38,7 @@ public class AddEventBtn
         m_EventBtn.m_Obj = Obj;
         m_EventBtn.t_Message = Obj.AddComponent<UIButtonMessage>();
         // Clicks on the button now also send "Next" to the tutorial window.
-        m_EventBtn.t_Message.target = MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.gameObject;
+        m_EventBtn.t_Message.target = MainScreenEx.m_MainScreenEx.m_TutorialWnd.gameObject;
         m_EventBtn.t_Message.functionName = "Next";
         if (Obj.GetComponent<BoxCollider>() != null)
         {   //如果有BoxCollider
@@ -54,6 +54,6 @@ public class AddEventBtn
             Obj.GetComponent<SphereCollider>().center = new Vector3(Obj.GetComponent<SphereCollider>().center.x, Obj.GetComponent<SphereCollider>().center.y, -1500F - Obj.transform.position.z);
         }
         //需要将此脚本加在TutorialWnd数组的根中以便于删除按钮
-        MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.m_EventBtnList.Add(m_EventBtn);
+        MainScreenEx.m_MainScreenEx.m_TutorialWnd.m_EventBtnList.Add(m_EventBtn);
     }
 }

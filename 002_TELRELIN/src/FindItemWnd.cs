@@ -174,7 +174,7 @@ public class FindItemWnd : MonoBehaviour
 		m_Obj = null;
 		bStop = false;
 		Ani[0].Play(true);
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SEARCH_BOX);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SEARCH_BOX);
 		
 		// VIP free tries left = VIP allowance minus tries used today; if negative the free count
 		// labels are not updated at all.
@@ -304,7 +304,7 @@ public class FindItemWnd : MonoBehaviour
 		C2M_GetNewItemList protocol = new C2M_GetNewItemList();
 		protocol.login_id = GData.m_lLoginID;
 		// GetNewItem runs on the reply and redraws all ten slots from the new list.
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, GetNewItem, Loading.LoadingType.SimpleLoading, false); 
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, GetNewItem, Loading.LoadingType.SimpleLoading, false); 
 	}
 	/// <summary>
 	/// 计谋士开始指挥的动画
@@ -315,7 +315,7 @@ public class FindItemWnd : MonoBehaviour
 	}
 	void ArmyStepDown()
 	{
-		MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.FIND_SELECT);
+		MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.FIND_SELECT);
 	}
 	void GetItemAni()
 	{

@@ -458,7 +458,7 @@ public class FindRuneWnd : MonoBehaviour
         // overwrite the sprite.
         WaitingPlay(false, true);
         m_Man.spriteName = "h01";
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.ATTACK);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.ATTACK);
 
         m_Dragon.spriteName = "D3";
         yield return new WaitForSeconds(0.3f);
@@ -525,7 +525,7 @@ public class FindRuneWnd : MonoBehaviour
 
     void ManJumpPlayForBtn()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.GODDOOR_STRAFF);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.GODDOOR_STRAFF);
         StartCoroutine("OnManJump");
     }
 
@@ -567,7 +567,7 @@ public class FindRuneWnd : MonoBehaviour
         m_FindData = null;
         C2M_FindRune c2mFind = new C2M_FindRune();
         c2mFind.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(c2mFind, Find, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(c2mFind, Find, Loading.LoadingType.SimpleLoading, false);
 
     }
 
@@ -580,7 +580,7 @@ public class FindRuneWnd : MonoBehaviour
         m_FindData = null;
         C2M_FindRuneX10 c2mFind = new C2M_FindRuneX10();
         c2mFind.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(c2mFind, FindX10, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(c2mFind, FindX10, Loading.LoadingType.SimpleLoading, false);
     }
 
     /// <summary>
@@ -671,7 +671,7 @@ public class FindRuneWnd : MonoBehaviour
             }
             else if (m_Man.spriteName == "a02")
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.GET_RUNE);
+                MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.GET_RUNE);
                 m_Man.spriteName = "a03";
             }
             else if (m_Man.spriteName == "a03")
@@ -705,7 +705,7 @@ public class FindRuneWnd : MonoBehaviour
             }
             else if (m_Man.spriteName == "a02")
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.GET_RUNE);
+                MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.GET_RUNE);
                 m_Man.spriteName = "a03";
             }
             else if (m_Man.spriteName == "a03")

@@ -55,12 +55,12 @@ public class FriendMapShow : MonoBehaviour
         C2M_DeleteFriend Cmd = new C2M_DeleteFriend();
         Cmd.pInviteID = this.m_FriendHeroData.pInviteID;
         Cmd.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(Cmd, DeleteFriendSuccess, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(Cmd, DeleteFriendSuccess, Loading.LoadingType.SimpleLoading, false);
     }
     void DeleteFriendSuccess()
     {
         GData.PlayerParams.m_Friend.Remove(m_FriendHeroData.pInviteID);
-        MainScreenExDORVOVEX.m_MainScreenEx.m_FriendWnd.UpdateData();
+        MainScreenEx.m_MainScreenEx.m_FriendWnd.UpdateData();
     }
 
     /// <summary>
@@ -142,7 +142,7 @@ public class Advanture
     public Advanture(GameObject Obj, TELRELIN.GameData._HERODATA_ HeroData)
     {
         Hero = GData.dataLoadManager.LoadObject("AdvantureHero", "OOMGUI/HeroWnd/").GetComponent<AdvantureHero>();
-        Hero.gameObject.transform.parent = MainScreenExDORVOVEX.m_MainScreenEx.AdvantureArea.transform;
+        Hero.gameObject.transform.parent = MainScreenEx.m_MainScreenEx.AdvantureArea.transform;
 
         Hero.HeroData = HeroData;
         Hero.m_HeroDBData = GData.PlayerParams.m_HeroDatas[Hero.HeroData.id];

@@ -407,7 +407,7 @@ public class GodDoorWnd : MonoBehaviour
 	#region 
     void ReturnBtn()
     {        
-		MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+		MainScreenEx.m_MainScreenEx.OpenMainScreen();
     }
 	#endregion
 

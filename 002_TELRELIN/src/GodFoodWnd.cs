@@ -63,7 +63,7 @@ public class GodFoodItem : MonoBehaviour
 		
 		bShowItemAni = true;
 		
-		MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.Sound022);
+		MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.Sound022);
 	}
 }
 
@@ -139,7 +139,7 @@ public class GodFoodWnd : MonoBehaviour
 	{
 		if(bEat)
 		{
-			MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.Sound020);
+			MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.Sound020);
 			
 			// The collider stays off until the shake callback BeSmall turns it back on, which
 			// blocks taps during the animation.
@@ -168,7 +168,7 @@ public class GodFoodWnd : MonoBehaviour
 			SendData.nAP = GData.PlayerParams.GetAndSetNowAp();
 			SendData.login_id = GData.m_lLoginID;
 			
-			MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(SendData,null,Loading.LoadingType.SimpleLoading,false);
+			MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(SendData,null,Loading.LoadingType.SimpleLoading,false);
 		}
 	}
 	/// <summary>

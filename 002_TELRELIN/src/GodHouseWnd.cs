@@ -640,7 +640,7 @@ public class GodHouseWnd : MonoBehaviour {
 		}
 		else
 		{
-			MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+			MainScreenEx.m_MainScreenEx.OpenMainScreen();
 		}
 	}
 

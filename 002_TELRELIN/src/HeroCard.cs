@@ -16,7 +16,7 @@ public class HeroCard : MonoBehaviour
 
     void Start()
     {
-        m_MagicDoorWnd = MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd;
+        m_MagicDoorWnd = MainScreenEx.m_MainScreenEx.m_MagicDoorWnd;
         // Clicks are routed to the summoning window, looked up through the main screen at start.
         UIEventListener.Get(this.gameObject).onClick += m_MagicDoorWnd.MoveCard;
     }
@@ -33,7 +33,7 @@ public class HeroCard : MonoBehaviour
     {
         GetComponent<TweenPositionEx>().m_from.z += 15;
         GetComponent<TweenPositionEx>().m_to.z += 15;
-        GetComponent<TweenPositionEx>().m_target = MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd.gameObject;
+        GetComponent<TweenPositionEx>().m_target = MainScreenEx.m_MainScreenEx.m_MagicDoorWnd.gameObject;
         GetComponent<TweenPositionEx>().m_functionName = "";
         if (m_MagicDoorWnd.SetResultData(HeroData))
             m_MagicDoorWnd.AllShow();

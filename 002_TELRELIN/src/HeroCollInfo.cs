@@ -86,7 +86,7 @@ public class HeroCollInfo : MonoBehaviour
         protocol.login_id = GData.m_lLoginID;
         protocol.uID = m_HeroID;
         protocol.cType = cType;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     void Close(GameObject obj)

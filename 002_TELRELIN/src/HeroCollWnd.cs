@@ -148,7 +148,7 @@ public class HeroCollWnd : MonoBehaviour
 
 	    // The loading screen goes up before the coroutine starts. An unknown type returns earlier,
 	    // so it never opens a loading screen that nothing would close.
-	    MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading,false);
+	    MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading,false);
         StartCoroutine(SetList(HeroList));
 
 
@@ -186,7 +186,7 @@ public class HeroCollWnd : MonoBehaviour
             }
             yield return new WaitForEndOfFrame();
         }
-	    MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+	    MainScreenEx.m_MainScreenEx.CloseLoading(null);
     }
     #endregion
 

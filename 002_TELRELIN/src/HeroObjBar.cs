@@ -132,8 +132,8 @@ public class HeroObjBar : MonoBehaviour
     IEnumerator RollingBar(bool bUpTrueDownFalse)
     {
         // 关掉教程界面上的头像框光
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null &&
-            MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.m_BattleTutorialWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_BattleWnd != null &&
+            MainScreenEx.m_MainScreenEx.m_BattleWnd.m_BattleTutorialWnd != null)
         {
             m_battleWndInstance.m_BattleTutorialWnd.Hero1CDDown(false);
             m_battleWndInstance.m_BattleTutorialWnd.Hero2CDDown(false);

@@ -2,7 +2,7 @@ using UnityEngine;
 using FY;
 using TELRELIN.GameData;
 
-public class HeroStoryStageWnd : StageWndDORVOVEX
+public class HeroStoryStageWnd : StageWnd
 {
     uint m_uHeroID;
     
@@ -56,7 +56,7 @@ public class HeroStoryStageWnd : StageWndDORVOVEX
         // A zero hero ID has no story buttons, so the main screen opens instead.
         if (uHeroID == 0)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+            MainScreenEx.m_MainScreenEx.OpenMainScreen();
             return;
         }
         m_uHeroID = uHeroID;
@@ -151,10 +151,10 @@ public class HeroStoryStageWnd : StageWndDORVOVEX
 
     public override void ReturnBtn()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenCharacterWnd();
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_CharacterWnd != null)
+        MainScreenEx.m_MainScreenEx.OpenCharacterWnd();
+        if (MainScreenEx.m_MainScreenEx.m_CharacterWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_CharacterWnd.SetData(GData.PlayerParams.m_HeroDatas[m_uHeroID]);
+            MainScreenEx.m_MainScreenEx.m_CharacterWnd.SetData(GData.PlayerParams.m_HeroDatas[m_uHeroID]);
         }
     }
 

@@ -159,6 +159,6 @@ public class HeroStoryWnd : MonoBehaviour
     void OpenHeroStoryStageWnd()
     {
         m_LightEffect.Reset();
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenHeroStoryStageWnd(m_HeroData.id, 0);
+        MainScreenEx.m_MainScreenEx.OpenHeroStoryStageWnd(m_HeroData.id, 0);
     }
 }

@@ -79,20 +79,20 @@ public class HeroTalkWnd : MonoBehaviour
         {
             case ReturnType.EVENT:
                 // The battle was paused with its cooldowns when the talk began; both switch back.
-                if (m_bInBattle && MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null)
+                if (m_bInBattle && MainScreenEx.m_MainScreenEx.m_BattleWnd != null)
                 {
-                    MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.PauseBattle();
-                    MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.m_HeroObjBar.PauseAllCDTiming();
+                    MainScreenEx.m_MainScreenEx.m_BattleWnd.PauseBattle();
+                    MainScreenEx.m_MainScreenEx.m_BattleWnd.m_HeroObjBar.PauseAllCDTiming();
                 }
                 break;
             case ReturnType.NORMAL:
-                MainScreenExDORVOVEX.m_MainScreenEx.OpenStageWnd();
+                MainScreenEx.m_MainScreenEx.OpenStageWnd();
                 break;
             case ReturnType.ACTIVITY:
-                MainScreenExDORVOVEX.m_MainScreenEx.OpenActivityStageWnd(m_uStageID);
+                MainScreenEx.m_MainScreenEx.OpenActivityStageWnd(m_uStageID);
                 break;
             case ReturnType.HERO:
-                MainScreenExDORVOVEX.m_MainScreenEx.OpenHeroStoryStageWnd(GData.PlayerParams.m_uHeroStageID, m_uStageID);
+                MainScreenEx.m_MainScreenEx.OpenHeroStoryStageWnd(GData.PlayerParams.m_uHeroStageID, m_uStageID);
                 break;
         }
         Destroy(gameObject);

@@ -43,9 +43,9 @@ public class Loading : MonoBehaviour
     /// </summary>
     public void DestroyThis()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_LoadingWnd == this)
+        if (MainScreenEx.m_MainScreenEx.m_LoadingWnd == this)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_LoadingWnd = null;
+            MainScreenEx.m_MainScreenEx.m_LoadingWnd = null;
         }
         gameObject.SetActive(false);
         Destroy(gameObject);

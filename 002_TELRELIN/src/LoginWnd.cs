@@ -166,7 +166,7 @@ public class LoginWnd : MonoBehaviour {
 
 		m_TitleTask = (Oblefen.Tasks.TitleTask)GData.GetTask(TELRELIN.Tasks.Base.TaskType.TitleTask);
 
-		MainScreenExDORVOVEX.m_MainScreenEx.PlayBgm("Login");
+		MainScreenEx.m_MainScreenEx.PlayBgm("Login");
 
 		if(m_type == LoginWndType.LOGINAREA) {
 			showLoginArea();
@@ -263,17 +263,17 @@ public class LoginWnd : MonoBehaviour {
 		if(GData.gameMainObject.m_VersionType == GData.VERSIONTYPE.FY || GData.gameMainObject.m_VersionType == GData.VERSIONTYPE.TW2) {
 			string pAccount = PlayerPrefs.GetString("AccountToken");
 			m_TitleTask.send_C2A_RequestConnect(m_nServerIndex, pAccount);
-			MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol();
+			MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol();
 		} else if(GData.gameMainObject.m_VersionType == GData.VERSIONTYPE.JP || GData.gameMainObject.m_VersionType == GData.VERSIONTYPE.JP_TEST) {
 			string pAccount = PlayerPrefs.GetString("AccountToken");
 			m_TitleTask.send_C2A_RequestConnect(m_nServerIndex, pAccount);
-			MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol();
+			MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol();
 		} else if(GData.gameMainObject.m_VersionType == GData.VERSIONTYPE.TW || GData.gameMainObject.m_VersionType == GData.VERSIONTYPE.TW_TEST) {
 			this.show1758LoginArea();
 		} else if(GData.gameMainObject.m_VersionType == GData.VERSIONTYPE.CN) {
 			string pAccount = PlayerPrefs.GetString("AccountToken");
 			m_TitleTask.send_C2A_RequestConnect(m_nServerIndex, pAccount);
-			MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol();
+			MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol();
 		}
 	}
 
@@ -296,7 +296,7 @@ public class LoginWnd : MonoBehaviour {
 
 		string pOtp = PlayerPrefs.GetString("AccountToken");
 		m_TitleTask.send_C2A_RequestConnect(m_nServerIndex, pOtp, string.Empty, string.Empty, string.Empty, pAccount, pPassword);
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol();
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol();
 	}
 
 	void OnClickFacebookBtn(GameObject obj) 
@@ -333,7 +333,7 @@ public class LoginWnd : MonoBehaviour {
 		pSendCreateRole.cSex = 0;
 		pSendCreateRole.login_id = GData.m_lLoginID;
 
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(pSendCreateRole);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(pSendCreateRole);
 	}
 
 	void OnClickRandomNameBtn(GameObject obj) {
@@ -377,7 +377,7 @@ public class LoginWnd : MonoBehaviour {
 		UIInput pUIInput_Pwd = m_1758LoginPwdInput.GetComponentInChildren<UIInput>();
 		if(pUIInput_Acc.text == string.Empty || pUIInput_Pwd.text == string.Empty) { return; }
 
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol();
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol();
 		StartCoroutine(send1758LoginThenEnterGame(pUIInput_Acc.text, pUIInput_Pwd.text));
 	}
 
@@ -386,7 +386,7 @@ public class LoginWnd : MonoBehaviour {
 		UIInput pUIInput_Pwd = m_1758LoginPwdInput.GetComponentInChildren<UIInput>();
 		if(pUIInput_Acc.text == string.Empty || pUIInput_Pwd.text == string.Empty) { return; }
 
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol();
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol();
 		StartCoroutine(send1758CreateAccAndLoginToWebApi(pUIInput_Acc.text, pUIInput_Pwd.text));
 	}
 
@@ -395,12 +395,12 @@ public class LoginWnd : MonoBehaviour {
 		UIInput pUIInput_Pwd = m_1758LoginPwdInput.GetComponentInChildren<UIInput>();
 		if(pUIInput_Acc.text == string.Empty || pUIInput_Pwd.text == string.Empty) { return; }
 
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol();
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol();
 		StartCoroutine(send1758LoginThenShowChangePwdDialog(pUIInput_Acc.text, pUIInput_Pwd.text));
 	}
 
 	void OnClick1758QuickRegisterBtn(GameObject obj) {
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol();
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol();
 		StartCoroutine(get1758QuickRegisterAccountAndPasswd());
 	}
 
@@ -419,7 +419,7 @@ public class LoginWnd : MonoBehaviour {
 		string pPwd = m_1758LoginQuickRegisterDialogPwd.GetComponentInChildren<UIInput>().text;
 		if(pAccount == string.Empty || pPwd == string.Empty) { return; }
 
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol();
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol();
 		StartCoroutine(send1758CreateAccAndLoginToWebApi(pAccount, pPwd));
 	}
 
@@ -427,7 +427,7 @@ public class LoginWnd : MonoBehaviour {
 		string pPwd = m_1758ChangePwdDialogPwdInput.GetComponentInChildren<UIInput>().text;
 		if(pPwd == string.Empty) { return; }
 
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol();
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol();
 		StartCoroutine(send1758ChangePwd(m_pOtpTempForChangePasswdDialog, pPwd));
 	}
 
@@ -489,7 +489,7 @@ public class LoginWnd : MonoBehaviour {
 		if(status != 0) { return ; }//send failed
 
 		m_TitleTask.send_C2A_RequestConnect(m_nServerIndex, username);
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol();
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol();
 	}
 
 	IEnumerator send1758LoginThenEnterGame(string pAccount, string pPasswd) {
@@ -517,7 +517,7 @@ public class LoginWnd : MonoBehaviour {
 		WWW http = new WWW(httpSend);
 		yield return http;
 		if(!string.IsNullOrEmpty(http.error) || string.IsNullOrEmpty(http.text)) {
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
 			yield break;
 		}
@@ -535,7 +535,7 @@ public class LoginWnd : MonoBehaviour {
 
 		if(returnMsgNo == "1") { bLoginApiResult = true; } else { bLoginApiResult = false; }
 		if(!bLoginApiResult) {
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
 			yield break;
 		}
@@ -560,7 +560,7 @@ public class LoginWnd : MonoBehaviour {
 		yield return http2;
 		Debug.Log(http2.text);
 		if(!string.IsNullOrEmpty(http2.error) || string.IsNullOrEmpty(http2.text)) {
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
 			yield break;
 		}
@@ -576,7 +576,7 @@ public class LoginWnd : MonoBehaviour {
 		
 		if(returnMsgNo != "1") {
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			yield break;
 		}
 
@@ -611,7 +611,7 @@ public class LoginWnd : MonoBehaviour {
 		WWW http = new WWW(httpSend);
 		yield return http;
 		if(!string.IsNullOrEmpty(http.error) || string.IsNullOrEmpty(http.text)) {
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
 			yield break;
 		}
@@ -629,13 +629,13 @@ public class LoginWnd : MonoBehaviour {
 		
 		if(returnMsgNo == "1") { bLoginApiResult = true; } else { bLoginApiResult = false; }
 		if(!bLoginApiResult) {
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
 			yield break;
 		}
 
 		m_pOtpTempForChangePasswdDialog = pOtp;
-		MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+		MainScreenEx.m_MainScreenEx.CloseLoading();
 		m_1758ChangePwdDialog.SetActive(true);
 		m_1758ChangePwdDialogPwdInput.GetComponentInChildren<UIInput>().text = string.Empty;
 	}
@@ -661,7 +661,7 @@ public class LoginWnd : MonoBehaviour {
 		yield return http;
 		Debug.Log(http.text);
 		if(!string.IsNullOrEmpty(http.error) || string.IsNullOrEmpty(http.text)) {
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(24).pString);
 			yield break;
 		}
@@ -677,14 +677,14 @@ public class LoginWnd : MonoBehaviour {
 
 		if(returnMsgNo == "1") { bChangePwdResult = true; }
 		if(!bChangePwdResult) {
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(24).pString);
 			yield break;
 		}
 
 		m_1758ChangePwdDialog.SetActive(false);
 		m_1758LoginPwdInput.GetComponentInChildren<UIInput>().text = string.Empty;	//清掉 pwd 欄位
-		MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+		MainScreenEx.m_MainScreenEx.CloseLoading();
 		new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(23).pString);
 	}
 
@@ -702,7 +702,7 @@ public class LoginWnd : MonoBehaviour {
 		WWW http = new WWW(httpSend);
 		yield return http;
 		if(!string.IsNullOrEmpty(http.error) || string.IsNullOrEmpty(http.text)) {
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			yield break;
 		}
 
@@ -720,7 +720,7 @@ public class LoginWnd : MonoBehaviour {
 		m_1758LoginQuickRegisterDialogAcc.GetComponentInChildren<UILabel>().text = pAcc;
 		m_1758LoginQuickRegisterDialogPwd.GetComponentInChildren<UIInput>().isPassword = false;
 		m_1758LoginQuickRegisterDialogPwd.GetComponentInChildren<UIInput>().text = pPwd;
-		MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+		MainScreenEx.m_MainScreenEx.CloseLoading();
 	}
 
 	IEnumerator send1758CreateAccAndLoginToWebApi(string pAccount, string pPasswd) {
@@ -748,7 +748,7 @@ public class LoginWnd : MonoBehaviour {
 		WWW http = new WWW(httpSend);
 		yield return http;
 		if(!string.IsNullOrEmpty(http.error) || string.IsNullOrEmpty(http.text)) {
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(27).pString);
 			yield break;
 		}
@@ -765,7 +765,7 @@ public class LoginWnd : MonoBehaviour {
 
 		if(returnMsgNo != "1") {
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(27).pString);
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			yield break;
 		}
 
@@ -789,7 +789,7 @@ public class LoginWnd : MonoBehaviour {
 		yield return http2;
 		Debug.Log(http2.text);
 		if(!string.IsNullOrEmpty(http2.error) || string.IsNullOrEmpty(http2.text)) {
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
 			yield break;
 		}
@@ -805,7 +805,7 @@ public class LoginWnd : MonoBehaviour {
 		
 		if(returnMsgNo != "1") {
 			new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(22).pString);
-			MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+			MainScreenEx.m_MainScreenEx.CloseLoading();
 			yield break;
 		}
 

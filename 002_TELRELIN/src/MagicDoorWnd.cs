@@ -260,7 +260,7 @@ public class MagicDoorWnd : MonoBehaviour {
 	/// </summary>
 	public void Play()
 	{
-		MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_UI_GACHA);
+		MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_UI_GACHA);
 		m_PreView.SetActive(false);
 		m_bIsPlaying = true;
 		m_TweenPos = m_obj.GetComponent<TweenPositionEx>();
@@ -303,7 +303,7 @@ public class MagicDoorWnd : MonoBehaviour {
 		req.uShopID = 6;
 		req.login_id = GData.m_lLoginID;
 
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(req, null,Loading.LoadingType.SimpleLoading);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(req, null,Loading.LoadingType.SimpleLoading);
 	}
 
 	/// <summary>
@@ -339,7 +339,7 @@ public class MagicDoorWnd : MonoBehaviour {
 			}
 			else
 			{
-				MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(req, null, Loading.LoadingType.SimpleLoading);
+				MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(req, null, Loading.LoadingType.SimpleLoading);
 			}
 			break;
 		// Stone summons always ask for confirmation with the price and count before the request
@@ -364,7 +364,7 @@ public class MagicDoorWnd : MonoBehaviour {
 			}
 			else
 			{
-				MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(req,null,Loading.LoadingType.SimpleLoading);
+				MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(req,null,Loading.LoadingType.SimpleLoading);
 			}
 			break;
 		}
@@ -377,7 +377,7 @@ public class MagicDoorWnd : MonoBehaviour {
 		req.cType = (byte)SummonType.STAR;
 		req.cNum = (byte)10;
 
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(req,null,Loading.LoadingType.SimpleLoading);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(req,null,Loading.LoadingType.SimpleLoading);
 	}
 
 	/// <summary>
@@ -408,7 +408,7 @@ public class MagicDoorWnd : MonoBehaviour {
 			}
 			else
 			{
-				MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(req, null, Loading.LoadingType.SimpleLoading);
+				MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(req, null, Loading.LoadingType.SimpleLoading);
 			}
 			break;
 		case SummonType.STAR:
@@ -435,7 +435,7 @@ public class MagicDoorWnd : MonoBehaviour {
 			}
 			else
 			{
-				MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(req,null,Loading.LoadingType.SimpleLoading);
+				MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(req,null,Loading.LoadingType.SimpleLoading);
 			}
 			break;
 		}
@@ -448,7 +448,7 @@ public class MagicDoorWnd : MonoBehaviour {
 		req.cType = (byte)SummonType.STAR;
 		req.cNum = (byte)1;
 		
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(req,null,Loading.LoadingType.SimpleLoading);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(req,null,Loading.LoadingType.SimpleLoading);
 	}
 
 	void DoorAni()
@@ -568,7 +568,7 @@ public class MagicDoorWnd : MonoBehaviour {
 		}
 		m_RotationCard.transform.eulerAngles = Vector3.zero;
 		
-		MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_UI_GACHA_CARD);
+		MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_UI_GACHA_CARD);
 		m_NewGet.Play();
 		m_CardBlackBack.SetActive(false);
 		EndCardRotation();
@@ -765,7 +765,7 @@ public class MagicDoorWnd : MonoBehaviour {
 	/// </summary>
 	void ReturnBtn()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_AdvantureItems != null)
+		if (MainScreenEx.m_MainScreenEx.m_AdvantureItems != null)
 		{
 			GData.PlayerParams.m_NewGetHeroDatas.Clear();
 		}
@@ -775,7 +775,7 @@ public class MagicDoorWnd : MonoBehaviour {
 		{
 			return;
 		}
-		MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+		MainScreenEx.m_MainScreenEx.OpenMainScreen();
 	}
 #endregion
 

@@ -299,7 +299,7 @@ public class MainScreen : MonoBehaviour
         protocol.NewHero = uHeroID;
         protocol.cIndex = (byte)(m_BattleTeam.IndexOf(m_BattleTeamObj) + 1);
         protocol.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     void OnClickPatrolTeam(GameObject obj)
@@ -329,7 +329,7 @@ public class MainScreen : MonoBehaviour
         protocol.NewHero = uHeroID;
         protocol.cIndex = (byte)(m_PatrolTeam.IndexOf(m_PatrolTeamObj) + 9);
         protocol.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     public GameObject GetTeamEdit()
@@ -369,73 +369,73 @@ public class MainScreen : MonoBehaviour
     /// </summary>
     void OnClickHeadIcon(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenSelectHeroWnd();
-        MainScreenExDORVOVEX.m_MainScreenEx.m_SelectHeroWnd.m_Click = MainScreenExDORVOVEX.m_MainScreenEx.m_SelectHeroWnd.SetHead;
+        MainScreenEx.m_MainScreenEx.OpenSelectHeroWnd();
+        MainScreenEx.m_MainScreenEx.m_SelectHeroWnd.m_Click = MainScreenEx.m_MainScreenEx.m_SelectHeroWnd.SetHead;
     }
 
     void OnClickStageBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenStageWnd();
+        MainScreenEx.m_MainScreenEx.OpenStageWnd();
     }
 
     void OnClickActivityStageBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenActivityStageWnd(0);
+        MainScreenEx.m_MainScreenEx.OpenActivityStageWnd(0);
     }
 
     void OnClickMagicBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMagicDoorWnd();
+        MainScreenEx.m_MainScreenEx.OpenMagicDoorWnd();
     }
 
     void OnClickHeroBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenSelectHeroWnd();
+        MainScreenEx.m_MainScreenEx.OpenSelectHeroWnd();
     }
 
     void OnClickEquipBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMoldWnd();
+        MainScreenEx.m_MainScreenEx.OpenMoldWnd();
     }
 
     void OnClickRankUpBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenRankUpWnd();
+        MainScreenEx.m_MainScreenEx.OpenRankUpWnd();
     }
 
     void OnClickItemBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenUseItemWnd();
+        MainScreenEx.m_MainScreenEx.OpenUseItemWnd();
     }
 
     void OnClickGodDoorBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenGodDoorWnd(0);
+        MainScreenEx.m_MainScreenEx.OpenGodDoorWnd(0);
     }
 
     void OnClickGodHouseBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenGodHouseWnd();
+        MainScreenEx.m_MainScreenEx.OpenGodHouseWnd();
     }
 
     void OnClickFriendBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenFriendWnd();
+        MainScreenEx.m_MainScreenEx.OpenFriendWnd();
     }
 
     void OnClickQuestBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenQuestWnd();
+        MainScreenEx.m_MainScreenEx.OpenQuestWnd();
     }
 
     void OnClickAddStarBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenAddStarWnd();
+        MainScreenEx.m_MainScreenEx.OpenAddStarWnd();
     }
 
     void OnClickTalkBtn(GameObject obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenTalkWnd();
+        MainScreenEx.m_MainScreenEx.OpenTalkWnd();
     }
 
     void OnClickSystemSetBtn(GameObject obj)

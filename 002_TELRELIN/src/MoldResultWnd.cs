@@ -115,7 +115,7 @@ public class MoldResultWnd : MonoBehaviour
 		C2M_Mold msg = new C2M_Mold();
 		msg.lEquipUID = m_EquipData.lUniqID;
 		msg.login_id = GData.m_lLoginID;
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol( msg );
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol( msg );
 	}
 
 	/// <summary>

@@ -46,7 +46,7 @@ public class MoldWnd : MonoBehaviour
 	bool m_bInit = false;
 	bool m_bShow = false;
 	
-	public SelectHeroWndDORVOVEX m_SelectHeroWnd;
+	public SelectHeroWnd m_SelectHeroWnd;
 	DB_ITEM_DATA m_itemDBDataForEquip = null;
 	DB_HERO_DATA m_heroDBDataForEquip = null; 
 	
@@ -249,7 +249,7 @@ public class MoldWnd : MonoBehaviour
 	
 	IEnumerator LoadEquip()
 	{
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading, false);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading, false);
 		foreach (var data in GData.PlayerParams.m_EquipDatas.Keys.ToArray())
 		{
 			DB_ITEM_DATA ItemDBData;
@@ -278,14 +278,14 @@ public class MoldWnd : MonoBehaviour
 		// was opened while they loaded (a compose quest's Go).
 		if( m_PandoraWnd == null)
 			OpenEquipToHeroWnd();
-		MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+		MainScreenEx.m_MainScreenEx.CloseLoading(null);
 		m_bFirstIni = false;
 		yield break;
 	}
 	
 	IEnumerator LoadEquipForPandoraWnd()
 	{
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading, false);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading, false);
 		foreach(var data in GData.PlayerParams.m_EquipDatas.Keys.ToArray())
 		{
 			DB_ITEM_DATA ItemDBData;
@@ -307,7 +307,7 @@ public class MoldWnd : MonoBehaviour
 		
 		CreateEmptyObj();
 		m_EquipList.GetComponent<UIGrid>().Reposition();
-		MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+		MainScreenEx.m_MainScreenEx.CloseLoading(null);
 		m_bFirstIni = false;
 		yield break;
 	}
@@ -371,7 +371,7 @@ public class MoldWnd : MonoBehaviour
 	void ReturnBtn()
 	{
 		
-		MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+		MainScreenEx.m_MainScreenEx.OpenMainScreen();
 	}
 	public void MoldAni()
 	{
@@ -492,7 +492,7 @@ public class MoldWnd : MonoBehaviour
 		else
 		{
 			GameObject capsule = GData.dataLoadManager.LoadObject("SelectHeroWnd","OOMGUI/HeroWnd/");
-			m_SelectHeroWnd = capsule.GetComponent<SelectHeroWndDORVOVEX>();
+			m_SelectHeroWnd = capsule.GetComponent<SelectHeroWnd>();
 			m_SelectHeroWnd.transform.parent = this.gameObject.transform;
 			m_SelectHeroWnd.transform.localPosition = new Vector3(0, 0, -100);
 			m_SelectHeroWnd.m_Click = OnClickHeroListOneHero;
@@ -506,7 +506,7 @@ public class MoldWnd : MonoBehaviour
 		packet.lEquipUID = m_itemDBDataForEquip.lUniqID;
 		// Hero ID 0 in the change-equip packet means no target hero, which is the unequip request.
 		packet.uHeroID = (uint)(m_heroDBDataForEquip == null ? 0 : m_heroDBDataForEquip.uID);
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(packet, null,Loading.LoadingType.SimpleLoading, false);	
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(packet, null,Loading.LoadingType.SimpleLoading, false);	
 	}
 	
 	public void OnClickHeroListReturn(GameObject obj)
@@ -535,7 +535,7 @@ public class MoldWnd : MonoBehaviour
 		packet.login_id = GData.m_lLoginID;
 		packet.lEquipUID = m_itemDBDataForEquip.lUniqID;
 		packet.uHeroID = (uint)(m_heroDBDataForEquip == null ? 0 : m_heroDBDataForEquip.uID);
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(packet, OnReceiveChangeEquip, Loading.LoadingType.SimpleLoading,false);	
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(packet, OnReceiveChangeEquip, Loading.LoadingType.SimpleLoading,false);	
 	}
 	
 	public void OnReceiveChangeEquip()

@@ -345,7 +345,7 @@ public class NewGetHeroAni : MonoBehaviour
     {
         if (GData.PlayerParams.m_NeverGetHeroDatas.Count == 0)//播放完毕
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd.EndAllShowNewHero();
+            MainScreenEx.m_MainScreenEx.m_MagicDoorWnd.EndAllShowNewHero();
         }
         else
         {
@@ -427,6 +427,6 @@ public class NewGetHeroAni : MonoBehaviour
     /// </summary>
     public void ReturnBtn()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd.EndAllShowNewHero();
+        MainScreenEx.m_MainScreenEx.m_MagicDoorWnd.EndAllShowNewHero();
     }
 }

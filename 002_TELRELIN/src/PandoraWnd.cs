@@ -139,7 +139,7 @@ public class PandoraWnd : MonoBehaviour
         var sendPacket = new C2M_UnloadEquip();
         sendPacket.login_id = GData.m_lLoginID;
         sendPacket.lEquipID = m_UnloadEquipUse.lUniqID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(sendPacket);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(sendPacket);
 
     }
 
@@ -388,7 +388,7 @@ public class PandoraWnd : MonoBehaviour
 
     public void ReturnBtn()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+        MainScreenEx.m_MainScreenEx.OpenMainScreen();
     }
 
     public void SendComposeData()
@@ -424,7 +424,7 @@ public class PandoraWnd : MonoBehaviour
     /// </summary>
     public void BoxShow()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_OPEN_BOX);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_OPEN_BOX);
         m_GemShine.GetComponent<BoxCollider>().enabled = false;
         
         m_BoxUp.m_functionName = "OnShow";
@@ -540,9 +540,9 @@ public class PandoraWnd : MonoBehaviour
         // The sound is chosen by the sprite name SetResult set, so these literals must match
         // "FailBg" there.
         if ("FailBg" == m_ResultShow.spriteName)
-            MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_FAIL_OPEN);
+            MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_FAIL_OPEN);
         else
-            MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_SUCCESS_OPEN);
+            MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_SUCCESS_OPEN);
 
         m_ResultWnd.SetActive(true);
     }

@@ -44,26 +44,26 @@ public class PatrolTeamObj : MonoBehaviour
     public void SetShow()
     {
         // 清理以前的伙伴对象
-        if (MainScreenExDORVOVEX.m_MainScreenEx.AdvantureList.ContainsKey(cCardNum))
+        if (MainScreenEx.m_MainScreenEx.AdvantureList.ContainsKey(cCardNum))
         {
-            if (null != MainScreenExDORVOVEX.m_MainScreenEx.AdvantureList[cCardNum].Hero)
+            if (null != MainScreenEx.m_MainScreenEx.AdvantureList[cCardNum].Hero)
             {
                 // 有历练格子
                 if (null == HeroData)
                 {
                     // 没有英雄了
-                    UnityEngine.Object.DestroyImmediate(MainScreenExDORVOVEX.m_MainScreenEx.AdvantureList[cCardNum].Hero.gameObject);
+                    UnityEngine.Object.DestroyImmediate(MainScreenEx.m_MainScreenEx.AdvantureList[cCardNum].Hero.gameObject);
                     // Removing the entry after destroying its object lets the ContainsKey check
                     // below build a fresh Advanture for the new hero.
-                    MainScreenExDORVOVEX.m_MainScreenEx.AdvantureList.Remove(cCardNum);
+                    MainScreenEx.m_MainScreenEx.AdvantureList.Remove(cCardNum);
                 }
                 else
                 {
-                    if (MainScreenExDORVOVEX.m_MainScreenEx.AdvantureList[cCardNum].Hero.HeroData.id != HeroData.id)
+                    if (MainScreenEx.m_MainScreenEx.AdvantureList[cCardNum].Hero.HeroData.id != HeroData.id)
                     {
                         // 但不是同一个伙伴
-                        UnityEngine.Object.DestroyImmediate(MainScreenExDORVOVEX.m_MainScreenEx.AdvantureList[cCardNum].Hero.gameObject);
-                        MainScreenExDORVOVEX.m_MainScreenEx.AdvantureList.Remove(cCardNum);
+                        UnityEngine.Object.DestroyImmediate(MainScreenEx.m_MainScreenEx.AdvantureList[cCardNum].Hero.gameObject);
+                        MainScreenEx.m_MainScreenEx.AdvantureList.Remove(cCardNum);
                     }
                 }
             }
@@ -89,12 +89,12 @@ public class PatrolTeamObj : MonoBehaviour
         }
         else
         {
-            if (!MainScreenExDORVOVEX.m_MainScreenEx.AdvantureList.ContainsKey(cCardNum))
+            if (!MainScreenEx.m_MainScreenEx.AdvantureList.ContainsKey(cCardNum))
             {
                 if (null != HeroData)
                 {
-                    Advanture advanture = new Advanture(MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.gameObject, HeroData);
-                    MainScreenExDORVOVEX.m_MainScreenEx.AdvantureList.Add(cCardNum, advanture);
+                    Advanture advanture = new Advanture(MainScreenEx.m_MainScreenEx.m_MainScreen.gameObject, HeroData);
+                    MainScreenEx.m_MainScreenEx.AdvantureList.Add(cCardNum, advanture);
 
                 }
 

@@ -154,7 +154,7 @@ public class PrayerWnd : MonoBehaviour
 
         C2M_SignInDailyGift PrayerData = new C2M_SignInDailyGift();
         PrayerData.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(PrayerData, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(PrayerData, null, Loading.LoadingType.SimpleLoading, false);
     }
     public void StartEffect(bool bGetItem, uint t_uItemID)
     {
@@ -199,7 +199,7 @@ public class PrayerWnd : MonoBehaviour
 
         BeHitEff.gameObject.SetActive(true);
         BeHitEff.Play();
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SELECT_2);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SELECT_2);
         yield return new WaitForSeconds(SkillPicObj.m_fPlayTime);
         if (bGetItem)
         {

@@ -93,7 +93,7 @@ public class PvpBattleWnd : MonoBehaviour
 	{
 		C2M_RequestPvpData protocol = new C2M_RequestPvpData();
 		protocol.login_id = GData.m_lLoginID;
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, SetGod, Loading.LoadingType.SimpleLoading, false);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, SetGod, Loading.LoadingType.SimpleLoading, false);
 	}
 	public bool m_bShow = false;
 	/// <summary>
@@ -310,15 +310,15 @@ public class PvpBattleWnd : MonoBehaviour
 		C2M_RequestPvpBattleData protocol = new C2M_RequestPvpBattleData();
 		protocol.login_id = GData.m_lLoginID;
 		protocol.Opplogin_id = chooseGod.m_lLoginID;
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, GetPvpEnemyTeamDataAndBeginBattle, Loading.LoadingType.SimpleLoading, false);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, GetPvpEnemyTeamDataAndBeginBattle, Loading.LoadingType.SimpleLoading, false);
 	}
 	public void GetPvpEnemyTeamDataAndBeginBattle()
 	{
 
 		Debug.Log("GetPvpEnemyTeamDataAndBeginBattle:" + m_PvpOppDbData.pHeroIdList + "," + m_PvpOppDbData.pHeroLevelList);
 
-		MainScreenExDORVOVEX.m_MainScreenEx.OpenBattleWnd();
-		MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.CreateBattle(30001, true, m_PvpOppDbData);
+		MainScreenEx.m_MainScreenEx.OpenBattleWnd();
+		MainScreenEx.m_MainScreenEx.m_BattleWnd.CreateBattle(30001, true, m_PvpOppDbData);
 	}
 
 	/// <summary>
@@ -372,7 +372,7 @@ public class PvpBattleWnd : MonoBehaviour
 
 	void Return(GameObject Obj)
 	{
-		MainScreenExDORVOVEX.m_MainScreenEx.OpenGodDoorWnd(3);
+		MainScreenEx.m_MainScreenEx.OpenGodDoorWnd(3);
 	}
 
 	void OpenPvpShop(GameObject Obj)

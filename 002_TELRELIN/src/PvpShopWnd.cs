@@ -138,7 +138,7 @@ public class PvpShopWnd : MonoBehaviour
 
     IEnumerator LoadItem()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading, false);
 
         foreach (uint pvpShopID in GameData._PVPDATA_.ShopList)
         {
@@ -164,7 +164,7 @@ public class PvpShopWnd : MonoBehaviour
         }
 
         m_bFirstIni = false;
-        MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+        MainScreenEx.m_MainScreenEx.CloseLoading(null);
     } 
 
     private void CreateShopObj(GameData._PVPDATA_ pvpShopGameData,GameData._ITEMOOM_ itemGameData)
@@ -205,7 +205,7 @@ public class PvpShopWnd : MonoBehaviour
             C2M_BuyPvpShopItem pak = new C2M_BuyPvpShopItem();
             pak.login_id = GData.m_lLoginID;
             pak.pvpShopGameDataId = pvpShopGameData.id;
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(pak, null, Loading.LoadingType.SimpleLoading, false);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(pak, null, Loading.LoadingType.SimpleLoading, false);
         }
     }
 
@@ -321,6 +321,6 @@ public class PvpShopWnd : MonoBehaviour
 	{	
 		m_ResultWnd.SetItem(itemDatas);
 		
-		MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SND_PVP_REWARD);
+		MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SND_PVP_REWARD);
 	}
 }

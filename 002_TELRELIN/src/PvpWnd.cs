@@ -55,7 +55,7 @@ public class PvpWnd : MonoBehaviour
 
     public void OpenPvpBattleWnd(GameObject Obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenPvpBattleWnd();
+        MainScreenEx.m_MainScreenEx.OpenPvpBattleWnd();
     }
 
     public void OpenRule(GameObject Obj)

@@ -29,11 +29,11 @@ public class QuestObj : MonoBehaviour
 		switch (m_Quest.GoWhere)
 		{
 			case TELRELIN.GameData._QUEST_.GoTarget.SocialWnd:
-				MainScreenExDORVOVEX.m_MainScreenEx.OpenFriendWnd();
+				MainScreenEx.m_MainScreenEx.OpenFriendWnd();
 				break;
 
 			case TELRELIN.GameData._QUEST_.GoTarget.BuyAPWnd:
-				MainScreenExDORVOVEX.m_MainScreenEx.OpenAddStarWnd();
+				MainScreenEx.m_MainScreenEx.OpenAddStarWnd();
 				break;
 
 			case TELRELIN.GameData._QUEST_.GoTarget.TempleWnd:
@@ -41,65 +41,65 @@ public class QuestObj : MonoBehaviour
 				// closed.
 				if (m_Quest.Accomplish == _QUEST_.AccomplishType.FindRune)
 				{
-					MainScreenExDORVOVEX.m_MainScreenEx.OpenGodDoorWnd(1);
+					MainScreenEx.m_MainScreenEx.OpenGodDoorWnd(1);
 				}
 				else if (m_Quest.Accomplish == _QUEST_.AccomplishType.FindItem)
 				{
-					MainScreenExDORVOVEX.m_MainScreenEx.OpenGodDoorWnd(2);
+					MainScreenEx.m_MainScreenEx.OpenGodDoorWnd(2);
 				}
 				break;
 
 			case TELRELIN.GameData._QUEST_.GoTarget.MagicWnd:
-				MainScreenExDORVOVEX.m_MainScreenEx.OpenMagicDoorWnd();
+				MainScreenEx.m_MainScreenEx.OpenMagicDoorWnd();
 				break;
 
 			case TELRELIN.GameData._QUEST_.GoTarget.RankUpWnd:
 				{
-					MainScreenExDORVOVEX.m_MainScreenEx.OpenRankUpWnd();
+					MainScreenEx.m_MainScreenEx.OpenRankUpWnd();
 					// The tab switch is guarded in case OpenRankUpWnd did not produce a window.
-					if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+					if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
 					{
 						if (m_Quest.Accomplish == _QUEST_.AccomplishType.UpRankHero)
 						{
-							MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.OnRankUpType();
+							MainScreenEx.m_MainScreenEx.m_RankUpWnd.OnRankUpType();
 						}
 						else if (m_Quest.Accomplish == _QUEST_.AccomplishType.LearnSkill)
 						{
-							MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.OnLearnSkillType();
+							MainScreenEx.m_MainScreenEx.m_RankUpWnd.OnLearnSkillType();
 						}
 					}
 				}
 				break;
 
 			case TELRELIN.GameData._QUEST_.GoTarget.ActivityStageWnd:
-				MainScreenExDORVOVEX.m_MainScreenEx.OpenActivityStageWnd(0);
+				MainScreenEx.m_MainScreenEx.OpenActivityStageWnd(0);
 				break;
 
 			case TELRELIN.GameData._QUEST_.GoTarget.GotoStage:
-				MainScreenExDORVOVEX.m_MainScreenEx.OpenStageWnd();
+				MainScreenEx.m_MainScreenEx.OpenStageWnd();
 				break;
 
 			case TELRELIN.GameData._QUEST_.GoTarget.SummonWnd:
-				MainScreenExDORVOVEX.m_MainScreenEx.OpenGodHouseWnd();
+				MainScreenEx.m_MainScreenEx.OpenGodHouseWnd();
 				break;
 
 			case TELRELIN.GameData._QUEST_.GoTarget.CharacterWnd:
-				MainScreenExDORVOVEX.m_MainScreenEx.OpenCharacterWnd();
+				MainScreenEx.m_MainScreenEx.OpenCharacterWnd();
 				break;
 
 			case TELRELIN.GameData._QUEST_.GoTarget.MoldWnd:
-				MainScreenExDORVOVEX.m_MainScreenEx.OpenMoldWnd();
-				if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+				MainScreenEx.m_MainScreenEx.OpenMoldWnd();
+				if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
 				{
 					if (m_Quest.Accomplish == _QUEST_.AccomplishType.Compose)
 					{
-						MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.OpenPandoraWnd();
+						MainScreenEx.m_MainScreenEx.m_MoldWnd.OpenPandoraWnd();
 					}
 				}
 				break;
 
 			case TELRELIN.GameData._QUEST_.GoTarget.ItemWnd:
-				MainScreenExDORVOVEX.m_MainScreenEx.OpenUseItemWnd();
+				MainScreenEx.m_MainScreenEx.OpenUseItemWnd();
 				break;
 
 			default:
@@ -150,9 +150,9 @@ public class QuestObj : MonoBehaviour
 			m_Data.name = "0-CanGet-" + m_Quest.id;
 			// The id is added only when missing, so repeated Checks don't create duplicate
 			// claim-all entries.
-			if (!MainScreenExDORVOVEX.m_MainScreenEx.m_QuestWnd.m_FinishQuestList.Contains(m_Quest.id))
+			if (!MainScreenEx.m_MainScreenEx.m_QuestWnd.m_FinishQuestList.Contains(m_Quest.id))
 			{
-				MainScreenExDORVOVEX.m_MainScreenEx.m_QuestWnd.m_FinishQuestList.Add(m_Quest.id);
+				MainScreenEx.m_MainScreenEx.m_QuestWnd.m_FinishQuestList.Add(m_Quest.id);
 			}
 		}
 		else

@@ -123,7 +123,7 @@ public class QuestWnd : MonoBehaviour
 		}
 		else
 		{
-			MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+			MainScreenEx.m_MainScreenEx.OpenMainScreen();
 		}
 	}
 
@@ -256,7 +256,7 @@ public class QuestWnd : MonoBehaviour
 		m_C2M_FinishQuestAll.uFinishQuestIdList = m_FinishQuestList.ToArray();
 		m_C2M_FinishQuestAll.login_id = GData.m_lLoginID;
 
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(m_C2M_FinishQuestAll, null, Loading.LoadingType.SimpleLoading, false);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(m_C2M_FinishQuestAll, null, Loading.LoadingType.SimpleLoading, false);
 	}
 
 	void OnClickGetAllAchievementBtn(GameObject Obj)
@@ -277,7 +277,7 @@ public class QuestWnd : MonoBehaviour
 		m_C2M_FinishAchievementAll.uFinishAchievementIdList = m_FinishAchievementList.ToArray();
 		m_C2M_FinishAchievementAll.login_id = GData.m_lLoginID;
 
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(m_C2M_FinishAchievementAll, null, Loading.LoadingType.SimpleLoading, false);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(m_C2M_FinishAchievementAll, null, Loading.LoadingType.SimpleLoading, false);
 	}
 }
 

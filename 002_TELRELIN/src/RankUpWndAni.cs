@@ -8,7 +8,7 @@ using TELRELIN.Network.Protocols.GameClient.GameServer;
 
 public class RankUpWndAni : MonoBehaviour {
 
-    public RankUpWndDORVOVEX m_RankUpWnd;
+    public RankUpWnd m_RankUpWnd;
     public UISpriteAnimation m_BtnShine;
     public UISprite m_Sword;
     public UISprite m_SwordBox;
@@ -81,9 +81,9 @@ public class RankUpWndAni : MonoBehaviour {
     //折叠阵法开始
     public void Play(string pAniOverFunctionName,string pChangeInSwordData)
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_TutorialWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(false);
+            MainScreenEx.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(false);
         }
         // The tutorial tip is hidden before this check, so a repeated call during playback still
         // hides it. It is shown again only when the running sequence ends.
@@ -108,7 +108,7 @@ public class RankUpWndAni : MonoBehaviour {
 
         m_TweenSwordBox.Play(false);
 
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.MAINCITY_CHANGEFAMATION);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.MAINCITY_CHANGEFAMATION);
     }
 
     //阵法弹开
@@ -160,7 +160,7 @@ public class RankUpWndAni : MonoBehaviour {
 
     void CardAlphaOver()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.MANINCITY_FANCTIONOPEN);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.MANINCITY_FANCTIONOPEN);
         m_RankUpWnd.SendMessage("ChangeCardFace", gameObject, SendMessageOptions.DontRequireReceiver);
         // The card face swap is requested while the card overlay is fully shown, so the change is
         // hidden behind it.
@@ -194,9 +194,9 @@ public class RankUpWndAni : MonoBehaviour {
 
         bIsPlaying = false;
 
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_TutorialWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(true);
+            MainScreenEx.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(true);
         }
     }
 
@@ -206,15 +206,15 @@ public class RankUpWndAni : MonoBehaviour {
     //切换武将开始
     public void ChangeSkillAni()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_TutorialWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(false);
+            MainScreenEx.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(false);
         }
         if (bIsPlaying)
         {
             return;
         }
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.MAINCITY_CHANGEFAMATION);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.MAINCITY_CHANGEFAMATION);
 
         bIsPlaying = true;
 
@@ -276,9 +276,9 @@ public class RankUpWndAni : MonoBehaviour {
         m_SwordBox.spriteName = "SwordBox";
         bIsPlaying = false;
 
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_TutorialWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(true);
+            MainScreenEx.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(true);
         }
     }
 
@@ -289,9 +289,9 @@ public class RankUpWndAni : MonoBehaviour {
 
     public void LearnSkillAni()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_TutorialWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(false);
+            MainScreenEx.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(false);
         }
         if (bIsPlaying)
         {
@@ -313,7 +313,7 @@ public class RankUpWndAni : MonoBehaviour {
 
         m_TweenTitleSkillShine.Play(true);
 
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.MANINCITY_FANCTIONOPEN);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.MANINCITY_FANCTIONOPEN);
     }
 
 
@@ -342,9 +342,9 @@ public class RankUpWndAni : MonoBehaviour {
     {
         bIsPlaying = false;
 
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_TutorialWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(true);
+            MainScreenEx.m_MainScreenEx.m_TutorialWnd.m_MainTip.gameObject.SetActive(true);
         }
     }
 }

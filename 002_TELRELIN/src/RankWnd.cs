@@ -18,7 +18,7 @@ public class RankWnd : MonoBehaviour
         UIEventListener.Get(m_ReturnBtn).onClick = ReturnBtn;
         C2M_GetPvpRank protocol = new C2M_GetPvpRank();
         protocol.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     /// <summary>

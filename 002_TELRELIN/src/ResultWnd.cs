@@ -81,7 +81,7 @@ public class ResultWnd : MonoBehaviour
         if (m_ItemList.GetComponent<UIGridSp>().RepositionEndReturnTrue(true))
         {
             m_ItemArea.GetComponent<UIDraggablePanelSp>().ResetPosition(true);
-            MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_DRAW_LOTTERY);
+            MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_DRAW_LOTTERY);
             ObjShow(true);
        }
     }
@@ -102,7 +102,7 @@ public class ResultWnd : MonoBehaviour
         if (m_ItemList.GetComponent<UIGridSp>().RepositionEndReturnTrue(true))
         {
             m_ItemArea.GetComponent<UIDraggablePanelSp>().ResetPosition(true);
-            MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_DRAW_LOTTERY);
+            MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_DRAW_LOTTERY);
             ObjShow(true);
         }
     }
@@ -122,7 +122,7 @@ public class ResultWnd : MonoBehaviour
         if (m_ItemList.GetComponent<UIGridSp>().RepositionEndReturnTrue(true))
         {
             m_ItemArea.GetComponent<UIDraggablePanelSp>().ResetPosition(true);
-            MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_DRAW_LOTTERY);
+            MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SOUND_DRAW_LOTTERY);
             ObjShow(true);
         }
     }

@@ -105,7 +105,7 @@ public class SavePointWnd : MonoBehaviour
 
     void Return(GameObject Obj)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+        MainScreenEx.m_MainScreenEx.OpenMainScreen();
     }
 
     public void GetPointShow()

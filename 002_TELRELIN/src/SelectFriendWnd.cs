@@ -120,7 +120,7 @@ public class SelectFriendWnd : MonoBehaviour
 
     private void OnSkipBtnClick()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null && MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.gameObject.activeInHierarchy)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null && MainScreenEx.m_MainScreenEx.m_StageWnd.gameObject.activeInHierarchy)
         {
             if (m_StageData == null)
             {
@@ -130,7 +130,7 @@ public class SelectFriendWnd : MonoBehaviour
 
 
         }
-        else if (MainScreenExDORVOVEX.m_MainScreenEx.m_ActivityStageWnd != null && MainScreenExDORVOVEX.m_MainScreenEx.m_ActivityStageWnd.gameObject.activeInHierarchy)
+        else if (MainScreenEx.m_MainScreenEx.m_ActivityStageWnd != null && MainScreenEx.m_MainScreenEx.m_ActivityStageWnd.gameObject.activeInHierarchy)
         {
             if (m_StageData != null)
             {
@@ -150,8 +150,8 @@ public class SelectFriendWnd : MonoBehaviour
                 return;
             }
         }
-        else if (MainScreenExDORVOVEX.m_MainScreenEx.m_HeroStoryStageWnd != null &&
-            MainScreenExDORVOVEX.m_MainScreenEx.m_HeroStoryStageWnd.gameObject.activeInHierarchy && m_StageData == null)
+        else if (MainScreenEx.m_MainScreenEx.m_HeroStoryStageWnd != null &&
+            MainScreenEx.m_MainScreenEx.m_HeroStoryStageWnd.gameObject.activeInHierarchy && m_StageData == null)
         {
             new Tip(TipWnd.TipType.TIP, _STRINGDATA_.GetString(137), null, null, string.Empty, string.Empty);
             return;
@@ -168,14 +168,14 @@ public class SelectFriendWnd : MonoBehaviour
                 _sInvatbattleIds.Add(_fhd.pInviteID);
             }
             send.pInviteIDs = _sInvatbattleIds.ToArray();
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(send);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(send);
         }
     }
 
     public void OnBattle(uint uStageID)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenBattleWnd();
-        MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.CreateBattle(uStageID);
+        MainScreenEx.m_MainScreenEx.OpenBattleWnd();
+        MainScreenEx.m_MainScreenEx.m_BattleWnd.CreateBattle(uStageID);
     }
 
     public void SetFriend()
@@ -293,9 +293,9 @@ public class SelectFriendWnd : MonoBehaviour
             m_HeroList.Add(nowhero.m_FriendData.pInviteID, nowhero);
         }
         m_ObjList.GetComponent<UIGridSp>().Reposition(true);
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_TutorialWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.SelectFriend();
+            MainScreenEx.m_MainScreenEx.m_TutorialWnd.SelectFriend();
         }
     }
 

@@ -146,10 +146,10 @@ public class SelectGodWndCreator
 
     public static void CreateSelectGodWnd()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.m_SelectGodWnd = GData.dataLoadManager.LoadObject("SelectGodWnd", "OOMGUI/TutorialWnd/").GetComponent<SelectGodWnd>();
-        MainScreenExDORVOVEX.m_MainScreenEx.m_SelectGodWnd.gameObject.transform.parent = MainScreenExDORVOVEX.m_MainScreenEx.transform;
+        MainScreenEx.m_MainScreenEx.m_SelectGodWnd = GData.dataLoadManager.LoadObject("SelectGodWnd", "OOMGUI/TutorialWnd/").GetComponent<SelectGodWnd>();
+        MainScreenEx.m_MainScreenEx.m_SelectGodWnd.gameObject.transform.parent = MainScreenEx.m_MainScreenEx.transform;
         // Z of -1400 puts the window in front of the main screen content.
-        MainScreenExDORVOVEX.m_MainScreenEx.m_SelectGodWnd.gameObject.transform.localPosition = new Vector3(0F, 0F, -1400F);
-        NGUITools.SetActive(MainScreenExDORVOVEX.m_MainScreenEx.m_SelectGodWnd.gameObject, true);
+        MainScreenEx.m_MainScreenEx.m_SelectGodWnd.gameObject.transform.localPosition = new Vector3(0F, 0F, -1400F);
+        NGUITools.SetActive(MainScreenEx.m_MainScreenEx.m_SelectGodWnd.gameObject, true);
     }
 }

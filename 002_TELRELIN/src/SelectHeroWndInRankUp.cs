@@ -4,7 +4,7 @@ using TELRELIN.Network.Protocols.GameClient.GameServer;
 using UnityEngine;
 
 
-public class SelectHeroWndInRankUp : SelectHeroWndDORVOVEX
+public class SelectHeroWndInRankUp : SelectHeroWnd
 {
 
     public SelectHeroWndInRankUp()

@@ -5,7 +5,7 @@ using TELRELIN.GameData;
 /// Team-editing variant of the hero picker; selling is hidden here and clearing is handed to
 /// whatever handler the owner assigns.
 /// </summary>
-public class SelectHeroWndInTeamEdit : SelectHeroWndDORVOVEX
+public class SelectHeroWndInTeamEdit : SelectHeroWnd
 {
     public GameObject m_ClearBtn;
     public delegate void ClickClearBtn(GameObject obj);

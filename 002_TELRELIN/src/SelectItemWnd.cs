@@ -117,7 +117,7 @@ public class SelectItemWnd : MonoBehaviour
             // window, so neither can be chosen twice.
             if (ItemDBData.lWhoEquipUniqID != 0)
                 continue;
-            if (MainScreenExDORVOVEX.m_MainScreenEx.m_CharacterWnd != null && MainScreenExDORVOVEX.m_MainScreenEx.m_CharacterWnd.m_lSelectFruitID == ItemDBData.lUniqID)
+            if (MainScreenEx.m_MainScreenEx.m_CharacterWnd != null && MainScreenEx.m_MainScreenEx.m_CharacterWnd.m_lSelectFruitID == ItemDBData.lUniqID)
                 continue;
 
             // Slots sit 240 units apart, so the next slot's x is 240 times the current entry
@@ -202,9 +202,9 @@ public class SelectItemWnd : MonoBehaviour
         }
 
         // The tutorial is told only after all slots, padding included, have been created.
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_TutorialWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.SelectItem();
+            MainScreenEx.m_MainScreenEx.m_TutorialWnd.SelectItem();
         }
     }
 
@@ -501,9 +501,9 @@ public class SelectItemWnd : MonoBehaviour
     private void DecideBtn(GameObject Obj)
     {
         // The probability display in the pandora window is updated before this window closes.
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null && MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_PandoraWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null && MainScreenEx.m_MainScreenEx.m_MoldWnd.m_PandoraWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_PandoraWnd.SetProb();
+            MainScreenEx.m_MainScreenEx.m_MoldWnd.m_PandoraWnd.SetProb();
         }
         ObjShow(false);
     }

@@ -238,7 +238,7 @@ public class SelectRuneWnd : MonoBehaviour
 
     private System.Collections.IEnumerator LoadRune(CharacterWnd.Send Send)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading, false);
 
         foreach (DB_RUNE_DATA RuneDBData in GData.PlayerParams.m_RuneDatas.Values)
         {
@@ -277,7 +277,7 @@ public class SelectRuneWnd : MonoBehaviour
         bFirstIni = false;
         m_RuneList.GetComponent<UIGridSp>().Reposition(true);
 
-        MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+        MainScreenEx.m_MainScreenEx.CloseLoading(null);
 
         yield break;
     }

@@ -204,7 +204,7 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
     void SellAllIron(GameObject Obj)
     {
         int nTotal = SelectAllSellRuneByRankAndReturnPrice(SVR_DEFINE.RANK.IRON);
-        MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.OneBtnSell(true, nTotal);
+        MainScreenEx.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.OneBtnSell(true, nTotal);
 
         m_SellAllIron.Play(false);
         m_SellAllCopper.Play(false);
@@ -213,7 +213,7 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
     void SellAllCopper(GameObject Obj)
     {
         int nTotal = SelectAllSellRuneByRankAndReturnPrice(SVR_DEFINE.RANK.COPPER);
-        MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.OneBtnSell(false, nTotal);
+        MainScreenEx.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.OneBtnSell(false, nTotal);
 
         m_SellAllIron.Play(false);
         m_SellAllCopper.Play(false);
@@ -297,7 +297,7 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
         Send.login_id = GData.m_lLoginID;
         Send.lRuneUID = m_SellList.ToArray();
 
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(Send, this.ReSetSell);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(Send, this.ReSetSell);
         m_SellList.Clear();
     
         // The success tip appears as soon as the request is sent, not when the server answers.
@@ -310,14 +310,14 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
         Send.lRuneID = m_UnLoadRuneUse.m_DBRuneData.lUniqID;
         Send.login_id = GData.m_lLoginID;
 
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(Send, this.EndUnLoadRuneBySell);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(Send, this.EndUnLoadRuneBySell);
     }
     void UnLoadRuneByLvUp()
     {
         C2M_UnloadRune Send = new C2M_UnloadRune();
         Send.lRuneID = m_UnLoadRuneUse.m_DBRuneData.lUniqID;
         Send.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(Send, this.EndUnLoadRuneByLvUp);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(Send, this.EndUnLoadRuneByLvUp);
     }
 
     void EndUnLoadRuneBySell()
@@ -433,7 +433,7 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
             Oblation.Add(r.m_DBRuneData.lUniqID);
         });
         Send.Oblations = Oblation.ToArray();
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(Send, this.ReSetLvUp);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(Send, this.ReSetLvUp);
     }
 
     void ReSetLvUp()
@@ -688,7 +688,7 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
     {
         // A loading overlay with no request covers the screen while cards are created over several
         // frames. It is closed at the end of the coroutine.
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null);
         foreach (DB_RUNE_DATA RuneDBData in GData.PlayerParams.m_RuneDatas.Values)
         {
             _RUNE_ RuneData = _GAMEDATA_<uint, _RUNE_>.GetData(RuneDBData.uRuneID);
@@ -737,7 +737,7 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
         m_RuneList.GetComponent<UIGridSp>().Reposition();
 
 
-		MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading();
+		MainScreenEx.m_MainScreenEx.CloseLoading();
     }
 
     void ReSetRuneByLvUp()
@@ -760,7 +760,7 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
         }
         else
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.OnMainTab(gameObject);
+            MainScreenEx.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.OnMainTab(gameObject);
         }
     }
 
@@ -809,18 +809,18 @@ public class SelectRuneWndInGodDoorWnd : MonoBehaviour
         Send.lRuneUID = m_SellList.ToArray();
         Send.login_id = GData.m_lLoginID;
 
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(Send, this.ReSetSell);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(Send, this.ReSetSell);
         // The list is cleared right after sending, so the ReSetSell callback does not depend on
         // it.
         m_SellList.Clear();
 
-        MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.m_SellTotalwnd.SetActive(false);
+        MainScreenEx.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.m_SellTotalwnd.SetActive(false);
     }
 
     public void CancelSellTotal(GameObject Obj)
     {
         m_SellList.Clear();
-        MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.m_SellTotalwnd.SetActive(false);
+        MainScreenEx.m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.m_SellTotalwnd.SetActive(false);
     }
 
     bool ClearEmptyObj()

@@ -238,7 +238,7 @@ public class SellHeroObj : MonoBehaviour
         pPro.login_id = GData.m_lLoginID;
         pPro.cPosition = m_cPosition;
 
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(pPro, null, Loading.LoadingType.SimpleLoading);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(pPro, null, Loading.LoadingType.SimpleLoading);
     }
 
     private void SellHero()
@@ -248,6 +248,6 @@ public class SellHeroObj : MonoBehaviour
         pPro.cPosition = m_cPosition;
         pPro.login_id = GData.m_lLoginID;
 
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(pPro, null, Loading.LoadingType.SimpleLoading);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(pPro, null, Loading.LoadingType.SimpleLoading);
     }
 }

@@ -140,7 +140,7 @@ public class SellHeroResultWnd : MonoBehaviour
 	    private IEnumerator  BoxAnimation(byte cWhich)
     {
         m_TalkBox.SetActive(false);
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.SOUND.SOUND_1064_TREASURE);
+        MainScreenEx.m_MainScreenEx.PlaySound(TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.SOUND.SOUND_1064_TREASURE);
         if (cWhich == 1)
         {
             int nBoxName = 1;
@@ -180,7 +180,7 @@ public class SellHeroResultWnd : MonoBehaviour
     private void CloseWnd(GameObject Obj)
     {
         // The god door resource area is shown again before this window destroys itself.
-        MainScreenExDORVOVEX.m_MainScreenEx.m_GodDoorWnd.m_ResourceArea.SetActive(true);
+        MainScreenEx.m_MainScreenEx.m_GodDoorWnd.m_ResourceArea.SetActive(true);
         Destroy(gameObject);
     }
 }

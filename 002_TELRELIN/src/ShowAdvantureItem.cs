@@ -13,9 +13,9 @@ public class ShowAdvantureItem
     {
         m_AdvantureItem = GData.dataLoadManager.LoadObject("AdvantureItem", "OOMGUI/MainScreen/").GetComponent<AdvantureItem>();
         // A friend's hero drops its items on the friend's map, a patrol hero on the main screen.
-        FriendWndDORVOVEX FriendWnd = MainScreenExDORVOVEX.m_MainScreenEx.m_FriendWnd;
+        FriendWnd FriendWnd = MainScreenEx.m_MainScreenEx.m_FriendWnd;
         m_AdvantureItem.transform.parent = FriendWnd != null && Target == FriendWnd.m_PushShow
-            ? FriendWnd.m_FriendMapShow.m_AdvantureArea.transform : MainScreenExDORVOVEX.m_MainScreenEx.AdvantureArea.transform;
+            ? FriendWnd.m_FriendMapShow.m_AdvantureArea.transform : MainScreenEx.m_MainScreenEx.AdvantureArea.transform;
         m_AdvantureItem.transform.localPosition = new Vector3(Pos.x, Pos.y, -10);
         // Lands up to 80 units either side of the hero.
         m_AdvantureItem.m_EndPos = new Vector3(Pos.x + TELRELIN.Utility.GetRandomInt(-80, 80), Pos.y, -10);

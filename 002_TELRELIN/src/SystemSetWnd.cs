@@ -147,7 +147,7 @@ public class SystemSetWnd : MonoBehaviour
         A.invite_id = GData.PlayerParams.m_SelfData.pInviteID;
         A.password = pass;
         // No completion callback is passed, so the window stays open after sending.
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(A, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(A, null, Loading.LoadingType.SimpleLoading, false);
     }
 
 
@@ -351,7 +351,7 @@ public class SystemSetWnd : MonoBehaviour
     {
         C2M_GetActivityVitem A = new C2M_GetActivityVitem();
         A.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(A, GetVitemGetDo, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(A, GetVitemGetDo, Loading.LoadingType.SimpleLoading, false);
     }
 
     void OnClickGetVitemWndConfirmBtn(GameObject obj)
@@ -363,7 +363,7 @@ public class SystemSetWnd : MonoBehaviour
             C2M_GetVitem GetVitem = new C2M_GetVitem();
             GetVitem.login_id = GData.m_lLoginID;
             GetVitem.cardno = CardNo;
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(GetVitem, GetVitemGetDo, Loading.LoadingType.SimpleLoading, false);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(GetVitem, GetVitemGetDo, Loading.LoadingType.SimpleLoading, false);
         }
     }
 

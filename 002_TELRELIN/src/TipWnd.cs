@@ -84,7 +84,7 @@ public class Tip
     public Tip(TipWnd.TipType type, string pText, TipWnd.YesDo yesDo = null, TipWnd.NoDo noDo = null, string pYesName = "", string pNoName = "")
     {
         m_TipWnd = GData.dataLoadManager.LoadObject("TipWnd", "OOMGUI/MainScreenEx/").GetComponent<TipWnd>();
-        m_TipWnd.transform.parent = MainScreenExDORVOVEX.m_MainScreenEx.transform;
+        m_TipWnd.transform.parent = MainScreenEx.m_MainScreenEx.transform;
         m_TipWnd.transform.localPosition = new Vector3(0, 0, -2000);
         m_TipWnd.gameObject.SetActive(true);
         m_TipWnd.SetData(type, pText, yesDo, noDo, pYesName, pNoName);

@@ -249,10 +249,10 @@ public class TutorialWnd : MonoBehaviour
     void OpenMagicArea()
 	{
 		//魔法阵按钮
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+		if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
 		{
 			GameObject MagicBtn;
-			MagicBtn =MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.GetMagicBtn();
+			MagicBtn =MainScreenEx.m_MainScreenEx.m_MainScreen.GetMagicBtn();
 			new AddEventBtn(MagicBtn);
 		}	
 	}
@@ -260,10 +260,10 @@ public class TutorialWnd : MonoBehaviour
 	void OpenStartSummon()
 	{
 		//m_BtnObj5  开始召唤按钮
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_MagicDoorWnd != null)
 		{
 			GameObject t_StartSummonBtn;
-			t_StartSummonBtn = MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd.m_BtnObj5;
+			t_StartSummonBtn = MainScreenEx.m_MainScreenEx.m_MagicDoorWnd.m_BtnObj5;
 			new AddEventBtn(t_StartSummonBtn);
 		}
 	}
@@ -271,10 +271,10 @@ public class TutorialWnd : MonoBehaviour
 	void Summon()
 	{
 		//m_SummonObj 召唤一次 普通幸运
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_MagicDoorWnd != null)
 		{
 			GameObject t_Summon;
-			t_Summon = MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd.m_SummonObj;
+			t_Summon = MainScreenEx.m_MainScreenEx.m_MagicDoorWnd.m_SummonObj;
 			new AddEventBtn(t_Summon);
 		}
 	}
@@ -282,10 +282,10 @@ public class TutorialWnd : MonoBehaviour
 	void SummonResult()
 	{
 		//召唤结果页面确认 m_ResultReturnBtn
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_MagicDoorWnd != null)
 		{
 			GameObject t_Summon;
-			t_Summon = MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd.m_ResultReturnBtn;
+			t_Summon = MainScreenEx.m_MainScreenEx.m_MagicDoorWnd.m_ResultReturnBtn;
 			new AddEventBtn(t_Summon);
 		}
 	}
@@ -293,10 +293,10 @@ public class TutorialWnd : MonoBehaviour
 	void SummonReturn()
 	{
 		//召唤界面返回按钮 m_ReturnBtn
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_MagicDoorWnd != null)
 		{
 			GameObject t_Summon;
-			t_Summon = MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd.m_ReturnBtn;
+			t_Summon = MainScreenEx.m_MainScreenEx.m_MagicDoorWnd.m_ReturnBtn;
 			new AddEventBtn(t_Summon);
 		}
 	}
@@ -304,10 +304,10 @@ public class TutorialWnd : MonoBehaviour
 	void OpenTeamEdit()
 	{
 		//打开布阵
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+		if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
 		{
 			GameObject TeamBtn;
-			TeamBtn =MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.GetTeamEdit();
+			TeamBtn =MainScreenEx.m_MainScreenEx.m_MainScreen.GetTeamEdit();
 			new AddEventBtn(TeamBtn);
 		}
 
@@ -316,22 +316,22 @@ public class TutorialWnd : MonoBehaviour
 	void GetTeamOne()
 	{
 		//获得卡牌1
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+		if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
 		{
 			GameObject Team1;
-			Team1 = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.GetTeamOne();
+			Team1 = MainScreenEx.m_MainScreenEx.m_MainScreen.GetTeamOne();
 			new AddEventBtn(Team1);
 		}
 	}
 
 	public void ClickHero()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
         {
-            if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd != null)
+            if (MainScreenEx.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd != null)
             {
                 // Takes a snapshot of the values so binding does not iterate the live dictionary.
-                foreach (HeroObj TargetHero in MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd.m_HeroList.Values.ToArray())
+                foreach (HeroObj TargetHero in MainScreenEx.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd.m_HeroList.Values.ToArray())
                 {
                     new AddEventBtn(TargetHero.gameObject);
                 }
@@ -345,11 +345,11 @@ public class TutorialWnd : MonoBehaviour
     void ExitTeamEdit()
 	{
 		//退出布阵
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+		if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
 		{
 			GameObject t_BackBtn;
 			// Assumes m_Team exists whenever m_MainScreen does. Only m_MainScreen is checked.
-			t_BackBtn = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_Team.m_DecideBtn;
+			t_BackBtn = MainScreenEx.m_MainScreenEx.m_MainScreen.m_Team.m_DecideBtn;
 			new AddEventBtn(t_BackBtn);
 
 		}
@@ -358,10 +358,10 @@ public class TutorialWnd : MonoBehaviour
 	void GoMap()
 	{
 		//m_StageBtn 去往地图
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+		if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
 		{
 			GameObject t_StageBtn;
-			t_StageBtn = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_StageBtn;
+			t_StageBtn = MainScreenEx.m_MainScreenEx.m_MainScreen.m_StageBtn;
 			new AddEventBtn(t_StageBtn);
 
 		}
@@ -370,21 +370,21 @@ public class TutorialWnd : MonoBehaviour
 
 	void OpenItemWnd()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
 		{
 			GameObject t_Item;
-			t_Item = MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_BattleItem1.gameObject;
+			t_Item = MainScreenEx.m_MainScreenEx.m_StageWnd.m_BattleItem1.gameObject;
 			new AddEventBtn(t_Item);
 		}
 	}
 
     public void SelectItem()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
         {
-            if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectItemWnd != null)
+            if (MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectItemWnd != null)
             {
-                foreach (ItemObj TargetItem in MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectItemWnd.m_ItemObjList.Values.ToArray())
+                foreach (ItemObj TargetItem in MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectItemWnd.m_ItemObjList.Values.ToArray())
                 {
                     new AddEventBtn(TargetItem.m_SelectBtn);
                 }
@@ -395,11 +395,11 @@ public class TutorialWnd : MonoBehaviour
 
 	void GoStage()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
 		{
-			if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectStage != null)
+			if (MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectStage != null)
 			{
-				new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectStage.gameObject);
+				new AddEventBtn(MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectStage.gameObject);
 			}
 		}
 	}
@@ -407,13 +407,13 @@ public class TutorialWnd : MonoBehaviour
 
     public void SelectFriend()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
         {
-            if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd != null)
+            if (MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd != null)
             {
                 // Iterates the live dictionary, unlike the other list handlers, which take a copy
                 // first.
-                foreach (HeroObj TargetHero in MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd.m_HeroList.Values)
+                foreach (HeroObj TargetHero in MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd.m_HeroList.Values)
                 {
                     new AddEventBtn(TargetHero.gameObject);
                 }
@@ -430,28 +430,28 @@ public class TutorialWnd : MonoBehaviour
     }
 	void GoBattle()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
 		{
-			if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd != null)
+			if (MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd != null)
 			{
-				new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd.m_GoBattleBtn);
+				new AddEventBtn(MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd.m_GoBattleBtn);
 			}
 		}
 	}
 
 	void GetGodLvUpBtn()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_GodHouseWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_GodHouseWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_GodHouseWnd.m_LevelUpBtn);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_GodHouseWnd.m_LevelUpBtn);
 		}
 	}
 
 	void GetGodDataBtn()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_GodHouseWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_GodHouseWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_GodHouseWnd.m_GodDataBtn);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_GodHouseWnd.m_GodDataBtn);
 
 		}
 
@@ -460,29 +460,29 @@ public class TutorialWnd : MonoBehaviour
 	void SelectLane()
 	{
 		
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_GodHouseWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_GodHouseWnd != null)
 		{
 			//m_BtnObj2
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_GodHouseWnd.m_BtnObj2);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_GodHouseWnd.m_BtnObj2);
 		}
 	}
 
 	void GetLaneLvUpBtn()
 	{
 		
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_GodHouseWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_GodHouseWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_GodHouseWnd.m_LevelUpBtn);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_GodHouseWnd.m_LevelUpBtn);
 		}
 
 	}
 
 	void GetAdventureTeamOne()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+		if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
 		{
 			GameObject Team1;
-			Team1 = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.GetAdventureTeamOne();
+			Team1 = MainScreenEx.m_MainScreenEx.m_MainScreen.GetAdventureTeamOne();
 			new AddEventBtn(Team1);
 		}
 
@@ -490,11 +490,11 @@ public class TutorialWnd : MonoBehaviour
 
 	void SelectAdventureHero()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+		if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
 		{
-			if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd != null)
+			if (MainScreenEx.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd != null)
 			{
-                foreach (HeroObj TargetHero in MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd.m_HeroList.Values.ToArray())
+                foreach (HeroObj TargetHero in MainScreenEx.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd.m_HeroList.Values.ToArray())
 				{
 					new AddEventBtn(TargetHero.gameObject);
 				}
@@ -505,19 +505,19 @@ public class TutorialWnd : MonoBehaviour
 
 	void ExitAdventureEdit()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+		if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
 		{
 			GameObject t_BackBtn;
-			t_BackBtn = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_Team.m_DecideBtn;
+			t_BackBtn = MainScreenEx.m_MainScreenEx.m_MainScreen.m_Team.m_DecideBtn;
 			new AddEventBtn(t_BackBtn);
 		}
 	}
 
 	void GoToEquip()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_BtnObj4);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_MoldWnd.m_BtnObj4);
 		}
 	}
 
@@ -525,17 +525,17 @@ public class TutorialWnd : MonoBehaviour
 	//装备铸造
 	void CharacterGoEquip()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_CharacterWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_CharacterWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_CharacterWnd.m_BtnObj2);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_CharacterWnd.m_BtnObj2);
 		}
 	}
 
 	void ClickEquipHero()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_SelectHeroWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_SelectHeroWnd != null)
 		{
-            foreach (HeroObj TargetHero in MainScreenExDORVOVEX.m_MainScreenEx.m_SelectHeroWnd.m_HeroList.Values.ToArray())
+            foreach (HeroObj TargetHero in MainScreenEx.m_MainScreenEx.m_SelectHeroWnd.m_HeroList.Values.ToArray())
 			{
 				new AddEventBtn(TargetHero.gameObject);
 			}			
@@ -545,10 +545,10 @@ public class TutorialWnd : MonoBehaviour
 
 	void GetAchievement()
 	{
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_QuestWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_QuestWnd != null)
         {
             // Binds the get button of every achievement in the quest window.
-            foreach (Achievement TargetAchievement in MainScreenExDORVOVEX.m_MainScreenEx.m_QuestWnd.m_AchievementList.ToArray())
+            foreach (Achievement TargetAchievement in MainScreenEx.m_MainScreenEx.m_QuestWnd.m_AchievementList.ToArray())
             {
                 new AddEventBtn(TargetAchievement.m_AchievementObj.m_Data.m_GetBtn);
             }
@@ -558,27 +558,27 @@ public class TutorialWnd : MonoBehaviour
 
 	void GoToQuest()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_QuestWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_QuestWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_QuestWnd.m_QuestBtn);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_QuestWnd.m_QuestBtn);
 		}
 	}
 
 	void SelectHeroInRankUp()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_SelectHeroBtn);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_SelectHeroBtn);
 		}
 	}
 
 	void ClickHeroInRankUp()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
 		{
-			if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_SelectHeroWnd != null)
+			if (MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_SelectHeroWnd != null)
 			{
-				foreach (HeroObj TargetHero in MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_SelectHeroWnd.m_HeroList.Values.ToArray())
+				foreach (HeroObj TargetHero in MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_SelectHeroWnd.m_HeroList.Values.ToArray())
 				{
 					new AddEventBtn(TargetHero.gameObject);
 				}				
@@ -589,17 +589,17 @@ public class TutorialWnd : MonoBehaviour
 
 	void LevelUp()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_LevelUpBtn);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_LevelUpBtn);
 		}
 	}
 	//强化装备
 	void StrengtheningEquip()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
 		{
-			foreach (EquipObj TargetEquip in MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_EquipObjList.Values.ToArray())
+			foreach (EquipObj TargetEquip in MainScreenEx.m_MainScreenEx.m_MoldWnd.m_EquipObjList.Values.ToArray())
 			{
 				new AddEventBtn(TargetEquip.m_ClickBtn);
 			}
@@ -609,42 +609,42 @@ public class TutorialWnd : MonoBehaviour
 	//确认强化
 	void DecideStrengthening()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
 		{
 			// Assumes m_StrengtheningResultWnd exists whenever m_MoldWnd does. Only m_MoldWnd is
 			// checked.
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_StrengtheningResultWnd.m_EventBtn);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_MoldWnd.m_StrengtheningResultWnd.m_EventBtn);
 		}
 	}
 	
 	void MoldEquip()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_BtnObj1);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_MoldWnd.m_BtnObj1);
 		}
 	}
     void GoToLearnSkill()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_BtnObj3);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_BtnObj3);
 		}
 	}
 
     void UpdateSkillBtn()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_FreeUpdateBtn);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_FreeUpdateBtn);
 		}
     }
 
     void LearnSkill()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
         {
-            new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_DecideLearnBtn);
+            new AddEventBtn(MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_DecideLearnBtn);
         }
     }
 
@@ -653,9 +653,9 @@ public class TutorialWnd : MonoBehaviour
 	void PandoraBtn()
 	{
 		
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_BtnObj3);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_MoldWnd.m_BtnObj3);
 		}
 
 	}
@@ -663,11 +663,11 @@ public class TutorialWnd : MonoBehaviour
 	void SelectBattleItem()
 	{
 		
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
 		{
-			if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_PandoraWnd != null)
+			if (MainScreenEx.m_MainScreenEx.m_MoldWnd.m_PandoraWnd != null)
 			{
-				new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_PandoraWnd.m_SelectItemCollider);
+				new AddEventBtn(MainScreenEx.m_MainScreenEx.m_MoldWnd.m_PandoraWnd.m_SelectItemCollider);
 			}
 		}
 
@@ -675,13 +675,13 @@ public class TutorialWnd : MonoBehaviour
 
 	void SelectItemWnd()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
 		{
-			if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_PandoraWnd != null)
+			if (MainScreenEx.m_MainScreenEx.m_MoldWnd.m_PandoraWnd != null)
 			{
-				if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_PandoraWnd.m_SelectItemWnd != null)
+				if (MainScreenEx.m_MainScreenEx.m_MoldWnd.m_PandoraWnd.m_SelectItemWnd != null)
 				{
-                    foreach (ItemObj TargetItem in MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_PandoraWnd.m_SelectItemWnd.m_ItemObjList.Values.ToArray())
+                    foreach (ItemObj TargetItem in MainScreenEx.m_MainScreenEx.m_MoldWnd.m_PandoraWnd.m_SelectItemWnd.m_ItemObjList.Values.ToArray())
 					{
 						new AddEventBtn(TargetItem.m_SelectBtn);
 					}
@@ -693,38 +693,38 @@ public class TutorialWnd : MonoBehaviour
 
 	void GoToRankUp()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_BtnObj2);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_BtnObj2);
 		}
 	}
 
 	void GoToRuneWnd()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_GodDoorWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_GodDoorWnd != null)
 		{
-			new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_GodDoorWnd.m_FindRuneBtn.gameObject);
+			new AddEventBtn(MainScreenEx.m_MainScreenEx.m_GodDoorWnd.m_FindRuneBtn.gameObject);
 		}
 	}
 
 	void GoToFindRuneWnd()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_GodDoorWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_GodDoorWnd != null)
 		{
-			if (MainScreenExDORVOVEX.m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd != null)
+			if (MainScreenEx.m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd != null)
 			{
-				new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.m_Main_FindTabBtn);
+				new AddEventBtn(MainScreenEx.m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.m_Main_FindTabBtn);
 			}
 		}
 	}
 
 	void FindRune()
 	{
-		if (MainScreenExDORVOVEX.m_MainScreenEx.m_GodDoorWnd != null)
+		if (MainScreenEx.m_MainScreenEx.m_GodDoorWnd != null)
 		{
-			if (MainScreenExDORVOVEX.m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd != null)
+			if (MainScreenEx.m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd != null)
 			{
-				new AddEventBtn(MainScreenExDORVOVEX.m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.m_FindRune);
+				new AddEventBtn(MainScreenEx.m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.m_FindRune);
 			}
 		}
 	}

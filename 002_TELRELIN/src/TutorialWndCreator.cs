@@ -12,18 +12,18 @@ public class TutorialWndCreator
     /// </summary>
     public static void CreateTutorialWnd(uint uID)
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd = GData.dataLoadManager.LoadObject(
+        MainScreenEx.m_MainScreenEx.m_TutorialWnd = GData.dataLoadManager.LoadObject(
           "TutorialWnd", @"OOMGUI/TutorialWnd/").GetComponent<TutorialWnd>();
         // The parent is set first so the local position below is relative to the main screen.
-        MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.gameObject.transform.parent =
-            MainScreenExDORVOVEX.m_MainScreenEx.transform;
+        MainScreenEx.m_MainScreenEx.m_TutorialWnd.gameObject.transform.parent =
+            MainScreenEx.m_MainScreenEx.transform;
         // z is -1450 so the window sits in front of the main screen's other UI.
-        MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.gameObject.transform.localPosition =
+        MainScreenEx.m_MainScreenEx.m_TutorialWnd.gameObject.transform.localPosition =
             new Vector3(0, 0, -1450);
         NGUITools.SetActive(
-        MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.gameObject, true);
+        MainScreenEx.m_MainScreenEx.m_TutorialWnd.gameObject, true);
         // Init runs last, after the window is placed and active, because it may destroy the window
         // when the ID has no steps.
-        MainScreenExDORVOVEX.m_MainScreenEx.m_TutorialWnd.Init(uID);
+        MainScreenEx.m_MainScreenEx.m_TutorialWnd.Init(uID);
     }
 }

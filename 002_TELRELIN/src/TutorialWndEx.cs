@@ -285,9 +285,9 @@ public class TutorialWndEx : MonoBehaviour
 
     void GoMap()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_StageBtnJp;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MainScreen.m_StageBtnJp;
             SetClick(go);
             
         }
@@ -298,27 +298,27 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void SelectFirstStage()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.SelectStage(1);
+            MainScreenEx.m_MainScreenEx.m_StageWnd.SelectStage(1);
         }
     }
 
     void GoFirstTutorialStage()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectStage.gameObject;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectStage.gameObject;
             SetClick(go);     //引导剧本
         }
     }
 
     public void SelectFriend()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null && MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null && MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd != null)
         {
             // First() throws if m_HeroList is empty, so the friend list must already be filled.
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd.m_HeroList.First().Value.gameObject;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd.m_HeroList.First().Value.gameObject;
             SetClick(go);     //引导剧本
         }
         
@@ -327,9 +327,9 @@ public class TutorialWndEx : MonoBehaviour
     //点击【出征】
     void GoBattle()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null && MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null && MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd.m_GoBattleBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectFriendWnd.m_GoBattleBtn;
             SetClick(go);     //引导剧本
         }
     }
@@ -339,9 +339,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void PauseBattle()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_BattleWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.PauseBattle();
+            MainScreenEx.m_MainScreenEx.m_BattleWnd.PauseBattle();
         }
     }
 
@@ -350,9 +350,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ScrollToEnemyCastle()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_BattleWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.ScrollToEnemyCastle();
+            MainScreenEx.m_MainScreenEx.m_BattleWnd.ScrollToEnemyCastle();
             // This is a fixed 250x330 hole at (-350, -50), with a 275x363 highlight.
             SetMaskBg(new Vector3(-350, -50, 0), new Vector3(250, 330, 1));
             m_HighLight.transform.localPosition = new Vector3(-350, -50, m_HighLight.transform.localPosition.z);
@@ -372,9 +372,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ScrollToPlayerCastle()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_BattleWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.ScrollToPlayerCastle();
+            MainScreenEx.m_MainScreenEx.m_BattleWnd.ScrollToPlayerCastle();
             // This is a fixed 250x250 hole at (400, -100), with a 275x275 highlight.
             SetMaskBg(new Vector3(400, -100, 0), new Vector3(250, 250, 1));
             m_HighLight.transform.localPosition = new Vector3(400, -100, m_HighLight.transform.localPosition.z);
@@ -400,9 +400,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickSendOneHero()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_BattleWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.GetFirstHeroObjButton();
+            GameObject go = MainScreenEx.m_MainScreenEx.m_BattleWnd.GetFirstHeroObjButton();
             SetClick(go);
         }
     }
@@ -412,12 +412,12 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickThenContinueBattle()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_BattleWnd != null)
         {
             // A tap on the mask calls PauseBattle again before advancing the step.
             UIEventListener.Get(m_MaskBox).onClick = delegate(GameObject go)
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.PauseBattle();
+                MainScreenEx.m_MainScreenEx.m_BattleWnd.PauseBattle();
                 Next(go);
             };
         }
@@ -428,9 +428,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickReturnInStageWnd()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_ReturnBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_StageWnd.m_ReturnBtn;
             SetClick(go);
         }
     }
@@ -440,9 +440,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickReturnInStageWndWhenFirstBattleEnd()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.SelectStage(1);
+            MainScreenEx.m_MainScreenEx.m_StageWnd.SelectStage(1);
             // This tells the server the first tutorial battle milestone is done by adding flag bit
             // 32, which is 1<<5, and clearing none.
             C2M_ModifyFlag flog = new C2M_ModifyFlag();
@@ -451,9 +451,9 @@ public class TutorialWndEx : MonoBehaviour
             flog.del = 0;
             flog.login_id = GData.m_lLoginID;
 
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
 
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_ReturnBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_StageWnd.m_ReturnBtn;
             SetClick(go);
         }
     }
@@ -463,9 +463,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void GoMagicDoor()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.GetMagicBtn();
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MainScreen.GetMagicBtn();
             SetClick(go);
         }
     }
@@ -475,9 +475,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void GoStartSummon()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_MagicDoorWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd.m_SummonObj;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MagicDoorWnd.m_SummonObj;
 
             C2M_ModifyFlag flog = new C2M_ModifyFlag();
 
@@ -486,7 +486,7 @@ public class TutorialWndEx : MonoBehaviour
             flog.del = 0;
             flog.login_id = GData.m_lLoginID;
 
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
 
             SetClick(go);
         }
@@ -494,7 +494,7 @@ public class TutorialWndEx : MonoBehaviour
     
     void ShowSummonResult()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_MagicDoorWnd != null)
         {
             SetMaskBg(new Vector3(0, 20, 0), new Vector3(960, 530, 1));
             // The result screen is shown with a large 960x530 hole and no arrow. A tap on the mask
@@ -508,9 +508,9 @@ public class TutorialWndEx : MonoBehaviour
     //点击【返回】----结果界面的返回
     void SummonResultReturn()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_MagicDoorWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd.m_ResultReturnBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MagicDoorWnd.m_ResultReturnBtn;
             SetClick(go);
         }
     }
@@ -520,9 +520,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void MagicDoorReturn()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_MagicDoorWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MagicDoorWnd.m_ReturnBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MagicDoorWnd.m_ReturnBtn;
             SetClick(go);
         }
     }
@@ -532,9 +532,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void OpenTeamEdit()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.GetTeamEdit();
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MainScreen.GetTeamEdit();
             SetClick(go);
         }
     }
@@ -544,9 +544,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void GetTeamOne()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.GetTeamOne();
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MainScreen.GetTeamOne();
             SetClick(go);
         }
     }
@@ -556,9 +556,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void SelectHero()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null && MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null && MainScreenEx.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd.m_HeroList.First().Value.gameObject;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MainScreen.m_SelectHeroWnd.m_HeroList.First().Value.gameObject;
             SetClick(go);
         }
     }
@@ -568,35 +568,35 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickReturnInTeamEdit()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_Team.m_ReturnBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MainScreen.m_Team.m_ReturnBtn;
             SetClick(go);
         }
     }
 
     void GoSecondTutorialStage()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
         {
             // The stage is selected first so that m_SelectStage points at stage 2 before it is
             // highlighted.
-            MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.SelectStage(2);
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectStage.gameObject;
+            MainScreenEx.m_MainScreenEx.m_StageWnd.SelectStage(2);
+            GameObject go = MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectStage.gameObject;
             SetClick(go);
         }
     }
 
     void FirstMainTipInSecondTutorialStage()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_BattleWnd != null)
         {
             // The battle is paused as soon as this step loads, and PauseBattle is called again on
             // the tap that advances.
-            MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.PauseBattle();
+            MainScreenEx.m_MainScreenEx.m_BattleWnd.PauseBattle();
             UIEventListener.Get(m_MaskBox).onClick = delegate(GameObject go)
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.PauseBattle();
+                MainScreenEx.m_MainScreenEx.m_BattleWnd.PauseBattle();
                 Next(go);
             };
         }
@@ -607,23 +607,23 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void SelectGodInBattle()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_BattleWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.PauseBattle();
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.m_HeroObjBar.m_godSelectArea;
+            MainScreenEx.m_MainScreenEx.m_BattleWnd.PauseBattle();
+            GameObject go = MainScreenEx.m_MainScreenEx.m_BattleWnd.m_HeroObjBar.m_godSelectArea;
             SetClick(go);
         }
     }
 
     void SelectSendGodInBattle()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_BattleWnd != null)
         {
             // This is a full-width 960x100 strip at y=-160 over the god-selection area.
             SetMaskBg(new Vector3(0, -160, 0), new Vector3(960, 100, 1));
             UIEventListener.Get(m_MaskBox).onClick = delegate(GameObject go)
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.PauseBattle();
+                MainScreenEx.m_MainScreenEx.m_BattleWnd.PauseBattle();
                 Next(go);
             };
         }
@@ -634,9 +634,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickReturnInStageWndWhenSecondBattleEnd()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.SelectStage(2);
+            MainScreenEx.m_MainScreenEx.m_StageWnd.SelectStage(2);
             C2M_ModifyFlag flog = new C2M_ModifyFlag();
 
             // This adds milestone flag 128 (1<<7) after the second battle.
@@ -644,9 +644,9 @@ public class TutorialWndEx : MonoBehaviour
             flog.del = 0;
             flog.login_id = GData.m_lLoginID;
 
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
 
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_ReturnBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_StageWnd.m_ReturnBtn;
             SetClick(go);
         }
     }
@@ -656,9 +656,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void GoToEquipWnd()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.GetEquipBtn();
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MainScreen.GetEquipBtn();
             SetClick(go);
         }
     }
@@ -668,19 +668,19 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickEquipInEquipWnd()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_BtnObj4;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MoldWnd.m_BtnObj4;
             SetClick(go);
         }
     }
 
     void SelectEquipInEquipWnd()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
         {
             // First() throws if the equipment list is empty.
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_EquipObjList.First().Value.m_ClickBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MoldWnd.m_EquipObjList.First().Value.m_ClickBtn;
             SetClick(go);
         }
     }
@@ -690,9 +690,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void SelectHeroInEquip()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_SelectHeroWnd.m_HeroList.First().Value.gameObject;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MoldWnd.m_SelectHeroWnd.m_HeroList.First().Value.gameObject;
             C2M_ModifyFlag flog = new C2M_ModifyFlag();
 
             // This adds milestone flag 256 (1<<8) when a hero is picked for equipping.
@@ -700,7 +700,7 @@ public class TutorialWndEx : MonoBehaviour
             flog.del = 0;
             flog.login_id = GData.m_lLoginID;
 
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
             SetClick(go);
         }
     }
@@ -710,19 +710,19 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickReturnInEquip()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_MoldWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd.m_ReturnBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MoldWnd.m_ReturnBtn;
             SetClick(go);
         }
     }
 
     void GoThirdTutorialStage()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.SelectStage(3);
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_SelectStage.gameObject;
+            MainScreenEx.m_MainScreenEx.m_StageWnd.SelectStage(3);
+            GameObject go = MainScreenEx.m_MainScreenEx.m_StageWnd.m_SelectStage.gameObject;
             SetClick(go);
         }
     }
@@ -732,7 +732,7 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ShowArrowToBattleRule()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_BattleWnd != null)
         {
             m_ArrowTarget.transform.localPosition = new Vector3(-240, 220, -1);
             // A negative x scale mirrors the arrow horizontally.
@@ -742,7 +742,7 @@ public class TutorialWndEx : MonoBehaviour
             SetMaskBg(new Vector3(-394, 234, 0), new Vector3(172, 172, 1));
             UIEventListener.Get(m_MaskBox).onClick = delegate(GameObject go)
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.m_BattleWnd.PauseBattle();
+                MainScreenEx.m_MainScreenEx.m_BattleWnd.PauseBattle();
                 Next(go);
             };
         }
@@ -753,9 +753,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickReturnInStageWndWhenThirdBattleEnd()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_StageWnd != null)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.SelectStage(3);
+            MainScreenEx.m_MainScreenEx.m_StageWnd.SelectStage(3);
             C2M_ModifyFlag flog = new C2M_ModifyFlag();
 
             // This adds milestone flag 512 (1<<9) after the third battle.
@@ -763,9 +763,9 @@ public class TutorialWndEx : MonoBehaviour
             flog.del = 0;
             flog.login_id = GData.m_lLoginID;
 
-            MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
+            MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
 
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_StageWnd.m_ReturnBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_StageWnd.m_ReturnBtn;
             SetClick(go);
         }
     }
@@ -775,9 +775,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void GoRankUp()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.GetRankUpBtn();
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MainScreen.GetRankUpBtn();
             SetClick(go);
         }
     }
@@ -787,9 +787,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickSelectInRankUp()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_SelectHeroBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_SelectHeroBtn;
             SetClick(go);
         }
     }
@@ -799,9 +799,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void SelectHeroInRankUp()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_SelectHeroWnd.m_HeroList.First().Value.gameObject;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_SelectHeroWnd.m_HeroList.First().Value.gameObject;
             SetClick(go);
         }
     }
@@ -811,9 +811,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickRankUp()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_LevelUpBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_LevelUpBtn;
             SetClick(go);
         }
     }
@@ -823,9 +823,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void ClickReturnInRankUpWnd()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_RankUpWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_RankUpWnd.m_ReturnBtn;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_RankUpWnd.m_ReturnBtn;
             SetClick(go);
         }
     }
@@ -835,9 +835,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void GoSetHead()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen != null)
+        if (MainScreenEx.m_MainScreenEx.m_MainScreen != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_MainScreen.m_HeadIcon;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_MainScreen.m_HeadIcon;
             SetClick(go);
         }
     }
@@ -847,9 +847,9 @@ public class TutorialWndEx : MonoBehaviour
     /// </summary>
     void SelectHeroInSetHead()
     {
-        if (MainScreenExDORVOVEX.m_MainScreenEx.m_SelectHeroWnd != null)
+        if (MainScreenEx.m_MainScreenEx.m_SelectHeroWnd != null)
         {
-            GameObject go = MainScreenExDORVOVEX.m_MainScreenEx.m_SelectHeroWnd.m_HeroList.First().Value.gameObject;
+            GameObject go = MainScreenEx.m_MainScreenEx.m_SelectHeroWnd.m_HeroList.First().Value.gameObject;
             SetClick(go);
         }
     }
@@ -864,6 +864,6 @@ public class TutorialWndEx : MonoBehaviour
         flog.add = 2097152u;
         flog.del = 0;
         flog.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(flog);
     }
 }

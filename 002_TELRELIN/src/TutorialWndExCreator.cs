@@ -14,7 +14,7 @@ public class TutorialWndExCreator
         }
 
         GameObject obj = GData.dataLoadManager.LoadObject("TutorialWndEx", "OOMGUI/TutorialWnd/");
-        obj.transform.parent = MainScreenExDORVOVEX.m_MainScreenEx.transform;
+        obj.transform.parent = MainScreenEx.m_MainScreenEx.transform;
         obj.transform.localPosition = new Vector3(0.0f, 0.0f, -1000.0f);
         obj.SetActive(true);
         TutorialWndEx script = obj.GetComponent<TutorialWndEx>();

@@ -179,7 +179,7 @@ public class UseItemWnd : MonoBehaviour
 
     private IEnumerator LoadItem()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(null, null, Loading.LoadingType.SimpleLoading, false);
         foreach (DB_ITEM_DATA ItemDBData in GData.PlayerParams.m_ItemDatas.Values)
         {
             _ITEMOOM_ ItemData = _GAMEDATA_<uint, _ITEMOOM_>.GetData(ItemDBData.uItemID);
@@ -187,7 +187,7 @@ public class UseItemWnd : MonoBehaviour
             // the next show rebuilds from scratch.
             if (ItemData == null)
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+                MainScreenEx.m_MainScreenEx.CloseLoading(null);
                 yield break;
             }
             if (this.UseItemShowCheck(ItemData.Type))
@@ -206,7 +206,7 @@ public class UseItemWnd : MonoBehaviour
             this.ChangePageLeft();
         }
         this.m_bFirstIni = false;
-        MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+        MainScreenEx.m_MainScreenEx.CloseLoading(null);
         yield break;
     }
 
@@ -288,7 +288,7 @@ public class UseItemWnd : MonoBehaviour
         C2M_UseItem c2M_UseItem = new C2M_UseItem();
         c2M_UseItem.lItemID = ItemData.lUniqID;
         c2M_UseItem.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(c2M_UseItem, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(c2M_UseItem, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     private IEnumerator OnChangePageToRight()
@@ -340,7 +340,7 @@ public class UseItemWnd : MonoBehaviour
 
     private void ReturnBtn()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+        MainScreenEx.m_MainScreenEx.OpenMainScreen();
     }
 
     public void UpdateItemList(DB_ITEM_DATA[] ItemDatas)
@@ -449,19 +449,19 @@ public class UseItemWnd : MonoBehaviour
     public void ShowResultByHero(uint[] HeroDatas)
     {
         this.m_ResultWnd.SetHero(HeroDatas);
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SND_QUEST_OPEN_BOX);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SND_QUEST_OPEN_BOX);
     }
 
     public void ShowResultByItem(uint[] ItemDatas)
     {
         this.m_ResultWnd.SetItem(ItemDatas);
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SND_QUEST_OPEN_BOX);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SND_QUEST_OPEN_BOX);
     }
 
     public void ShowResultByRune(uint[] ItemDatas)
     {
         this.m_ResultWnd.SetRune(ItemDatas);
-        MainScreenExDORVOVEX.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SND_QUEST_OPEN_BOX);
+        MainScreenEx.m_MainScreenEx.PlaySound(SVR_DEFINE.SOUND.SND_QUEST_OPEN_BOX);
     }
 
     private void UpdateFlag()

@@ -55,7 +55,7 @@ public class Word
     public Word(string pText, Vector3 Position, float fDuration = 1f)
     {
         m_Word = GData.dataLoadManager.LoadObject("WordEffect", "OOMGUI/AddStarWnd/").GetComponent<WordEffect>();
-        m_Word.gameObject.transform.parent = MainScreenExDORVOVEX.m_MainScreenEx.transform;
+        m_Word.gameObject.transform.parent = MainScreenEx.m_MainScreenEx.transform;
         m_Word.gameObject.transform.localPosition = Position;
         m_Word.SetData(pText, fDuration);
     }

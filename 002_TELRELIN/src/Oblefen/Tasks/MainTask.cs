@@ -41,7 +41,7 @@ namespace Oblefen.Tasks
             }
         }
 
-        public static MainScreenExDORVOVEX m_MainScreenExDORVOVEX = MainScreenExDORVOVEX.m_MainScreenEx;
+        public static MainScreenEx m_MainScreenEx = MainScreenEx.m_MainScreenEx;
         public override void OnAddTask()
         {
             m_lateUpdateHandler = this.D_ConnectIDLEUpDate;
@@ -89,7 +89,7 @@ namespace Oblefen.Tasks
                 tempM2C_Reconnect.Unpack(protocol.Data);
                 if (tempM2C_Reconnect.bSuccess == true)
                 {
-                    MainScreenExDORVOVEX.m_MainScreenEx.m_LoadingWnd.ReSendProtocol();
+                    MainScreenEx.m_MainScreenEx.m_LoadingWnd.ReSendProtocol();
                 }
                 else
                 {
@@ -123,9 +123,9 @@ namespace Oblefen.Tasks
                     GData.ReleaseTask(mainTask);
                 }
 
-                if (m_MainScreenExDORVOVEX.m_LoadingWnd != null && m_MainScreenExDORVOVEX.m_LoadingWnd.gameObject.activeInHierarchy)
+                if (m_MainScreenEx.m_LoadingWnd != null && m_MainScreenEx.m_LoadingWnd.gameObject.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_LoadingWnd.DestroyThis();
+                    m_MainScreenEx.m_LoadingWnd.DestroyThis();
                 }
             }
 
@@ -207,8 +207,8 @@ namespace Oblefen.Tasks
             tempM2C_SellHeroFromCharacter.Unpack(protocol.Data);
             int nGetMoney = tempM2C_SellHeroFromCharacter.getMoney;
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
-            MainScreenExDORVOVEX.m_MainScreenEx.OpenSelectHeroWnd();
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.OpenSelectHeroWnd();
             new Tip(TipWnd.TipType.TIP, string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(189U).pString, nGetMoney), null, null, string.Empty, string.Empty);
         }
 
@@ -330,86 +330,86 @@ namespace Oblefen.Tasks
 
         public void ReFreshUIData()
         {
-            if (m_MainScreenExDORVOVEX != null)
+            if (m_MainScreenEx != null)
             {
-                if (m_MainScreenExDORVOVEX.m_MainScreen != null)
+                if (m_MainScreenEx.m_MainScreen != null)
                 {
-                    m_MainScreenExDORVOVEX.m_MainScreen.UpdateUIData();
+                    m_MainScreenEx.m_MainScreen.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_QuestWnd != null)
+                if (m_MainScreenEx.m_QuestWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_QuestWnd.UpdateUIData();
+                    m_MainScreenEx.m_QuestWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_AddStarWnd != null)
+                if (m_MainScreenEx.m_AddStarWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_AddStarWnd.UpdateUIData();
+                    m_MainScreenEx.m_AddStarWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_GodDoorWnd != null)
+                if (m_MainScreenEx.m_GodDoorWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_GodDoorWnd.UpdateUIData();
+                    m_MainScreenEx.m_GodDoorWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_GodDoorWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindRuneWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindRuneWnd.m_RuneExchangeWnd != null)
+                if (m_MainScreenEx.m_GodDoorWnd != null && m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd != null && m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.m_RuneExchangeWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindRuneWnd.m_RuneExchangeWnd.UpdateUIData();
+                    m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.m_RuneExchangeWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_MagicDoorWnd != null)
+                if (m_MainScreenEx.m_MagicDoorWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_MagicDoorWnd.UpdateUIData();
+                    m_MainScreenEx.m_MagicDoorWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_RankUpWnd != null)
+                if (m_MainScreenEx.m_RankUpWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_RankUpWnd.UpdateUIData();
+                    m_MainScreenEx.m_RankUpWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_ActivityStageWnd != null)
+                if (m_MainScreenEx.m_ActivityStageWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_ActivityStageWnd.UpdateUIData();
+                    m_MainScreenEx.m_ActivityStageWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_StageWnd != null)
+                if (m_MainScreenEx.m_StageWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_StageWnd.UpdateUIData();
+                    m_MainScreenEx.m_StageWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_GodHouseWnd != null)
+                if (m_MainScreenEx.m_GodHouseWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_GodHouseWnd.UpdateUIData();
+                    m_MainScreenEx.m_GodHouseWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_MoldWnd != null)
+                if (m_MainScreenEx.m_MoldWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_MoldWnd.UpdateUIData();
+                    m_MainScreenEx.m_MoldWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_UseItemWnd != null)
+                if (m_MainScreenEx.m_UseItemWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_UseItemWnd.UpdateUIData();
+                    m_MainScreenEx.m_UseItemWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_CharacterWnd != null && m_MainScreenExDORVOVEX.m_CharacterWnd.m_EquipWnd != null)
+                if (m_MainScreenEx.m_CharacterWnd != null && m_MainScreenEx.m_CharacterWnd.m_EquipWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_CharacterWnd.m_EquipWnd.UpdateUIData();
+                    m_MainScreenEx.m_CharacterWnd.m_EquipWnd.UpdateUIData();
                 }
            
-                if (m_MainScreenExDORVOVEX.m_ActivityStageWnd != null && m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_SelectItemWnd != null)
+                if (m_MainScreenEx.m_ActivityStageWnd != null && m_MainScreenEx.m_ActivityStageWnd.m_SelectItemWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_SelectItemWnd.UpdateUIData();
+                    m_MainScreenEx.m_ActivityStageWnd.m_SelectItemWnd.UpdateUIData();
                 }
            
-                if (m_MainScreenExDORVOVEX.m_StageWnd != null && m_MainScreenExDORVOVEX.m_StageWnd.m_SelectItemWnd != null)
+                if (m_MainScreenEx.m_StageWnd != null && m_MainScreenEx.m_StageWnd.m_SelectItemWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_StageWnd.m_SelectItemWnd.UpdateUIData();
+                    m_MainScreenEx.m_StageWnd.m_SelectItemWnd.UpdateUIData();
                 }
 
-                if (m_MainScreenExDORVOVEX.m_AddStarWnd != null && m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd != null)
+                if (m_MainScreenEx.m_AddStarWnd != null && m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd.UpdateUIData();
+                    m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd.UpdateUIData();
                 }
             }
         }
@@ -432,12 +432,12 @@ namespace Oblefen.Tasks
             // 创建成功，进入游戏主界面
             if (tempM2C_CreateRoleSuccess.result == 1)
             {
-                if (m_MainScreenExDORVOVEX.m_LoginWnd)
+                if (m_MainScreenEx.m_LoginWnd)
                 {
-                    m_MainScreenExDORVOVEX.m_LoginWnd.gameObject.SetActive(false);
+                    m_MainScreenEx.m_LoginWnd.gameObject.SetActive(false);
                 }
                 GData.PlayerParams.m_SelfData.pName = tempM2C_CreateRoleSuccess.pName;
-                MainScreenExDORVOVEX.m_MainScreenEx.RequestAllDataThenWaitDataCome();
+                MainScreenEx.m_MainScreenEx.RequestAllDataThenWaitDataCome();
             }
             // 不存在用户
             else if (tempM2C_CreateRoleSuccess.result == 0)
@@ -471,10 +471,10 @@ namespace Oblefen.Tasks
             {
                 heroList.Add(_GAMEDATA_<uint, _HERODATA_>.GetData(heroID));
             }
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
-            if (m_MainScreenExDORVOVEX.m_MagicDoorWnd != null && m_MainScreenExDORVOVEX.m_MagicDoorWnd.SetSummonResult(heroList))
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
+            if (m_MainScreenEx.m_MagicDoorWnd != null && m_MainScreenEx.m_MagicDoorWnd.SetSummonResult(heroList))
             {
-                m_MainScreenExDORVOVEX.m_MagicDoorWnd.Play();
+                m_MainScreenEx.m_MagicDoorWnd.Play();
             }
 
         }
@@ -487,13 +487,13 @@ namespace Oblefen.Tasks
             if (tempM2C_UpdateHero.HeroData.uID != 0)
             {
                 GData.PlayerParams.UpdateHeroData(tempM2C_UpdateHero.HeroData);
-                if (m_MainScreenExDORVOVEX.m_CharacterWnd != null)
+                if (m_MainScreenEx.m_CharacterWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_CharacterWnd.SetData(tempM2C_UpdateHero.HeroData);
+                    m_MainScreenEx.m_CharacterWnd.SetData(tempM2C_UpdateHero.HeroData);
                 }
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_StageData(ProtocolBase protocol)
@@ -518,10 +518,10 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.UpdateHeroData(tempM2C_HeroRankUp.HeroData);
 
-            if (m_MainScreenExDORVOVEX.m_RankUpWnd != null && m_MainScreenExDORVOVEX.m_RankUpWnd.m_TargetHeroDBData != null)
+            if (m_MainScreenEx.m_RankUpWnd != null && m_MainScreenEx.m_RankUpWnd.m_TargetHeroDBData != null)
             {
-                m_MainScreenExDORVOVEX.m_RankUpWnd.m_TargetHeroDBData = tempM2C_HeroRankUp.HeroData;
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                m_MainScreenEx.m_RankUpWnd.m_TargetHeroDBData = tempM2C_HeroRankUp.HeroData;
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -539,12 +539,12 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.UpdateHeroData(tempM2C_HeroLvUp.HeroData);
 
-            if (m_MainScreenExDORVOVEX.m_RankUpWnd != null && m_MainScreenExDORVOVEX.m_RankUpWnd.m_TargetHeroDBData != null)
+            if (m_MainScreenEx.m_RankUpWnd != null && m_MainScreenEx.m_RankUpWnd.m_TargetHeroDBData != null)
             {
-                m_MainScreenExDORVOVEX.m_RankUpWnd.m_nAddNum = (int)lvDifference;
-                m_MainScreenExDORVOVEX.m_RankUpWnd.m_TargetHeroDBData = tempM2C_HeroLvUp.HeroData;
+                m_MainScreenEx.m_RankUpWnd.m_nAddNum = (int)lvDifference;
+                m_MainScreenEx.m_RankUpWnd.m_TargetHeroDBData = tempM2C_HeroLvUp.HeroData;
 
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -555,11 +555,11 @@ namespace Oblefen.Tasks
             GData.PlayerParams.m_SelfData.uSpecialSkillID = tempM2C_HeroLearnSpecialSkill.uSpecialSkillID;
             GData.PlayerParams.UpdateHeroData(tempM2C_HeroLearnSpecialSkill.HeroData);
 
-            if (m_MainScreenExDORVOVEX.m_RankUpWnd != null && m_MainScreenExDORVOVEX.m_RankUpWnd.m_TargetHeroDBData != null)
+            if (m_MainScreenEx.m_RankUpWnd != null && m_MainScreenEx.m_RankUpWnd.m_TargetHeroDBData != null)
             {
-                m_MainScreenExDORVOVEX.m_RankUpWnd.m_TargetHeroDBData = tempM2C_HeroLearnSpecialSkill.HeroData;
+                m_MainScreenEx.m_RankUpWnd.m_TargetHeroDBData = tempM2C_HeroLearnSpecialSkill.HeroData;
 
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -594,9 +594,9 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.m_Quest.Add(tempM2C_FinishQuest.uFinishQuestId, tempM2C_FinishQuest.uFinishQuestId);
             }
 
-            if (m_MainScreenExDORVOVEX.m_QuestWnd != null)
+            if (m_MainScreenEx.m_QuestWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_QuestWnd.UpdateQuest();
+                m_MainScreenEx.m_QuestWnd.UpdateQuest();
             }
         }
 
@@ -613,12 +613,12 @@ namespace Oblefen.Tasks
                 }
             }
 
-            if (m_MainScreenExDORVOVEX.m_QuestWnd != null)
+            if (m_MainScreenEx.m_QuestWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_QuestWnd.UpdateQuest();
+                m_MainScreenEx.m_QuestWnd.UpdateQuest();
             }
 
-            m_MainScreenExDORVOVEX.CloseLoading(protocol);
+            m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_FinishAchievement(ProtocolBase protocol)
@@ -631,9 +631,9 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.m_Achievement.Add(tempM2C_FinishAchievement.uFinishQuestId, tempM2C_FinishAchievement.uFinishQuestId);
             }
 
-            if (m_MainScreenExDORVOVEX.m_QuestWnd != null)
+            if (m_MainScreenEx.m_QuestWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_QuestWnd.UpdateAchievement();
+                m_MainScreenEx.m_QuestWnd.UpdateAchievement();
             }
         }
 
@@ -650,12 +650,12 @@ namespace Oblefen.Tasks
                 }
             }
 
-            if (m_MainScreenExDORVOVEX.m_QuestWnd != null)
+            if (m_MainScreenEx.m_QuestWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_QuestWnd.UpdateAchievement();
+                m_MainScreenEx.m_QuestWnd.UpdateAchievement();
             }
 
-            m_MainScreenExDORVOVEX.CloseLoading(protocol);
+            m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_SetHeadHero(ProtocolBase protocol)
@@ -666,7 +666,7 @@ namespace Oblefen.Tasks
             GData.PlayerParams.UpdateHeroData(tempM2C_SetHeadHero.NewHero);
             GData.PlayerParams.UpdateHeroData(tempM2C_SetHeadHero.OldHero);
 
-            MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+            MainScreenEx.m_MainScreenEx.OpenMainScreen();
         }
 
         public void M2C_LoadFriendHeroData(ProtocolBase protocol)
@@ -689,15 +689,15 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.m_WaitOtherAgreeFriend.Remove(tempM2C_CancelInvite.pInviteName);
 
-            if (m_MainScreenExDORVOVEX.m_FriendWnd != null)
+            if (m_MainScreenEx.m_FriendWnd != null)
             {
-                if (m_MainScreenExDORVOVEX.m_FriendWnd.m_AddNewFriendShow.activeInHierarchy)
+                if (m_MainScreenEx.m_FriendWnd.m_AddNewFriendShow.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_FriendWnd.SetInviteFriend();
+                    m_MainScreenEx.m_FriendWnd.SetInviteFriend();
                 }
-                if (m_MainScreenExDORVOVEX.m_FriendWnd.m_SelectSeeFriendshow.activeInHierarchy)
+                if (m_MainScreenEx.m_FriendWnd.m_SelectSeeFriendshow.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_FriendWnd.SetFriend();
+                    m_MainScreenEx.m_FriendWnd.SetFriend();
                 }
             }
         }
@@ -717,15 +717,15 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.m_Friend.Add(tempM2C_AgreeInvite.pInviteName, friendHeroData);
             }
 
-            if (m_MainScreenExDORVOVEX.m_FriendWnd != null)
+            if (m_MainScreenEx.m_FriendWnd != null)
             {
-                if (m_MainScreenExDORVOVEX.m_FriendWnd.m_AddNewFriendShow.activeInHierarchy)
+                if (m_MainScreenEx.m_FriendWnd.m_AddNewFriendShow.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_FriendWnd.SetInviteFriend();
+                    m_MainScreenEx.m_FriendWnd.SetInviteFriend();
                 }
-                if (m_MainScreenExDORVOVEX.m_FriendWnd.m_SelectSeeFriendshow.activeInHierarchy)
+                if (m_MainScreenEx.m_FriendWnd.m_SelectSeeFriendshow.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_FriendWnd.SetFriend();
+                    m_MainScreenEx.m_FriendWnd.SetFriend();
                 }
             }
         }
@@ -738,15 +738,15 @@ namespace Oblefen.Tasks
             GData.PlayerParams.m_WaitAgreeFriend.Remove(tempM2C_NotAgreeInvite.pInviteName);
 
 
-            if (m_MainScreenExDORVOVEX.m_FriendWnd != null)
+            if (m_MainScreenEx.m_FriendWnd != null)
             {
-                if (m_MainScreenExDORVOVEX.m_FriendWnd.m_AddNewFriendShow.activeInHierarchy)
+                if (m_MainScreenEx.m_FriendWnd.m_AddNewFriendShow.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_FriendWnd.SetInviteFriend();
+                    m_MainScreenEx.m_FriendWnd.SetInviteFriend();
                 }
-                if (m_MainScreenExDORVOVEX.m_FriendWnd.m_SelectSeeFriendshow.activeInHierarchy)
+                if (m_MainScreenEx.m_FriendWnd.m_SelectSeeFriendshow.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_FriendWnd.SetFriend();
+                    m_MainScreenEx.m_FriendWnd.SetFriend();
                 }
             }
         }
@@ -757,11 +757,11 @@ namespace Oblefen.Tasks
             tempM2C_UpdateDailyGift.Unpack(protocol.Data);
             GData.PlayerParams.UpdateDailyGift(tempM2C_UpdateDailyGift);
 
-            if (m_MainScreenExDORVOVEX.m_GodDoorWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_PrayerWnd != null)
+            if (m_MainScreenEx.m_GodDoorWnd != null && m_MainScreenEx.m_GodDoorWnd.m_PrayerWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_GodDoorWnd.UpDateTip("PrayerWnd");
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
-                m_MainScreenExDORVOVEX.m_GodDoorWnd.m_PrayerWnd.StartEffect(tempM2C_UpdateDailyGift.bGetItem, tempM2C_UpdateDailyGift.uItemID);
+                m_MainScreenEx.m_GodDoorWnd.UpDateTip("PrayerWnd");
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
+                m_MainScreenEx.m_GodDoorWnd.m_PrayerWnd.StartEffect(tempM2C_UpdateDailyGift.bGetItem, tempM2C_UpdateDailyGift.uItemID);
             }
         }
 
@@ -775,7 +775,7 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.UpdateHeroData(hero);
             }
 
-            m_MainScreenExDORVOVEX.CloseLoading(protocol);
+            m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_BuyShopItem(ProtocolBase protocol)
@@ -786,7 +786,7 @@ namespace Oblefen.Tasks
             GData.PlayerParams.m_ShopDatas.Remove(tempM2C_BuyShopItem.ShopData.uShopID);
             GData.PlayerParams.m_ShopDatas.Add(tempM2C_BuyShopItem.ShopData.uShopID, tempM2C_BuyShopItem.ShopData);
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_GetAdvantureItem(ProtocolBase protocol)
@@ -807,7 +807,7 @@ namespace Oblefen.Tasks
             GData.PlayerParams.m_AdvantureItems.Add(tempM2C_GetAdvantureItem.Advanture.uID, tempM2C_GetAdvantureItem.GetIDs);
             this.ReFreshUIData();
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_PushEnd(ProtocolBase protocol)
@@ -826,8 +826,8 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.m_PushFriendItems.Add(itemId);
             }
 
-            m_MainScreenExDORVOVEX.m_FriendWnd.m_PushTimes.text = GData.PlayerParams.m_cPushTimes.ToString();
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            m_MainScreenEx.m_FriendWnd.m_PushTimes.text = GData.PlayerParams.m_cPushTimes.ToString();
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_RecoverAdvantureAP(ProtocolBase protocol)
@@ -839,7 +839,7 @@ namespace Oblefen.Tasks
             GData.PlayerParams.m_AdvantureAPData.Add(tempM2C_RecoverAdvantureAP.Advanture.uID, tempM2C_RecoverAdvantureAP.Advanture);
             this.ReFreshUIData();
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_SellHero(ProtocolBase protocol)
@@ -849,29 +849,29 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.UpdateBmHero(tempM2C_SellHero.pHeroList, tempM2C_SellHero.HeroData, false);
 
-            if (m_MainScreenExDORVOVEX.m_GodDoorWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_WndType == BlackMarketWnd.WndType.SELLHERO)
+            if (m_MainScreenEx.m_GodDoorWnd != null && m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd != null && m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_WndType == BlackMarketWnd.WndType.SELLHERO)
             {
-                m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.SetHeroList(false);
+                m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.SetHeroList(false);
                 if (tempM2C_SellHero.bSellOrReset)
                 {
-                    if (m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd != null)
+                    if (m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd != null && m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd != null)
                     {
-                        m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd.OpenWnd(tempM2C_SellHero.nMoney, tempM2C_SellHero.cType, tempM2C_SellHero.bMoneyOrPoint);
-                        m_MainScreenExDORVOVEX.m_GodDoorWnd.m_ResourceArea.SetActive(false);
+                        m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd.OpenWnd(tempM2C_SellHero.nMoney, tempM2C_SellHero.cType, tempM2C_SellHero.bMoneyOrPoint);
+                        m_MainScreenEx.m_GodDoorWnd.m_ResourceArea.SetActive(false);
                     }
-                    else if (m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd == null)
+                    else if (m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd != null && m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd == null)
                     {
                         GameObject obj = GData.dataLoadManager.LoadObject("SellHeroResultWnd", "OOMGUI/GodDoorWnd/");
-                        m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd = obj.GetComponent<SellHeroResultWnd>();
-                        m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd.transform.parent = m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_SellHeroWnd.transform;
-                        m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd.transform.localPosition = new Vector3(0, 0, -100);
-                        m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd.OpenWnd(tempM2C_SellHero.nMoney, tempM2C_SellHero.cType, tempM2C_SellHero.bMoneyOrPoint);
-                        m_MainScreenExDORVOVEX.m_GodDoorWnd.m_ResourceArea.SetActive(false);
+                        m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd = obj.GetComponent<SellHeroResultWnd>();
+                        m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd.transform.parent = m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_SellHeroWnd.transform;
+                        m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd.transform.localPosition = new Vector3(0, 0, -100);
+                        m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_ResultWnd.OpenWnd(tempM2C_SellHero.nMoney, tempM2C_SellHero.cType, tempM2C_SellHero.bMoneyOrPoint);
+                        m_MainScreenEx.m_GodDoorWnd.m_ResourceArea.SetActive(false);
                     }
                 }
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_BuyHero(ProtocolBase protocol)
@@ -881,12 +881,12 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.UpdateBmHero(tempM2C_BuyHero.pHeroList, tempM2C_BuyHero.HeroData, true);
 
-            if (m_MainScreenExDORVOVEX.m_GodDoorWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_WndType == BlackMarketWnd.WndType.BUYHERO)
+            if (m_MainScreenEx.m_GodDoorWnd != null && m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd != null && m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_WndType == BlackMarketWnd.WndType.BUYHERO)
             {
-                m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.SetHeroList(true);
+                m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.SetHeroList(true);
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_BuyMoney(ProtocolBase protocol)
@@ -894,11 +894,11 @@ namespace Oblefen.Tasks
             M2C_BuyMoney tempM2C_BuyMoney = new M2C_BuyMoney();
             tempM2C_BuyMoney.Unpack(protocol.Data);
             GData.PlayerParams.UpdateBuyMoneyTimes(tempM2C_BuyMoney.cBuyMoneyTimes);
-            if (m_MainScreenExDORVOVEX.m_GodDoorWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_WndType == BlackMarketWnd.WndType.BUYGOLD)
+            if (m_MainScreenEx.m_GodDoorWnd != null && m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd != null && m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_WndType == BlackMarketWnd.WndType.BUYGOLD)
             {
-                m_MainScreenExDORVOVEX.m_GodDoorWnd.m_BlackMarketWnd.m_BuyMoneyWnd.UpdateData();
+                m_MainScreenEx.m_GodDoorWnd.m_BlackMarketWnd.m_BuyMoneyWnd.UpdateData();
             }
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_GodFood(ProtocolBase protocol)
@@ -906,11 +906,11 @@ namespace Oblefen.Tasks
             M2C_GodFood tempM2C_GodFood = new M2C_GodFood();
             tempM2C_GodFood.Unpack(protocol.Data);
             GData.PlayerParams.UpdadeGodFoodTime(tempM2C_GodFood.lGodFoodTime);
-            if (m_MainScreenExDORVOVEX.m_GodDoorWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_GodFoodWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_GodFoodWnd.gameObject.activeInHierarchy)
+            if (m_MainScreenEx.m_GodDoorWnd != null && m_MainScreenEx.m_GodDoorWnd.m_GodFoodWnd != null && m_MainScreenEx.m_GodDoorWnd.m_GodFoodWnd.gameObject.activeInHierarchy)
             {
-                m_MainScreenExDORVOVEX.m_GodDoorWnd.m_GodFoodWnd.EffectWnd(tempM2C_GodFood);
+                m_MainScreenEx.m_GodDoorWnd.m_GodFoodWnd.EffectWnd(tempM2C_GodFood);
             }
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_UpdateActMap(ProtocolBase protocol)
@@ -925,9 +925,9 @@ namespace Oblefen.Tasks
             M2C_UpdateActMap tempM2C_UpdateActMap = new M2C_UpdateActMap();
             tempM2C_UpdateActMap.Unpack(protocol.Data);
             GData.PlayerParams.UpdateActMapData(tempM2C_UpdateActMap.ActMapData);
-            if (m_MainScreenExDORVOVEX.m_ActivityStageWnd != null && m_MainScreenExDORVOVEX.m_ActivityStageWnd.gameObject.activeInHierarchy)
+            if (m_MainScreenEx.m_ActivityStageWnd != null && m_MainScreenEx.m_ActivityStageWnd.gameObject.activeInHierarchy)
             {
-                m_MainScreenExDORVOVEX.m_ActivityStageWnd.UpdateData(0);
+                m_MainScreenEx.m_ActivityStageWnd.UpdateData(0);
                 new Tip(TipWnd.TipType.TIP, _STRINGDATA_.GetString(3534));
             }
         }
@@ -939,9 +939,9 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.UpdateSavePoint(tempM2C_LoadSavePoint.SavePointData);
 
-            if (m_MainScreenExDORVOVEX.m_AddStarWnd != null && m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd != null)
+            if (m_MainScreenEx.m_AddStarWnd != null && m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd.UpdateUIData();
+                m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd.UpdateUIData();
             }
         }
 
@@ -952,36 +952,36 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.UpdateSavePoint(tempM2C_GetSavePoint.SavePointData);
 
-            if (m_MainScreenExDORVOVEX.m_AddStarWnd != null && m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd != null)
+            if (m_MainScreenEx.m_AddStarWnd != null && m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd.UpdateUIData();
+                m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd.UpdateUIData();
                 if (tempM2C_GetSavePoint.cResultType == 0)
                 {
-                    if (m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd.m_GetPointWnd.gameObject.activeInHierarchy)
+                    if (m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd.m_GetPointWnd.gameObject.activeInHierarchy)
                     {
-                        m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd.m_GetPointWnd.BoxEffect(tempM2C_GetSavePoint.cPosition);
+                        m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd.m_GetPointWnd.BoxEffect(tempM2C_GetSavePoint.cPosition);
                     }
                 }
                 else if (tempM2C_GetSavePoint.cResultType == 1)
                 {
-                    if (m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd.m_GetPointWnd.gameObject.activeInHierarchy)
+                    if (m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd.m_GetPointWnd.gameObject.activeInHierarchy)
                     {
-                        m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd.m_GetPointWnd.AttackEffect();
+                        m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd.m_GetPointWnd.AttackEffect();
                     }
                 }
                 else if (tempM2C_GetSavePoint.cResultType == 2)
                 {
                     new Tip(TipWnd.TipType.TIP, _STRINGDATA_.GetString(4516));
-                    if (m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd.m_CenterArea.activeInHierarchy)
+                    if (m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd.m_CenterArea.activeInHierarchy)
                     {
-                        m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd.UpdateData();
+                        m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd.UpdateData();
                     }
                 }
                 else
                 {
-                    if (m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd.m_CenterArea.activeInHierarchy)
+                    if (m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd.m_CenterArea.activeInHierarchy)
                     {
-                        m_MainScreenExDORVOVEX.m_AddStarWnd.m_SavingPointWnd.UpdateData();
+                        m_MainScreenEx.m_AddStarWnd.m_SavingPointWnd.UpdateData();
                     }
                 }
             }
@@ -992,7 +992,7 @@ namespace Oblefen.Tasks
             M2C_BuyStageBattleTimes tempM2C_BuyStageBattleTimes = new M2C_BuyStageBattleTimes();
             tempM2C_BuyStageBattleTimes.Unpack(protocol.Data);
             GData.PlayerParams.SaveStage(tempM2C_BuyStageBattleTimes.StageData);
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_SetBattleItem(ProtocolBase protocol)
@@ -1001,7 +1001,7 @@ namespace Oblefen.Tasks
             tempM2C_SetBattleItem.Unpack(protocol.Data);
             GData.PlayerParams.m_ItemDatas.Remove(tempM2C_SetBattleItem.ItemData.lUniqID);
             GData.PlayerParams.m_ItemDatas.Add(tempM2C_SetBattleItem.ItemData.lUniqID, tempM2C_SetBattleItem.ItemData);
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
         
         public void M2C_GetBattleResult(ProtocolBase protocol)
@@ -1009,9 +1009,9 @@ namespace Oblefen.Tasks
             M2C_GetBattleResult tempM2C_GetBattleResult = new M2C_GetBattleResult();
             tempM2C_GetBattleResult.Unpack(protocol.Data);
 
-            m_MainScreenExDORVOVEX.OpenBattleResult(tempM2C_GetBattleResult);
+            m_MainScreenEx.OpenBattleResult(tempM2C_GetBattleResult);
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_EndBattleData(ProtocolBase protocol)
@@ -1036,7 +1036,7 @@ namespace Oblefen.Tasks
         {
             M2C_CanOnBattleCheck tempM2C_CanOnBattleCheck  = new M2C_CanOnBattleCheck();
             tempM2C_CanOnBattleCheck.Unpack(protocol.Data);
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             
             foreach (string inviteID in tempM2C_CanOnBattleCheck.InviteID)
             {
@@ -1046,19 +1046,19 @@ namespace Oblefen.Tasks
                 }
             }
 
-            if (m_MainScreenExDORVOVEX.m_StageWnd != null && m_MainScreenExDORVOVEX.m_StageWnd.gameObject.activeInHierarchy && m_MainScreenExDORVOVEX.m_StageWnd.m_SelectFriendWnd.gameObject.activeInHierarchy)
+            if (m_MainScreenEx.m_StageWnd != null && m_MainScreenEx.m_StageWnd.gameObject.activeInHierarchy && m_MainScreenEx.m_StageWnd.m_SelectFriendWnd.gameObject.activeInHierarchy)
             {
-                m_MainScreenExDORVOVEX.m_StageWnd.m_SelectFriendWnd.OnBattle(tempM2C_CanOnBattleCheck.uStageID);
+                m_MainScreenEx.m_StageWnd.m_SelectFriendWnd.OnBattle(tempM2C_CanOnBattleCheck.uStageID);
             }
 
-            if (m_MainScreenExDORVOVEX.m_ActivityStageWnd != null && m_MainScreenExDORVOVEX.m_ActivityStageWnd.gameObject.activeInHierarchy && m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_SelectFriendWnd.gameObject.activeInHierarchy)
+            if (m_MainScreenEx.m_ActivityStageWnd != null && m_MainScreenEx.m_ActivityStageWnd.gameObject.activeInHierarchy && m_MainScreenEx.m_ActivityStageWnd.m_SelectFriendWnd.gameObject.activeInHierarchy)
             {
-                m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_SelectFriendWnd.OnBattle(tempM2C_CanOnBattleCheck.uStageID);
+                m_MainScreenEx.m_ActivityStageWnd.m_SelectFriendWnd.OnBattle(tempM2C_CanOnBattleCheck.uStageID);
             }
             
-            if (m_MainScreenExDORVOVEX.m_HeroStoryStageWnd != null && m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.gameObject.activeInHierarchy && m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.m_SelectFriendWnd.gameObject.activeInHierarchy)
+            if (m_MainScreenEx.m_HeroStoryStageWnd != null && m_MainScreenEx.m_HeroStoryStageWnd.gameObject.activeInHierarchy && m_MainScreenEx.m_HeroStoryStageWnd.m_SelectFriendWnd.gameObject.activeInHierarchy)
             {
-                m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.m_SelectFriendWnd.OnBattle(tempM2C_CanOnBattleCheck.uStageID);
+                m_MainScreenEx.m_HeroStoryStageWnd.m_SelectFriendWnd.OnBattle(tempM2C_CanOnBattleCheck.uStageID);
             }
         }
         
@@ -1074,14 +1074,14 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.SaveItem(tempM2C_SoulCompose.SpItemData);
             }
 
-            if (m_MainScreenExDORVOVEX.m_QuestWnd != null && m_MainScreenExDORVOVEX.m_QuestWnd.m_HeroCollWnd.m_HeroCollInfo.gameObject.activeInHierarchy)
+            if (m_MainScreenEx.m_QuestWnd != null && m_MainScreenEx.m_QuestWnd.m_HeroCollWnd.m_HeroCollInfo.gameObject.activeInHierarchy)
             {
-                m_MainScreenExDORVOVEX.m_QuestWnd.m_HeroCollWnd.m_HeroCollInfo.UpdateHeroInfo(m_MainScreenExDORVOVEX.m_QuestWnd.m_HeroCollWnd.m_HeroCollInfo.m_HeroID);
-                m_MainScreenExDORVOVEX.m_QuestWnd.m_HeroCollWnd.UpdateTargetObj();
+                m_MainScreenEx.m_QuestWnd.m_HeroCollWnd.m_HeroCollInfo.UpdateHeroInfo(m_MainScreenEx.m_QuestWnd.m_HeroCollWnd.m_HeroCollInfo.m_HeroID);
+                m_MainScreenEx.m_QuestWnd.m_HeroCollWnd.UpdateTargetObj();
                 new Tip(TipWnd.TipType.TIP, _STRINGDATA_.GetString(2608));
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_BreakHero(ProtocolBase protocol)
@@ -1100,22 +1100,22 @@ namespace Oblefen.Tasks
             {
                 GData.PlayerParams.UpdateRuneData(runeData);
             }
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             if (tempM2C_BreakHero.HeroData.uNum == 0)
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.OpenSelectHeroWnd();
+                MainScreenEx.m_MainScreenEx.OpenSelectHeroWnd();
             }
             else
             {
-                if (MainScreenExDORVOVEX.m_MainScreenEx.m_CharacterWnd != null)
+                if (MainScreenEx.m_MainScreenEx.m_CharacterWnd != null)
                 {
                     if (GData.PlayerParams.m_HeroDatas.ContainsKey(tempM2C_BreakHero.HeroData.uID))
                     {
-                        MainScreenExDORVOVEX.m_MainScreenEx.m_CharacterWnd.m_TargetHeroDBData = GData.PlayerParams.m_HeroDatas[tempM2C_BreakHero.HeroData.uID];
+                        MainScreenEx.m_MainScreenEx.m_CharacterWnd.m_TargetHeroDBData = GData.PlayerParams.m_HeroDatas[tempM2C_BreakHero.HeroData.uID];
                     }
                     else
                     {
-                        MainScreenExDORVOVEX.m_MainScreenEx.OpenSelectHeroWnd();
+                        MainScreenEx.m_MainScreenEx.OpenSelectHeroWnd();
                     }
                 }
             }
@@ -1147,9 +1147,9 @@ namespace Oblefen.Tasks
             }
             int nowTahoPower = (int)GData.PlayerParams.GetItemNum(SVR_DEFINE.HERO_COMPOSE);
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseWnd();
-            MainScreenExDORVOVEX.m_MainScreenEx.OpenSelectHeroWnd();
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseWnd();
+            MainScreenEx.m_MainScreenEx.OpenSelectHeroWnd();
             new Tip(TipWnd.TipType.TIP, string.Format(_STRINGDATA_.GetString(5506), (nowTahoPower - preHolyPower).ToString(), nowTahoPower.ToString()));
         }
 
@@ -1166,18 +1166,18 @@ namespace Oblefen.Tasks
             GData.PlayerParams.m_NoInviteFriend.Remove(tempM2C_InviteFriend.FriendHeroData.pInviteID);
             GData.PlayerParams.m_WaitOtherAgreeFriend.Add(tempM2C_InviteFriend.FriendHeroData.pInviteID, tempM2C_InviteFriend.FriendHeroData);
 
-            if (m_MainScreenExDORVOVEX.m_FriendWnd != null)
+            if (m_MainScreenEx.m_FriendWnd != null)
             {
-                if (m_MainScreenExDORVOVEX.m_FriendWnd.m_AddNewFriendShow.activeInHierarchy)
+                if (m_MainScreenEx.m_FriendWnd.m_AddNewFriendShow.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_FriendWnd.SetInviteFriend();
+                    m_MainScreenEx.m_FriendWnd.SetInviteFriend();
                 }
-                if (m_MainScreenExDORVOVEX.m_FriendWnd.m_SelectSeeFriendshow.activeInHierarchy)
+                if (m_MainScreenEx.m_FriendWnd.m_SelectSeeFriendshow.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_FriendWnd.SetFriend();
+                    m_MainScreenEx.m_FriendWnd.SetFriend();
                 }
             }
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_RequestFriendLandAndPatrolTeamData(ProtocolBase protocol)
@@ -1185,11 +1185,11 @@ namespace Oblefen.Tasks
             M2C_RequestFriendLandAndPatrolTeamData tempM2C_RequestFriendLandAndPatrolTeamData = new M2C_RequestFriendLandAndPatrolTeamData();
             tempM2C_RequestFriendLandAndPatrolTeamData.Unpack(protocol.Data);
 
-            if (m_MainScreenExDORVOVEX.m_FriendWnd != null)
+            if (m_MainScreenEx.m_FriendWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_FriendWnd.m_FriendLand = tempM2C_RequestFriendLandAndPatrolTeamData.Land;
-                m_MainScreenExDORVOVEX.m_FriendWnd.m_FriendTeam = tempM2C_RequestFriendLandAndPatrolTeamData.PatrolTeam;
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                m_MainScreenEx.m_FriendWnd.m_FriendLand = tempM2C_RequestFriendLandAndPatrolTeamData.Land;
+                m_MainScreenEx.m_FriendWnd.m_FriendTeam = tempM2C_RequestFriendLandAndPatrolTeamData.PatrolTeam;
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
         public void M2C_CreateReloadNumber(ProtocolBase protocol)
@@ -1197,7 +1197,7 @@ namespace Oblefen.Tasks
             M2C_CreateReloadNumber tempM2C_CreateReloadNumber = new M2C_CreateReloadNumber();
             tempM2C_CreateReloadNumber.Unpack(protocol.Data);
 
-            if (m_MainScreenExDORVOVEX.m_MainScreen != null)
+            if (m_MainScreenEx.m_MainScreen != null)
             {
                 if (tempM2C_CreateReloadNumber.Reply_State == 0)
                 {
@@ -1223,7 +1223,7 @@ namespace Oblefen.Tasks
                 {
                     new Tip(TipWnd.TipType.TIP, _STRINGDATA_.GetString(210));
                 }
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -1234,9 +1234,9 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.LoadFriendHeroData(tempM2C_UpdateFriendData.FriendDatas);
 
-            if (m_MainScreenExDORVOVEX.m_FriendWnd != null)
+            if (m_MainScreenEx.m_FriendWnd != null)
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -1251,33 +1251,33 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.SaveItem(item);
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
 
             if (getType == 0)
             {
-                if (m_MainScreenExDORVOVEX.m_UseItemWnd != null)
+                if (m_MainScreenEx.m_UseItemWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_UseItemWnd.ShowResultByItem(tempM2C_UseItem.IDs);
+                    m_MainScreenEx.m_UseItemWnd.ShowResultByItem(tempM2C_UseItem.IDs);
                 }
             }
             else if (getType == 1)
             {
-                if (m_MainScreenExDORVOVEX.m_UseItemWnd != null)
+                if (m_MainScreenEx.m_UseItemWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_UseItemWnd.ShowResultByHero(tempM2C_UseItem.IDs);
+                    m_MainScreenEx.m_UseItemWnd.ShowResultByHero(tempM2C_UseItem.IDs);
                 }
             }
             else if (getType == 2)
             {
-                if (m_MainScreenExDORVOVEX.m_UseItemWnd != null)
+                if (m_MainScreenEx.m_UseItemWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_UseItemWnd.ShowResultByRune(tempM2C_UseItem.IDs);
+                    m_MainScreenEx.m_UseItemWnd.ShowResultByRune(tempM2C_UseItem.IDs);
                 }
             }
 
-            if (m_MainScreenExDORVOVEX.m_UseItemWnd != null)
+            if (m_MainScreenEx.m_UseItemWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_UseItemWnd.UpdateItemList(tempM2C_UseItem.TotalChangeItemData);
+                m_MainScreenEx.m_UseItemWnd.UpdateItemList(tempM2C_UseItem.TotalChangeItemData);
             } 
         }
 
@@ -1303,14 +1303,14 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.m_EquipDatas.Remove(id);
             }
 
-            if (m_MainScreenExDORVOVEX.m_MoldWnd != null)
+            if (m_MainScreenEx.m_MoldWnd != null)
             {
-                if (m_MainScreenExDORVOVEX.m_MoldWnd.m_PandoraWnd != null)
+                if (m_MainScreenEx.m_MoldWnd.m_PandoraWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_MoldWnd.m_PandoraWnd.SetResult(tempM2C_ComposeItem.bSuccess, tempM2C_ComposeItem.bBigSuccess, tempM2C_ComposeItem.ComposeItemData);
-                    m_MainScreenExDORVOVEX.m_MoldWnd.m_PandoraWnd.BoxShow();
+                    m_MainScreenEx.m_MoldWnd.m_PandoraWnd.SetResult(tempM2C_ComposeItem.bSuccess, tempM2C_ComposeItem.bBigSuccess, tempM2C_ComposeItem.ComposeItemData);
+                    m_MainScreenEx.m_MoldWnd.m_PandoraWnd.BoxShow();
                 }
-                m_MainScreenExDORVOVEX.m_MoldWnd.SetEquipForPandoraWnd(false);
+                m_MainScreenEx.m_MoldWnd.SetEquipForPandoraWnd(false);
             }
         }
         public void M2C_ChangeVIPFindItemFreeTimes(ProtocolBase protocol)
@@ -1335,9 +1335,9 @@ namespace Oblefen.Tasks
             GData.PlayerParams.m_SelfData.uSpecialSkillID = tempM2C_ChangeSkill.uNewSpecialID;
             GData.PlayerParams.cFreeChangeSkillTimes = tempM2C_ChangeSkill.cFreeTimes;
             GData.PlayerParams.cVIPFreeChangeSkillTimes = tempM2C_ChangeSkill.cVIPFreeTimes;
-            if (m_MainScreenExDORVOVEX.m_RankUpWnd != null)
+            if (m_MainScreenEx.m_RankUpWnd != null)
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
         
@@ -1346,17 +1346,17 @@ namespace Oblefen.Tasks
             M2C_Talk tempM2C_Talk = new M2C_Talk();
             tempM2C_Talk.Unpack(protocol.Data);
 
-            if (m_MainScreenExDORVOVEX.m_TalkWnd != null && m_MainScreenExDORVOVEX.m_TalkWnd.gameObject.activeInHierarchy)
+            if (m_MainScreenEx.m_TalkWnd != null && m_MainScreenEx.m_TalkWnd.gameObject.activeInHierarchy)
             {
                 for (int i = 0; i < tempM2C_Talk.TalkObjs.Length; i++)
                 {
-                    m_MainScreenExDORVOVEX.m_TalkWnd.NewTalkObj(tempM2C_Talk.pTalkTime[i], tempM2C_Talk.TalkObjs[i]);
+                    m_MainScreenEx.m_TalkWnd.NewTalkObj(tempM2C_Talk.pTalkTime[i], tempM2C_Talk.TalkObjs[i]);
                 }
-                m_MainScreenExDORVOVEX.m_TalkWnd.m_GetTime = System.DateTime.Now.AddSeconds(10);
-                m_MainScreenExDORVOVEX.m_TalkWnd.bGet = true;
+                m_MainScreenEx.m_TalkWnd.m_GetTime = System.DateTime.Now.AddSeconds(10);
+                m_MainScreenEx.m_TalkWnd.bGet = true;
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_DiaryReSetData(ProtocolBase protocol)
@@ -1400,7 +1400,7 @@ namespace Oblefen.Tasks
             GData.PlayerParams.lLastGetLoginGiftTime = tempM2C_GetLoginGift.lLastGetLoginGiftTime;
             GData.PlayerParams.cLoginGiftCount = tempM2C_GetLoginGift.cLoginGiftCount;
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_FindItem(ProtocolBase protocol)
@@ -1410,11 +1410,11 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.cFreeFindItemTimes = tempM2C_FindItem.cFreeTimes;
             GData.PlayerParams.cVIPFreeFindItemTimes = tempM2C_FindItem.cVIPFreeTimes;
-            if (m_MainScreenExDORVOVEX.m_GodDoorWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindItemWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindItemWnd.gameObject.activeInHierarchy)
+            if (m_MainScreenEx.m_GodDoorWnd != null && m_MainScreenEx.m_GodDoorWnd.m_FindItemWnd != null && m_MainScreenEx.m_GodDoorWnd.m_FindItemWnd.gameObject.activeInHierarchy)
             {
-                m_MainScreenExDORVOVEX.m_GodDoorWnd.UpDateTip("FindItemWnd");
+                m_MainScreenEx.m_GodDoorWnd.UpDateTip("FindItemWnd");
                 GData.PlayerParams.m_FindItemList[(int)tempM2C_FindItem.cIndex] = 0;
-                m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindItemWnd.SetTarget(tempM2C_FindItem.cIndex);
+                m_MainScreenEx.m_GodDoorWnd.m_FindItemWnd.SetTarget(tempM2C_FindItem.cIndex);
             }
         }
 
@@ -1423,10 +1423,10 @@ namespace Oblefen.Tasks
             M2C_GetNewItemList tempM2C_DiaryReSetData = new M2C_GetNewItemList();
             tempM2C_DiaryReSetData.Unpack(protocol.Data);
 
-            if (m_MainScreenExDORVOVEX.m_GodDoorWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindItemWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindItemWnd.gameObject.activeInHierarchy)
+            if (m_MainScreenEx.m_GodDoorWnd != null && m_MainScreenEx.m_GodDoorWnd.m_FindItemWnd != null && m_MainScreenEx.m_GodDoorWnd.m_FindItemWnd.gameObject.activeInHierarchy)
             {
                 GData.PlayerParams.m_FindItemList = tempM2C_DiaryReSetData.uFindItemList;
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -1437,17 +1437,17 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.SaveItem(tempM2C_Mold.EquipData);
 
-            if (m_MainScreenExDORVOVEX.m_MoldWnd != null)
+            if (m_MainScreenEx.m_MoldWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_MoldWnd.UpdateEquipList();
-                if (m_MainScreenExDORVOVEX.m_MoldWnd.m_MoldResultWnd.gameObject.activeInHierarchy)
+                m_MainScreenEx.m_MoldWnd.UpdateEquipList();
+                if (m_MainScreenEx.m_MoldWnd.m_MoldResultWnd.gameObject.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_MoldWnd.MoldAni();
-                    m_MainScreenExDORVOVEX.m_MoldWnd.m_MoldResultWnd.SetDataForCompare(tempM2C_Mold.EquipData);
+                    m_MainScreenEx.m_MoldWnd.MoldAni();
+                    m_MainScreenEx.m_MoldWnd.m_MoldResultWnd.SetDataForCompare(tempM2C_Mold.EquipData);
                 }
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_Strengthening(ProtocolBase protocol)
@@ -1457,13 +1457,13 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.SaveItem(tempM2C_Strengthening.EquipData);
 
-            if (m_MainScreenExDORVOVEX.m_MoldWnd != null)
+            if (m_MainScreenEx.m_MoldWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_MoldWnd.UpdateEquipList();
-                if (m_MainScreenExDORVOVEX.m_MoldWnd.m_StrengtheningResultWnd.gameObject.activeInHierarchy)
+                m_MainScreenEx.m_MoldWnd.UpdateEquipList();
+                if (m_MainScreenEx.m_MoldWnd.m_StrengtheningResultWnd.gameObject.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_MoldWnd.MoldAni();
-                    m_MainScreenExDORVOVEX.m_MoldWnd.m_StrengtheningResultWnd.SetDataForCompare(tempM2C_Strengthening.EquipData);
+                    m_MainScreenEx.m_MoldWnd.MoldAni();
+                    m_MainScreenEx.m_MoldWnd.m_StrengtheningResultWnd.SetDataForCompare(tempM2C_Strengthening.EquipData);
                 }
             }
         }
@@ -1476,17 +1476,17 @@ namespace Oblefen.Tasks
             if (tempM2C_ChangeEquip.HeroData.uID != 0)
             {
                 GData.PlayerParams.UpdateHeroData(tempM2C_ChangeEquip.HeroData);
-                if (m_MainScreenExDORVOVEX.m_CharacterWnd != null)
+                if (m_MainScreenEx.m_CharacterWnd != null)
                 {
-                    m_MainScreenExDORVOVEX.m_CharacterWnd.SetData(tempM2C_ChangeEquip.HeroData);
+                    m_MainScreenEx.m_CharacterWnd.SetData(tempM2C_ChangeEquip.HeroData);
                 }
             }
 
-            if (m_MainScreenExDORVOVEX.m_MoldWnd != null)
+            if (m_MainScreenEx.m_MoldWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_MoldWnd.OnReceiveChangeEquip();
+                m_MainScreenEx.m_MoldWnd.OnReceiveChangeEquip();
             }
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_ChangeRune(ProtocolBase protocol)
@@ -1496,9 +1496,9 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.UpdateHeroData(tempM2C_ChangeRune.HeroData);
 
-            if (m_MainScreenExDORVOVEX.m_CharacterWnd != null)
+            if (m_MainScreenEx.m_CharacterWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_CharacterWnd.SetData(tempM2C_ChangeRune.HeroData);
+                m_MainScreenEx.m_CharacterWnd.SetData(tempM2C_ChangeRune.HeroData);
             }
         }
 
@@ -1509,11 +1509,11 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.UpdateRuneData(tempM2C_UnloadRune.RuneData);
 
-            if (m_MainScreenExDORVOVEX.m_MoldWnd != null && m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd != null && m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd != null && m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse != null && m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse.m_DBRuneData != null)
+            if (m_MainScreenEx.m_MoldWnd != null && m_MainScreenEx.m_MoldWnd.m_FindRuneWnd != null && m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd != null && m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse != null && m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse.m_DBRuneData != null)
             {
-                m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse.m_DBRuneData = tempM2C_UnloadRune.RuneData;
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
-                m_MainScreenExDORVOVEX.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse = null;
+                m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse.m_DBRuneData = tempM2C_UnloadRune.RuneData;
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
+                m_MainScreenEx.m_MoldWnd.m_FindRuneWnd.m_SelectRuneWnd.m_UnLoadRuneUse = null;
             }
         }
 
@@ -1524,10 +1524,10 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.SaveItem(tempM2C_UnloadEquip.EquipData);
 
-            if (m_MainScreenExDORVOVEX.m_MoldWnd != null && m_MainScreenExDORVOVEX.m_MoldWnd.m_PandoraWnd != null && m_MainScreenExDORVOVEX.m_MoldWnd.m_PandoraWnd.m_SelectItemWnd != null && m_MainScreenExDORVOVEX.m_MoldWnd.m_PandoraWnd.m_UnloadEquipUse != null)
+            if (m_MainScreenEx.m_MoldWnd != null && m_MainScreenEx.m_MoldWnd.m_PandoraWnd != null && m_MainScreenEx.m_MoldWnd.m_PandoraWnd.m_SelectItemWnd != null && m_MainScreenEx.m_MoldWnd.m_PandoraWnd.m_UnloadEquipUse != null)
             {
-                m_MainScreenExDORVOVEX.m_MoldWnd.m_PandoraWnd.EndUnloadEquip();
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                m_MainScreenEx.m_MoldWnd.m_PandoraWnd.EndUnloadEquip();
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -1573,9 +1573,9 @@ namespace Oblefen.Tasks
             tempM2C_BuyGod.Unpack(protocol.Data);
             GData.PlayerParams.UpdateGodHouseData(tempM2C_BuyGod.GodHouseData);
 
-            if (m_MainScreenExDORVOVEX.m_GodHouseWnd != null)
+            if (m_MainScreenEx.m_GodHouseWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_GodHouseWnd.SetBuyGod();
+                m_MainScreenEx.m_GodHouseWnd.SetBuyGod();
             }
         }
 
@@ -1585,9 +1585,9 @@ namespace Oblefen.Tasks
             tempM2C_LvUpLand.Unpack(protocol.Data);
             GData.PlayerParams.UpdateGodHouseData(tempM2C_LvUpLand.GodHouseData);
 
-            if (m_MainScreenExDORVOVEX.m_GodHouseWnd != null)
+            if (m_MainScreenEx.m_GodHouseWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_GodHouseWnd.SetLvUpLand();
+                m_MainScreenEx.m_GodHouseWnd.SetLvUpLand();
             }
         }
 
@@ -1598,9 +1598,9 @@ namespace Oblefen.Tasks
             GData.PlayerParams.UpdateGodHouseData(tempM2C_SelectGod.NewGodHouseData);
             GData.PlayerParams.UpdateGodHouseData(tempM2C_SelectGod.OldGodHouseData);
 
-            if (m_MainScreenExDORVOVEX.m_GodHouseWnd != null)
+            if (m_MainScreenEx.m_GodHouseWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_GodHouseWnd.SetSelectGod();
+                m_MainScreenEx.m_GodHouseWnd.SetSelectGod();
             }
         }
         public void M2C_SelectGodWnd(ProtocolBase protocol)
@@ -1613,13 +1613,13 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.UpdateGodHouseData(tempM2C_SelectGodWnd.GodHouseData);
             }
 
-            if (m_MainScreenExDORVOVEX.m_SelectGodWnd != null)
+            if (m_MainScreenEx.m_SelectGodWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_SelectGodWnd.CloseWnd();
+                m_MainScreenEx.m_SelectGodWnd.CloseWnd();
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.OpenMainScreen();
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_ModifyFlag(ProtocolBase protocol)
@@ -1628,53 +1628,53 @@ namespace Oblefen.Tasks
             tempM2C_ModifyFlag.Unpack(protocol.Data);
 
             GData.PlayerParams.m_SelfData.uFlag = tempM2C_ModifyFlag.uFlag;
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_TutorialTeamEdit(ProtocolBase protocol)
         {
             GData.PlayerParams.RemoveAllBattleTeam();
 
-            if (m_MainScreenExDORVOVEX.m_MainScreen != null)
+            if (m_MainScreenEx.m_MainScreen != null)
             {
-                foreach(BattleTeamObj item in m_MainScreenExDORVOVEX.m_MainScreen.m_BattleTeam)
+                foreach(BattleTeamObj item in m_MainScreenEx.m_MainScreen.m_BattleTeam)
                 {
                     item.HeroData = null;
                     item.SetShow();
                 }
-                m_MainScreenExDORVOVEX.m_MainScreen.m_BattleTeamObj = null;
+                m_MainScreenEx.m_MainScreen.m_BattleTeamObj = null;
             }
 
-            if (m_MainScreenExDORVOVEX.m_StageWnd != null)
+            if (m_MainScreenEx.m_StageWnd != null)
             {
-                foreach (BattleTeamObj item in m_MainScreenExDORVOVEX.m_StageWnd.m_BattleTeam)
+                foreach (BattleTeamObj item in m_MainScreenEx.m_StageWnd.m_BattleTeam)
                 {
                     item.HeroData = null;
                     item.SetShow();
                 }
-                m_MainScreenExDORVOVEX.m_StageWnd.m_BattleTeamObj = null;
+                m_MainScreenEx.m_StageWnd.m_BattleTeamObj = null;
             }
 
-            if (m_MainScreenExDORVOVEX.m_ActivityStageWnd != null)
+            if (m_MainScreenEx.m_ActivityStageWnd != null)
             {
-                foreach (BattleTeamObj item in m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_BattleTeam)
+                foreach (BattleTeamObj item in m_MainScreenEx.m_ActivityStageWnd.m_BattleTeam)
                 {
                     item.HeroData = null;
                     item.SetShow();
                 }
-                m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_BattleTeamObj = null;
+                m_MainScreenEx.m_ActivityStageWnd.m_BattleTeamObj = null;
             }
             
             GData.PlayerParams.RemovePatrolTeam(9);
 
-            if (m_MainScreenExDORVOVEX.m_MainScreen != null)
+            if (m_MainScreenEx.m_MainScreen != null)
             {
-                m_MainScreenExDORVOVEX.m_MainScreen.m_PatrolTeam[0].HeroData = null;
-                m_MainScreenExDORVOVEX.m_MainScreen.m_PatrolTeam[0].SetShow();
-                m_MainScreenExDORVOVEX.m_MainScreen.m_PatrolTeamObj = null;
+                m_MainScreenEx.m_MainScreen.m_PatrolTeam[0].HeroData = null;
+                m_MainScreenEx.m_MainScreen.m_PatrolTeam[0].SetShow();
+                m_MainScreenEx.m_MainScreen.m_PatrolTeamObj = null;
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_TutorialBattleItemEdit()
@@ -1683,12 +1683,12 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.m_SelfData.uFlag |= 256;
 
-            if (m_MainScreenExDORVOVEX.m_StageWnd != null)
+            if (m_MainScreenEx.m_StageWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_StageWnd.SetBattleTeam();
+                m_MainScreenEx.m_StageWnd.SetBattleTeam();
             }
             
-            m_MainScreenExDORVOVEX.CloseLoading(null);
+            m_MainScreenEx.CloseLoading(null);
         }
 
         public void M2C_SelectLand(ProtocolBase protocol)
@@ -1698,9 +1698,9 @@ namespace Oblefen.Tasks
             GData.PlayerParams.UpdateGodHouseData(tempM2C_SelectLand.NewGodHouseData);
             GData.PlayerParams.UpdateGodHouseData(tempM2C_SelectLand.OldGodHouseData);
 
-            if (m_MainScreenExDORVOVEX.m_GodHouseWnd != null)
+            if (m_MainScreenEx.m_GodHouseWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_GodHouseWnd.SetSelectLand();
+                m_MainScreenEx.m_GodHouseWnd.SetSelectLand();
             }
         }
 
@@ -1710,9 +1710,9 @@ namespace Oblefen.Tasks
             tempM2C_BuyLand.Unpack(protocol.Data);
             GData.PlayerParams.UpdateGodHouseData(tempM2C_BuyLand.GodHouseData);
 
-            if (m_MainScreenExDORVOVEX.m_GodHouseWnd != null)
+            if (m_MainScreenEx.m_GodHouseWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_GodHouseWnd.SetBuyLand();
+                m_MainScreenEx.m_GodHouseWnd.SetBuyLand();
             }
         }
 
@@ -1722,9 +1722,9 @@ namespace Oblefen.Tasks
             tempM2C_LvupGod.Unpack(protocol.Data);
             GData.PlayerParams.UpdateGodHouseData(tempM2C_LvupGod.GodHouseData);
 
-            if (m_MainScreenExDORVOVEX.m_GodHouseWnd != null)
+            if (m_MainScreenEx.m_GodHouseWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_GodHouseWnd.SetLvUpGod();
+                m_MainScreenEx.m_GodHouseWnd.SetLvUpGod();
             }
         }
 
@@ -1742,16 +1742,16 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.GetRandomFriend(tempM2C_GetRandomFriend.RandomFriendHeroDatas);
 
-            if (m_MainScreenExDORVOVEX.m_FriendWnd != null)
+            if (m_MainScreenEx.m_FriendWnd != null)
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
-                m_MainScreenExDORVOVEX.m_FriendWnd.SetInviteFriend();
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
+                m_MainScreenEx.m_FriendWnd.SetInviteFriend();
             }
         }
 
         public void M2C_DeleteFriend(ProtocolBase protocol)
         {
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_RequestSystemMessage(ProtocolBase protocol)
@@ -1772,9 +1772,9 @@ namespace Oblefen.Tasks
             }
             PlayerPrefs.SetString("systemmessagetime", tempM2C_RequestSystemMessage.systemMessageTime.ToString());
 
-            if (m_MainScreenExDORVOVEX.m_MainScreen != null && m_MainScreenExDORVOVEX.m_MainScreen.m_bSystemMessagePlaying == false)
+            if (m_MainScreenEx.m_MainScreen != null && m_MainScreenEx.m_MainScreen.m_bSystemMessagePlaying == false)
             {
-                m_MainScreenExDORVOVEX.m_MainScreen.SystemMessagePlayEnd();
+                m_MainScreenEx.m_MainScreen.SystemMessagePlayEnd();
             }
         }
 
@@ -1783,11 +1783,11 @@ namespace Oblefen.Tasks
             M2C_RequestPvpData tempM2C_RequestPvpData = new M2C_RequestPvpData();
             tempM2C_RequestPvpData.Unpack(protocol.Data);
 
-            if (m_MainScreenExDORVOVEX.m_PvpBattleWnd != null)
+            if (m_MainScreenEx.m_PvpBattleWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_PvpBattleWnd.m_PvpPlayerDbData = tempM2C_RequestPvpData.pvpPlayerDBData;
-                m_MainScreenExDORVOVEX.m_PvpBattleWnd.m_PvpOppDbDataArray = tempM2C_RequestPvpData.pvpOppDBDatas;
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                m_MainScreenEx.m_PvpBattleWnd.m_PvpPlayerDbData = tempM2C_RequestPvpData.pvpPlayerDBData;
+                m_MainScreenEx.m_PvpBattleWnd.m_PvpOppDbDataArray = tempM2C_RequestPvpData.pvpOppDBDatas;
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -1796,10 +1796,10 @@ namespace Oblefen.Tasks
             M2C_RequestPvpBattleData tempM2C_RequestPvpBattleData = new M2C_RequestPvpBattleData();
             tempM2C_RequestPvpBattleData.Unpack(protocol.Data);
 
-            if (m_MainScreenExDORVOVEX.m_PvpBattleWnd != null)
+            if (m_MainScreenEx.m_PvpBattleWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_PvpBattleWnd.m_PvpOppDbData = tempM2C_RequestPvpBattleData.pvpOppDBData;
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                m_MainScreenEx.m_PvpBattleWnd.m_PvpOppDbData = tempM2C_RequestPvpBattleData.pvpOppDBData;
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -1807,7 +1807,7 @@ namespace Oblefen.Tasks
         {
             M2C_RequestPvpBattleResultData tempM2C_RequestPvpBattleData = new M2C_RequestPvpBattleResultData();
             tempM2C_RequestPvpBattleData.Unpack(protocol.Data);
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_BuyPvpShopItem(ProtocolBase protocol)
@@ -1815,10 +1815,10 @@ namespace Oblefen.Tasks
             M2C_BuyPvpShopItem tempM2C_BuyPvpShopItem = new M2C_BuyPvpShopItem();
             tempM2C_BuyPvpShopItem.Unpack(protocol.Data);
 
-            if (m_MainScreenExDORVOVEX.m_PvpBattleWnd != null)
+            if (m_MainScreenEx.m_PvpBattleWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_PvpBattleWnd.BuyPvpShopResult(tempM2C_BuyPvpShopItem);
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                m_MainScreenEx.m_PvpBattleWnd.BuyPvpShopResult(tempM2C_BuyPvpShopItem);
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -1827,10 +1827,10 @@ namespace Oblefen.Tasks
             M2C_GetPvpRank tempM2C_GetPvpRank = new M2C_GetPvpRank();
             tempM2C_GetPvpRank.Unpack(protocol.Data);
 
-            if (m_MainScreenExDORVOVEX.m_PvpBattleWnd != null)
+            if (m_MainScreenEx.m_PvpBattleWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_PvpBattleWnd.UpdatePvpRankData(tempM2C_GetPvpRank.pvpRankDbDatas);
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                m_MainScreenEx.m_PvpBattleWnd.UpdatePvpRankData(tempM2C_GetPvpRank.pvpRankDbDatas);
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -1846,10 +1846,10 @@ namespace Oblefen.Tasks
             if (tempM2C_ChangeName.bSuccess)
             {
                 GData.PlayerParams.m_SelfData.pName = tempM2C_ChangeName.pName;
-                if (m_MainScreenExDORVOVEX.m_UseItemWnd != null && m_MainScreenExDORVOVEX.m_UseItemWnd.m_ChangeNameWnd.activeInHierarchy)
+                if (m_MainScreenEx.m_UseItemWnd != null && m_MainScreenEx.m_UseItemWnd.m_ChangeNameWnd.activeInHierarchy)
                 {
-                    m_MainScreenExDORVOVEX.m_UseItemWnd.m_ChangeNameWnd.SetActive(false);
-                    m_MainScreenExDORVOVEX.m_UseItemWnd.UpdateItemList(tempM2C_ChangeName.UpdateItemData);
+                    m_MainScreenEx.m_UseItemWnd.m_ChangeNameWnd.SetActive(false);
+                    m_MainScreenEx.m_UseItemWnd.UpdateItemList(tempM2C_ChangeName.UpdateItemData);
                 }
             }
         }
@@ -1871,7 +1871,7 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.DeleteRuneDataByKey(key);
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_SellRune(ProtocolBase protocol)
@@ -1884,7 +1884,7 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.DeleteRuneDataByKey(key);
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_FindRune(ProtocolBase protocol)
@@ -1897,7 +1897,7 @@ namespace Oblefen.Tasks
                 GData.PlayerParams.UpdateRuneData(tempM2C_FindRune.GetRune);
             }
 
-            if (m_MainScreenExDORVOVEX.m_GodDoorWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindRuneWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindRuneWnd.m_WndType == FindRuneWnd.WndType.FIND)
+            if (m_MainScreenEx.m_GodDoorWnd != null && m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd != null && m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.m_WndType == FindRuneWnd.WndType.FIND)
             {
                 _RUNE_ rune = _GAMEDATA_<uint, _RUNE_>.GetData(tempM2C_FindRune.GetRune.uRuneID);
                 if (rune == null)
@@ -1914,9 +1914,9 @@ namespace Oblefen.Tasks
                     bAni = false;
                 }
 
-                m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindRuneWnd.m_FindData = new FindData(rune, bAni, (TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.MAPNUM)tempM2C_FindRune.cEndMap);
+                m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.m_FindData = new FindData(rune, bAni, (TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.MAPNUM)tempM2C_FindRune.cEndMap);
                 GData.PlayerParams.NowMap = (TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.MAPNUM)tempM2C_FindRune.cEndMap;
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -1932,7 +1932,7 @@ namespace Oblefen.Tasks
                     GData.PlayerParams.UpdateRuneData(tempData);
                 }
             }
-            if (m_MainScreenExDORVOVEX.m_GodDoorWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindRuneWnd != null && m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindRuneWnd.m_WndType == FindRuneWnd.WndType.FIND)
+            if (m_MainScreenEx.m_GodDoorWnd != null && m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd != null && m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.m_WndType == FindRuneWnd.WndType.FIND)
             {
                 _RUNE_ rune = _GAMEDATA_<uint, _RUNE_>.GetData(tempM2C_FindRune.GetRune[tempM2C_FindRune.GetRune.Length - 1].uRuneID);
                 if (rune == null)
@@ -1949,14 +1949,14 @@ namespace Oblefen.Tasks
                     bAni = false;
                 }
 
-                m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindRuneWnd.m_FindData = new FindData(rune, bAni, (TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.MAPNUM)tempM2C_FindRune.cEndMap);
+                m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.m_FindData = new FindData(rune, bAni, (TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.MAPNUM)tempM2C_FindRune.cEndMap);
                 GData.PlayerParams.NowMap = (TELRELIN.Network.Protocols.GameClient.GameServer.SVR_DEFINE.MAPNUM)tempM2C_FindRune.cEndMap;
-                m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindRuneWnd.FindX10Use.Clear();
+                m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.FindX10Use.Clear();
                 foreach (DB_RUNE_DATA tempData in tempM2C_FindRune.GetRune)
                 {
-                    m_MainScreenExDORVOVEX.m_GodDoorWnd.m_FindRuneWnd.FindX10Use.Add(_GAMEDATA_<uint, _RUNE_>.GetData(tempData.uRuneID));
+                    m_MainScreenEx.m_GodDoorWnd.m_FindRuneWnd.FindX10Use.Add(_GAMEDATA_<uint, _RUNE_>.GetData(tempData.uRuneID));
                 }
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+                MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             }
         }
 
@@ -1966,71 +1966,71 @@ namespace Oblefen.Tasks
             tempM2C_ChangeBattleTeam.Unpack(protocol.Data);
             GData.PlayerParams.ChangeBattleTeam(tempM2C_ChangeBattleTeam.NewHero, tempM2C_ChangeBattleTeam.cIndex);
 
-            if (m_MainScreenExDORVOVEX.m_MainScreen != null && m_MainScreenExDORVOVEX.m_MainScreen.m_BattleTeamObj != null)
+            if (m_MainScreenEx.m_MainScreen != null && m_MainScreenEx.m_MainScreen.m_BattleTeamObj != null)
             {
                 uint heroID = 0;
                 if (GData.PlayerParams.m_BattleHeroDatas.TryGetValue((uint)tempM2C_ChangeBattleTeam.cIndex, out heroID))
                 {
-                    m_MainScreenExDORVOVEX.m_MainScreen.m_BattleTeamObj.HeroData = _GAMEDATA_<uint, _HERODATA_>.GetData(heroID);
+                    m_MainScreenEx.m_MainScreen.m_BattleTeamObj.HeroData = _GAMEDATA_<uint, _HERODATA_>.GetData(heroID);
                 }
                 else
                 {
-                    m_MainScreenExDORVOVEX.m_MainScreen.m_BattleTeamObj.HeroData = null;
+                    m_MainScreenEx.m_MainScreen.m_BattleTeamObj.HeroData = null;
                 }
-                m_MainScreenExDORVOVEX.m_MainScreen.m_BattleTeamObj.SetShow();
-                m_MainScreenExDORVOVEX.m_MainScreen.m_BattleTeamObj = null;
-                m_MainScreenExDORVOVEX.m_MainScreen.m_SelectHeroWnd.gameObject.SetActive(false);
+                m_MainScreenEx.m_MainScreen.m_BattleTeamObj.SetShow();
+                m_MainScreenEx.m_MainScreen.m_BattleTeamObj = null;
+                m_MainScreenEx.m_MainScreen.m_SelectHeroWnd.gameObject.SetActive(false);
             }
 
-            if (m_MainScreenExDORVOVEX.m_StageWnd != null && m_MainScreenExDORVOVEX.m_StageWnd.m_BattleTeamObj != null)
+            if (m_MainScreenEx.m_StageWnd != null && m_MainScreenEx.m_StageWnd.m_BattleTeamObj != null)
             {
                 uint heroID = 0;
                 if (GData.PlayerParams.m_BattleHeroDatas.TryGetValue((uint)tempM2C_ChangeBattleTeam.cIndex, out heroID))
                 {
-                    m_MainScreenExDORVOVEX.m_StageWnd.m_BattleTeamObj.HeroData = _GAMEDATA_<uint, _HERODATA_>.GetData(heroID);
+                    m_MainScreenEx.m_StageWnd.m_BattleTeamObj.HeroData = _GAMEDATA_<uint, _HERODATA_>.GetData(heroID);
                 }
                 else
                 {
-                    m_MainScreenExDORVOVEX.m_StageWnd.m_BattleTeamObj.HeroData = null;
+                    m_MainScreenEx.m_StageWnd.m_BattleTeamObj.HeroData = null;
                 }
-                m_MainScreenExDORVOVEX.m_StageWnd.m_BattleTeamObj.SetShow();
-                m_MainScreenExDORVOVEX.m_StageWnd.m_BattleTeamObj = null;
-                m_MainScreenExDORVOVEX.m_StageWnd.m_SelectHeroWnd.gameObject.SetActive(false);
+                m_MainScreenEx.m_StageWnd.m_BattleTeamObj.SetShow();
+                m_MainScreenEx.m_StageWnd.m_BattleTeamObj = null;
+                m_MainScreenEx.m_StageWnd.m_SelectHeroWnd.gameObject.SetActive(false);
             }
 
-            if (m_MainScreenExDORVOVEX.m_ActivityStageWnd != null && m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_BattleTeamObj != null)
+            if (m_MainScreenEx.m_ActivityStageWnd != null && m_MainScreenEx.m_ActivityStageWnd.m_BattleTeamObj != null)
             {
                 uint heroID = 0;
                 if (GData.PlayerParams.m_BattleHeroDatas.TryGetValue((uint)tempM2C_ChangeBattleTeam.cIndex, out heroID))
                 {
-                    m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_BattleTeamObj.HeroData = _GAMEDATA_<uint, _HERODATA_>.GetData(heroID);
+                    m_MainScreenEx.m_ActivityStageWnd.m_BattleTeamObj.HeroData = _GAMEDATA_<uint, _HERODATA_>.GetData(heroID);
                 }
                 else
                 {
-                    m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_BattleTeamObj.HeroData = null;
+                    m_MainScreenEx.m_ActivityStageWnd.m_BattleTeamObj.HeroData = null;
                 }
-                m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_BattleTeamObj.SetShow();
-                m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_BattleTeamObj = null;
-                m_MainScreenExDORVOVEX.m_ActivityStageWnd.m_SelectHeroWnd.gameObject.SetActive(false);
+                m_MainScreenEx.m_ActivityStageWnd.m_BattleTeamObj.SetShow();
+                m_MainScreenEx.m_ActivityStageWnd.m_BattleTeamObj = null;
+                m_MainScreenEx.m_ActivityStageWnd.m_SelectHeroWnd.gameObject.SetActive(false);
             }
 
-            if (m_MainScreenExDORVOVEX.m_HeroStoryStageWnd != null && m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.m_BattleTeamObj != null)
+            if (m_MainScreenEx.m_HeroStoryStageWnd != null && m_MainScreenEx.m_HeroStoryStageWnd.m_BattleTeamObj != null)
             {
                 uint heroID = 0;
                 if (GData.PlayerParams.m_BattleHeroDatas.TryGetValue((uint)tempM2C_ChangeBattleTeam.cIndex, out heroID))
                 {
-                    m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.m_BattleTeamObj.HeroData = _GAMEDATA_<uint, _HERODATA_>.GetData(heroID);
+                    m_MainScreenEx.m_HeroStoryStageWnd.m_BattleTeamObj.HeroData = _GAMEDATA_<uint, _HERODATA_>.GetData(heroID);
                 }
                 else
                 {
-                    m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.m_BattleTeamObj.HeroData = null;
+                    m_MainScreenEx.m_HeroStoryStageWnd.m_BattleTeamObj.HeroData = null;
                 }
-                m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.m_BattleTeamObj.SetShow();
-                m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.m_BattleTeamObj = null;
-                m_MainScreenExDORVOVEX.m_HeroStoryStageWnd.m_SelectHeroWnd.gameObject.SetActive(false);
+                m_MainScreenEx.m_HeroStoryStageWnd.m_BattleTeamObj.SetShow();
+                m_MainScreenEx.m_HeroStoryStageWnd.m_BattleTeamObj = null;
+                m_MainScreenEx.m_HeroStoryStageWnd.m_SelectHeroWnd.gameObject.SetActive(false);
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_ChangePatrolTeam(ProtocolBase protocol)
@@ -2039,23 +2039,23 @@ namespace Oblefen.Tasks
             tempM2C_ChangePatrolTeam.Unpack(protocol.Data);
             GData.PlayerParams.ChangePatroTeam(tempM2C_ChangePatrolTeam.NewHero, tempM2C_ChangePatrolTeam.cIndex);
 
-            if (m_MainScreenExDORVOVEX.m_MainScreen != null)
+            if (m_MainScreenEx.m_MainScreen != null)
             {
                 uint heroID = 0;
                 if (GData.PlayerParams.m_PatrolHeroDatas.TryGetValue((uint)tempM2C_ChangePatrolTeam.cIndex, out heroID))
                 {
-                    m_MainScreenExDORVOVEX.m_MainScreen.m_PatrolTeamObj.HeroData = _GAMEDATA_<uint, _HERODATA_>.GetData(heroID);
+                    m_MainScreenEx.m_MainScreen.m_PatrolTeamObj.HeroData = _GAMEDATA_<uint, _HERODATA_>.GetData(heroID);
                 }
                 else
                 {
-                    m_MainScreenExDORVOVEX.m_MainScreen.m_PatrolTeamObj.HeroData = null;
+                    m_MainScreenEx.m_MainScreen.m_PatrolTeamObj.HeroData = null;
                 }
-                m_MainScreenExDORVOVEX.m_MainScreen.m_PatrolTeamObj.SetShow();
-                m_MainScreenExDORVOVEX.m_MainScreen.m_PatrolTeamObj = null;
-                m_MainScreenExDORVOVEX.m_MainScreen.m_SelectHeroWnd.gameObject.SetActive(false);
+                m_MainScreenEx.m_MainScreen.m_PatrolTeamObj.SetShow();
+                m_MainScreenEx.m_MainScreen.m_PatrolTeamObj = null;
+                m_MainScreenEx.m_MainScreen.m_SelectHeroWnd.gameObject.SetActive(false);
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_RemoveBattleTeam(ProtocolBase protocol)
@@ -2065,7 +2065,7 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.RemoveBattleTeam(tempM2C_RemoveBattleTeam.cIndex);
             
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_RemovePatrolTeam(ProtocolBase protocol)
@@ -2075,7 +2075,7 @@ namespace Oblefen.Tasks
 
             GData.PlayerParams.RemovePatrolTeam(tempM2C_RemovePatrolTeam.cIndex);
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(protocol);
+            MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_SaveFruit(ProtocolBase protocol)
@@ -2086,13 +2086,13 @@ namespace Oblefen.Tasks
             GData.PlayerParams.UpdateHeroData(tempM2C_SaveFruit.HeroDBData);
             GData.PlayerParams.SaveItem(tempM2C_SaveFruit.ItemDBData);
 
-            if (m_MainScreenExDORVOVEX.m_CharacterWnd != null)
+            if (m_MainScreenEx.m_CharacterWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_CharacterWnd.SetData(tempM2C_SaveFruit.HeroDBData);
-                m_MainScreenExDORVOVEX.m_CharacterWnd.EmptyFruitShow(true);
+                m_MainScreenEx.m_CharacterWnd.SetData(tempM2C_SaveFruit.HeroDBData);
+                m_MainScreenEx.m_CharacterWnd.EmptyFruitShow(true);
             }
 
-            m_MainScreenExDORVOVEX.CloseLoading(protocol);
+            m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_RemoveFruit(ProtocolBase protocol)
@@ -2103,12 +2103,12 @@ namespace Oblefen.Tasks
             GData.PlayerParams.UpdateHeroData(tempM2C_RemoveFruit.HeroDBData);
             GData.PlayerParams.SaveItem(tempM2C_RemoveFruit.ItemDBData);
 
-            if (m_MainScreenExDORVOVEX.m_CharacterWnd != null)
+            if (m_MainScreenEx.m_CharacterWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_CharacterWnd.SetData(tempM2C_RemoveFruit.HeroDBData);
+                m_MainScreenEx.m_CharacterWnd.SetData(tempM2C_RemoveFruit.HeroDBData);
             }
 
-            m_MainScreenExDORVOVEX.CloseLoading(protocol);
+            m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_InAppPurchase(ProtocolBase protocol)
@@ -2126,25 +2126,25 @@ namespace Oblefen.Tasks
             GData.PlayerParams.ChangeTotalPoint(msg.nTotalPoints, msg.nTotalFreePoints);
             this.ReFreshUIData();
 
-            if (m_MainScreenExDORVOVEX.m_AddStarWnd != null)
+            if (m_MainScreenEx.m_AddStarWnd != null)
             {
-                m_MainScreenExDORVOVEX.m_AddStarWnd.UpdateInAppPurchase(msg);
+                m_MainScreenEx.m_AddStarWnd.UpdateInAppPurchase(msg);
             }
 
-            m_MainScreenExDORVOVEX.CloseLoading(protocol);
+            m_MainScreenEx.CloseLoading(protocol);
         }
 
         public void M2C_GetVitem(ProtocolBase protocol)
         {
-            m_MainScreenExDORVOVEX.CloseLoading(protocol);
+            m_MainScreenEx.CloseLoading(protocol);
             M2C_GetVitem msg = new M2C_GetVitem();
             msg.Unpack(protocol.Data);
             if (msg.result == 1)
             {
-                if (m_MainScreenExDORVOVEX.m_MainScreen != null)
+                if (m_MainScreenEx.m_MainScreen != null)
                 {
                     uint[] items = new uint[5] { (uint)msg.item1DataID, (uint)msg.item2DataID, (uint)msg.item3DataID, (uint)msg.item4DataID, (uint)msg.item5DataID };
-                    GameObject result = ResultWnd.CreateResultWndWithItemDatas(m_MainScreenExDORVOVEX.m_MainScreen.gameObject, items);
+                    GameObject result = ResultWnd.CreateResultWndWithItemDatas(m_MainScreenEx.m_MainScreen.gameObject, items);
                     result.transform.localPosition = new Vector3(0, 0, -1400);
                 }
             }
@@ -2172,12 +2172,12 @@ namespace Oblefen.Tasks
 
         public void M2C_GetActivityVitem(ProtocolBase protocol)
         {
-            m_MainScreenExDORVOVEX.CloseLoading(protocol);
+            m_MainScreenEx.CloseLoading(protocol);
             M2C_GetActivityVitem msg = new M2C_GetActivityVitem();
             msg.Unpack(protocol.Data);
             if (msg.allItemID.Length > 0)
             {
-                if (m_MainScreenExDORVOVEX.m_MainScreen != null)
+                if (m_MainScreenEx.m_MainScreen != null)
                 {
                     uint[] items = new uint[msg.allItemID.Length];
                     int index = 0;
@@ -2186,7 +2186,7 @@ namespace Oblefen.Tasks
                         items[index] = (uint)item;
                         index++;
                     }
-                    GameObject result = ResultWnd.CreateResultWndWithItemDatas(m_MainScreenExDORVOVEX.m_MainScreen.gameObject, items);
+                    GameObject result = ResultWnd.CreateResultWndWithItemDatas(m_MainScreenEx.m_MainScreen.gameObject, items);
                     result.transform.localPosition = new Vector3(0, 0, -1400);
                 }
             }
@@ -2200,13 +2200,13 @@ namespace Oblefen.Tasks
         {
             if (GData.PlayerParams.m_SelfData.pName == TELRELIN.Utility.GetMD5Hash(GData.PlayerParams.m_SelfData.login_id.ToString()))
             {
-                MainScreenExDORVOVEX.m_MainScreenEx.OpenLoginWndWithCreateCharacterArea();
-                MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+                MainScreenEx.m_MainScreenEx.OpenLoginWndWithCreateCharacterArea();
+                MainScreenEx.m_MainScreenEx.CloseLoading(null);
             }
             else
             {
                 GData.PlayerParams.ReGetData();
-                MainScreenExDORVOVEX.m_MainScreenEx.RequestAllDataThenWaitDataCome();
+                MainScreenEx.m_MainScreenEx.RequestAllDataThenWaitDataCome();
             }
         }
 
@@ -2239,9 +2239,9 @@ namespace Oblefen.Tasks
         public void SendNote(string pMsg)
         {
             new Tip(TipWnd.TipType.TIP, pMsg);
-            if (m_MainScreenExDORVOVEX.m_LoadingWnd != null && m_MainScreenExDORVOVEX.m_LoadingWnd.gameObject.activeInHierarchy)
+            if (m_MainScreenEx.m_LoadingWnd != null && m_MainScreenEx.m_LoadingWnd.gameObject.activeInHierarchy)
             {
-                m_MainScreenExDORVOVEX.m_LoadingWnd.DestroyThis();
+                m_MainScreenEx.m_LoadingWnd.DestroyThis();
             }
             Debug.Log("System msg : " + pMsg);
         }

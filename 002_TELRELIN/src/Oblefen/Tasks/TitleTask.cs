@@ -298,7 +298,7 @@ namespace Oblefen.Tasks
                 new Tip(TipWnd.TipType.TIP, _GAMEDATA_<uint, _STRINGDATA_>.GetData(6u).pString, null, null, string.Empty, string.Empty);
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.CloseLoading(null);
+            MainScreenEx.m_MainScreenEx.CloseLoading(null);
 
             // The handler is cleared right after this disconnect, so the idle handler does not
             // react to DisConnected and show the title window a second time.
@@ -418,16 +418,16 @@ namespace Oblefen.Tasks
 
             // The window is loaded and parented under the main panel only when no instance exists.
             // The call after this block relies on m_MainScreenEx being set at that point.
-            if (MainScreenExDORVOVEX.m_MainScreenEx == null)
+            if (MainScreenEx.m_MainScreenEx == null)
             {
-                MainScreenExDORVOVEX cMainScreenExDORVOVEX = GData.dataLoadManager.LoadObject("MainScreenEx", "OOMGUI/MainScreenEx/").GetComponent<MainScreenExDORVOVEX>();
-                cMainScreenExDORVOVEX.transform.parent = GData.m_MainPanel.transform;
-                cMainScreenExDORVOVEX.transform.localPosition = new Vector3(0, 0, 0);
-                cMainScreenExDORVOVEX.gameObject.SetActive(true);
-                cMainScreenExDORVOVEX.ObjShow();
+                MainScreenEx cMainScreenEx = GData.dataLoadManager.LoadObject("MainScreenEx", "OOMGUI/MainScreenEx/").GetComponent<MainScreenEx>();
+                cMainScreenEx.transform.parent = GData.m_MainPanel.transform;
+                cMainScreenEx.transform.localPosition = new Vector3(0, 0, 0);
+                cMainScreenEx.gameObject.SetActive(true);
+                cMainScreenEx.ObjShow();
             }
 
-            MainScreenExDORVOVEX.m_MainScreenEx.OpenLoginWndWithLoginArea();
+            MainScreenEx.m_MainScreenEx.OpenLoginWndWithLoginArea();
         }
 
         public void DestroyTitleWnd()

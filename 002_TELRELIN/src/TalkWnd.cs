@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// 对话界面
 /// </summary>
-public class TalkWndDORVOVEX : MonoBehaviour
+public class TalkWnd : MonoBehaviour
 {
 
     public UIPanel m_MainArea;                     //主面板
@@ -170,7 +170,7 @@ public class TalkWndDORVOVEX : MonoBehaviour
         gc.pTalk = string.Empty;
         gc.bFirstLoad = true;
         gc.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(gc, null, Loading.LoadingType.SimpleLoading, false);        
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(gc, null, Loading.LoadingType.SimpleLoading, false);        
     }
     void UpdateData()
     {
@@ -181,6 +181,6 @@ public class TalkWndDORVOVEX : MonoBehaviour
     /// </summary>
     void ReturnBtn()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+        MainScreenEx.m_MainScreenEx.OpenMainScreen();
     }
 }

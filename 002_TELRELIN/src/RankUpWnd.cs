@@ -7,7 +7,7 @@ using System;
 //! 工资窗口类
 //! 升级，突破，继承功能的处理
 //! 工资，元气点，友情点的处理
-public class RankUpWndDORVOVEX : MonoBehaviour {
+public class RankUpWnd : MonoBehaviour {
 
     public enum WndType : byte {
         NULL,
@@ -504,7 +504,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         // used for the material counts shown.
         RankUpHero2.nNum = m_nRankUpNum;
         RankUpHero2.login_id = GData.m_lLoginID;
-	    MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(RankUpHero2, ReSetRankUpData, Loading.LoadingType.SimpleLoading, false);
+	    MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(RankUpHero2, ReSetRankUpData, Loading.LoadingType.SimpleLoading, false);
     }
 
     //! 判断转职的武将等级是否达到最大值
@@ -567,7 +567,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         // nNum is 1 or 10, matching the range that SetLvNeedMoney priced.
         HeroLvUp.nNum = m_nLevelUpNum;
         HeroLvUp.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(HeroLvUp, ReSetLvUpData, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(HeroLvUp, ReSetLvUpData, Loading.LoadingType.SimpleLoading, false);
 
     }
 
@@ -615,7 +615,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         
         C2M_ChangeSkill ChangeSkill = new C2M_ChangeSkill();
         ChangeSkill.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(ChangeSkill, ReSetChangeSkillData, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(ChangeSkill, ReSetChangeSkillData, Loading.LoadingType.SimpleLoading, false);
 
     }
 
@@ -683,7 +683,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         C2M_HeroLearnSpecialSkill msg = new C2M_HeroLearnSpecialSkill();
         msg.uHeroID = m_TargetHeroDBData.uID;
         msg.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(msg, ReSetLearnSkillData, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(msg, ReSetLearnSkillData, Loading.LoadingType.SimpleLoading, false);
     }
 
     //! 当重新获得C2S_MS_HeroLearnSpecialSkill消息时，对剑部分进行替换ani处理
@@ -706,7 +706,7 @@ public class RankUpWndDORVOVEX : MonoBehaviour {
         if(m_RankUpWndAni.bIsPlaying) { 
             return;
         }
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+        MainScreenEx.m_MainScreenEx.OpenMainScreen();
     }
 
     //! 选择另外的武将按纽 

@@ -8,7 +8,7 @@ using TELRELIN.Network.Protocols.GameClient.GameServer;
 /// two battle items and the reward area of the selected stage. The activity and hero-story
 /// windows derive from it and replace how buttons and stages are filled.
 /// </summary>
-public class StageWndDORVOVEX : MonoBehaviour
+public class StageWnd : MonoBehaviour
 {
     public GameObject m_StageArea;
     public GameObject m_BtnArea;
@@ -395,7 +395,7 @@ public class StageWndDORVOVEX : MonoBehaviour
         C2M_BuyStageBattleTimes protocol = new C2M_BuyStageBattleTimes();
         protocol.uStageID = m_SelectStage.m_StageData.id;
         protocol.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, UpdateUIData, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, UpdateUIData, Loading.LoadingType.SimpleLoading, false);
     }
 
     void ClickReturnBtn(GameObject obj)
@@ -405,7 +405,7 @@ public class StageWndDORVOVEX : MonoBehaviour
 
     public virtual void ReturnBtn()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+        MainScreenEx.m_MainScreenEx.OpenMainScreen();
     }
 
     void OpenTeam(GameObject obj)
@@ -454,7 +454,7 @@ public class StageWndDORVOVEX : MonoBehaviour
         protocol.NewHero = uHeroID;
         protocol.cIndex = (byte)(m_BattleTeam.IndexOf(m_BattleTeamObj) + 1);
         protocol.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     void SelectHero(DB_HERO_DATA HeroDBData)
@@ -538,7 +538,7 @@ public class StageWndDORVOVEX : MonoBehaviour
         protocol.uFlag = m_uSelectItemFlag;
         protocol.lItemUniqID = ItemDBData.lUniqID;
         protocol.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, SetBattleItemEnd, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, SetBattleItemEnd, Loading.LoadingType.SimpleLoading, false);
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ using TELRELIN.Network;
 using TELRELIN.Network.Protocols.GameClient.GameServer;
 using TELRELIN.GameData;
 
-public class SelectHeroWndDORVOVEX : MonoBehaviour
+public class SelectHeroWnd : MonoBehaviour
 {
 	public GameObject m_HeroListBtn_Left;
 	public GameObject m_HeroListBtn_Right;
@@ -117,7 +117,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 		}
 
 		// Selling is hidden while the mold window is open.
-		if(MainScreenExDORVOVEX.m_MainScreenEx.m_MoldWnd!=null)
+		if(MainScreenEx.m_MainScreenEx.m_MoldWnd!=null)
 		{
 			m_SellBtn.SetActive(false);
 			m_SellBtnAreaobj.SetActive(false);
@@ -319,7 +319,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 		C2M_BuyShopItem protocol = new C2M_BuyShopItem();
 		protocol.uShopID = 6u;
 		protocol.login_id = GData.m_lLoginID;
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, ReSetNum, Loading.LoadingType.SimpleLoading, false);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol, ReSetNum, Loading.LoadingType.SimpleLoading, false);
 	}
 	
 	public virtual void ReSetNum()
@@ -334,8 +334,8 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 	public virtual void OpenCharacterWnd(DB_HERO_DATA HeroDBData)
 	{
 
-		MainScreenExDORVOVEX.m_MainScreenEx.OpenCharacterWnd();
-		MainScreenExDORVOVEX.m_MainScreenEx.m_CharacterWnd.SetData(HeroDBData);
+		MainScreenEx.m_MainScreenEx.OpenCharacterWnd();
+		MainScreenEx.m_MainScreenEx.m_CharacterWnd.SetData(HeroDBData);
 	}
 	
 	//设置头像
@@ -1029,7 +1029,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 		C2M_BreakHeroByRank protocol = new C2M_BreakHeroByRank();
 		protocol.lHeroUID = m_BreakList.ToArray();
 		protocol.login_id = GData.m_lLoginID;
-		MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol,null, Loading.LoadingType.SimpleLoading, false);
+		MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(protocol,null, Loading.LoadingType.SimpleLoading, false);
 		
 	}
 	/// <summary>
@@ -1106,7 +1106,7 @@ public class SelectHeroWndDORVOVEX : MonoBehaviour
 	public void ClickReturnAndOpenMainScreen(GameObject obj)
 	{
 		gameObject.SetActive(false);
-		MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+		MainScreenEx.m_MainScreenEx.OpenMainScreen();
 	}
 	/// <summary>
 	/// 判断卡牌是否是头像

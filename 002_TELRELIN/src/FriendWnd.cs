@@ -13,7 +13,7 @@ using Newtonsoft.Json;
 /// <summary>
 /// OOM友情界面
 /// </summary>
-public class FriendWndDORVOVEX : MonoBehaviour 
+public class FriendWnd : MonoBehaviour 
 {
     public FriendMapShow m_FriendMapShow;
     public GameObject m_NotFriendMapshow;
@@ -172,7 +172,7 @@ public class FriendWndDORVOVEX : MonoBehaviour
         //请求数据
         C2M_UpdateFriendData Cmd = new C2M_UpdateFriendData();
         Cmd.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(Cmd, GetDo, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(Cmd, GetDo, Loading.LoadingType.SimpleLoading, false);
     }
     void UpdateData(GameObject Obj)
     {
@@ -185,7 +185,7 @@ public class FriendWndDORVOVEX : MonoBehaviour
 
     void ReturnBtn()
     {
-        MainScreenExDORVOVEX.m_MainScreenEx.OpenMainScreen();
+        MainScreenEx.m_MainScreenEx.OpenMainScreen();
     }
 
 
@@ -198,7 +198,7 @@ public class FriendWndDORVOVEX : MonoBehaviour
         
         C2M_GetRandomFriend Cmd = new C2M_GetRandomFriend();
         Cmd.login_id = GData.m_lLoginID;
-        MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(Cmd, null, Loading.LoadingType.SimpleLoading, false);
+        MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(Cmd, null, Loading.LoadingType.SimpleLoading, false);
     }
 
     void OpenSeeFriendWnd()
@@ -358,7 +358,7 @@ public class FriendWndDORVOVEX : MonoBehaviour
                 C2M_RequestFriendLandAndPatrolTeamData Cmd = new C2M_RequestFriendLandAndPatrolTeamData();
                 Cmd.pInviteID = FriendData.pInviteID;
                 Cmd.login_id = GData.m_lLoginID;
-                MainScreenExDORVOVEX.m_MainScreenEx.ShowLoadingAndSendProtocol(Cmd, OpenFriendLand, Loading.LoadingType.SimpleLoading, false);
+                MainScreenEx.m_MainScreenEx.ShowLoadingAndSendProtocol(Cmd, OpenFriendLand, Loading.LoadingType.SimpleLoading, false);
                 break;
 
             case SVR_DEFINE.FRIENDTYPE.TYPE_STRANGER://陌生人

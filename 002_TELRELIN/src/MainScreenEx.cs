@@ -12,9 +12,9 @@ using TELRELIN.Network.Protocols.GameClient.GameServer;
 /// the others (their fields go back to null) and loads its own prefab under this object. The
 /// Loading cover, tips and tutorial windows sit on top of it.
 /// </summary>
-public class MainScreenExDORVOVEX : MonoBehaviour
+public class MainScreenEx : MonoBehaviour
 {
-    public static MainScreenExDORVOVEX m_MainScreenEx;
+    public static MainScreenEx m_MainScreenEx;
 
     public GameObject AdvantureArea;        // 历练伙伴活动区域(只在主界面显示)
     public GameObject m_AdvantureItems;     // 历练道具
@@ -22,23 +22,23 @@ public class MainScreenExDORVOVEX : MonoBehaviour
 
     [System.NonSerialized] public LoginWnd m_LoginWnd;
     [System.NonSerialized] public MainScreen m_MainScreen;
-    [System.NonSerialized] public StageWndDORVOVEX m_StageWnd;
+    [System.NonSerialized] public StageWnd m_StageWnd;
     [System.NonSerialized] public ActivityStageWnd m_ActivityStageWnd;
     [System.NonSerialized] public HeroStoryStageWnd m_HeroStoryStageWnd;
     [System.NonSerialized] public BattleWnd m_BattleWnd;
     [System.NonSerialized] public PvpBattleWnd m_PvpBattleWnd;
-    [System.NonSerialized] public SelectHeroWndDORVOVEX m_SelectHeroWnd;
+    [System.NonSerialized] public SelectHeroWnd m_SelectHeroWnd;
     [System.NonSerialized] public CharacterWnd m_CharacterWnd;
-    [System.NonSerialized] public RankUpWndDORVOVEX m_RankUpWnd;
+    [System.NonSerialized] public RankUpWnd m_RankUpWnd;
     [System.NonSerialized] public MoldWnd m_MoldWnd;
     [System.NonSerialized] public MagicDoorWnd m_MagicDoorWnd;
     [System.NonSerialized] public GodDoorWnd m_GodDoorWnd;
     [System.NonSerialized] public GodHouseWnd m_GodHouseWnd;
-    [System.NonSerialized] public FriendWndDORVOVEX m_FriendWnd;
+    [System.NonSerialized] public FriendWnd m_FriendWnd;
     [System.NonSerialized] public QuestWnd m_QuestWnd;
     [System.NonSerialized] public AddStarWnd m_AddStarWnd;
     [System.NonSerialized] public UseItemWnd m_UseItemWnd;
-    [System.NonSerialized] public TalkWndDORVOVEX m_TalkWnd;
+    [System.NonSerialized] public TalkWnd m_TalkWnd;
     [System.NonSerialized] public SelectGodWnd m_SelectGodWnd;
     [System.NonSerialized] public TutorialWnd m_TutorialWnd;
     [System.NonSerialized] public Loading m_LoadingWnd;
@@ -271,7 +271,7 @@ public class MainScreenExDORVOVEX : MonoBehaviour
 
     public void OpenStageWnd()
     {
-        m_StageWnd = OpenWnd<StageWndDORVOVEX>("StageWnd", "OOMGUI/StageWnd/");
+        m_StageWnd = OpenWnd<StageWnd>("StageWnd", "OOMGUI/StageWnd/");
         m_StageWnd.ObjShow(true);
     }
 
@@ -331,7 +331,7 @@ public class MainScreenExDORVOVEX : MonoBehaviour
     /// </summary>
     public void OpenSelectHeroWnd()
     {
-        m_SelectHeroWnd = OpenWnd<SelectHeroWndDORVOVEX>("SelectHeroWnd", "OOMGUI/HeroWnd/");
+        m_SelectHeroWnd = OpenWnd<SelectHeroWnd>("SelectHeroWnd", "OOMGUI/HeroWnd/");
         m_SelectHeroWnd.m_Click = m_SelectHeroWnd.OpenCharacterWnd;
         m_SelectHeroWnd.m_clickReturnBtn = ReturnToMainScreen;
     }
@@ -349,7 +349,7 @@ public class MainScreenExDORVOVEX : MonoBehaviour
 
     public void OpenRankUpWnd()
     {
-        m_RankUpWnd = OpenWnd<RankUpWndDORVOVEX>("RankUpWnd", "OOMGUI/RankUpWnd/");
+        m_RankUpWnd = OpenWnd<RankUpWnd>("RankUpWnd", "OOMGUI/RankUpWnd/");
         m_RankUpWnd.ObjShow(true);
     }
 
@@ -393,7 +393,7 @@ public class MainScreenExDORVOVEX : MonoBehaviour
 
     public void OpenFriendWnd()
     {
-        m_FriendWnd = OpenWnd<FriendWndDORVOVEX>("FriendWnd", "OOMGUI/FriendWnd/");
+        m_FriendWnd = OpenWnd<FriendWnd>("FriendWnd", "OOMGUI/FriendWnd/");
         m_FriendWnd.ObjShow(true);
     }
 
@@ -404,7 +404,7 @@ public class MainScreenExDORVOVEX : MonoBehaviour
 
     public void OpenTalkWnd()
     {
-        m_TalkWnd = OpenWnd<TalkWndDORVOVEX>("TalkWnd", "OOMGUI/TalkWnd/");
+        m_TalkWnd = OpenWnd<TalkWnd>("TalkWnd", "OOMGUI/TalkWnd/");
         m_TalkWnd.ObjShow(true);
     }
 
