@@ -1145,12 +1145,12 @@ namespace Oblefen.Tasks
                     GData.PlayerParams.UpdateRuneData(runeData);
                 }
             }
-            int nowTahoPower = (int)GData.PlayerParams.GetItemNum(SVR_DEFINE.HERO_COMPOSE);
+            int nowHolyPower = (int)GData.PlayerParams.GetItemNum(SVR_DEFINE.HERO_COMPOSE);
 
             MainScreenEx.m_MainScreenEx.CloseLoading(protocol);
             MainScreenEx.m_MainScreenEx.CloseWnd();
             MainScreenEx.m_MainScreenEx.OpenSelectHeroWnd();
-            new Tip(TipWnd.TipType.TIP, string.Format(_STRINGDATA_.GetString(5506), (nowTahoPower - preHolyPower).ToString(), nowTahoPower.ToString()));
+            new Tip(TipWnd.TipType.TIP, string.Format(_STRINGDATA_.GetString(5506), (nowHolyPower - preHolyPower).ToString(), nowHolyPower.ToString()));
         }
 
         public void M2C_InviteFriend(ProtocolBase protocol)
