@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using TELRELIN.Network.Protocols.GameClient.GameServer;
 using Xunit;
 
 public class BattleTests : ClientRun
@@ -16,8 +17,8 @@ public class BattleTests : ClientRun
 
     static string[] Then(params string[][] parts) { return parts.SelectMany(p => p).ToArray(); }
 
-    // The battle tutorials (flags 64, 256, 512) are done.
-    static void TutorialsDone(JObject p) { p["SelfData"]["uFlag"] = 832; }
+    // The battle tutorials are done.
+    static void TutorialsDone(JObject p) { p["SelfData"]["uFlag"] = C2M_ModifyFlag.FLAG_TUTORIAL2 | C2M_ModifyFlag.FLAG_TUTORIAL4 | C2M_ModifyFlag.FLAG_TUTORIAL5; }
 
     [Fact]
     public void TheStageButtonOpensTheStagesWithTheFirstSelected()

@@ -48,7 +48,8 @@ public class NetworkTests
         Assert.Equal(NetworkError.Success, listener.StartListen("127.0.0.1", port));
 
         TcpEndPoint server = null;
-        ProtocolBase atServer = null, atClient = null;
+        C2M_Talk atServer = null;
+        M2C_ChangeGold atClient = null;
         listener.Accepted += (s, e) =>
         {
             server = e.Endpoint;
@@ -69,13 +70,13 @@ public class NetworkTests
         talk.pTalk = "hi";
         client.SendProtocol(talk);
         Until(() => atServer != null, think);
-        Assert.Equal("7", ((C2M_Talk)atServer).login_id);
+        Assert.Equal("7", atServer.login_id);
 
         M2C_ChangeGold gold = new M2C_ChangeGold();
         gold.nGold = -5;
         server.SendProtocol(gold);
         Until(() => atClient != null, think);
-        Assert.Equal(-5, ((M2C_ChangeGold)atClient).nGold);
+        Assert.Equal(-5, atClient.nGold);
         listener.Close();
     }
 

@@ -1,5 +1,6 @@
 using System;
 using Newtonsoft.Json.Linq;
+using TELRELIN.Network.Protocols.GameClient.GameServer;
 using Xunit;
 
 public class SocialTests : ClientRun
@@ -33,7 +34,7 @@ public class SocialTests : ClientRun
             Friends(Player("20002", "Bea", 0, 11008))(p);
             Reply(p, "C2M_RequestFriendLandAndPatrolTeamData", "M2C_RequestFriendLandAndPatrolTeamData", new
             {
-                Land = new { uGodHouseID = 2, cRank = 1, uFlag = 1, uLv = 3 },
+                Land = new { uGodHouseID = 2, cRank = 1, uFlag = DB_GODHOUSE_DATA.FLAG_ONBATTLE_LAND, uLv = 3 },
                 PatrolTeam = new[] { Player("20002", "Bea", 0, 11010)["HeroData"] }
             });
         };
@@ -276,7 +277,7 @@ public class SocialTests : ClientRun
         string screen = Run(LoggedIn(p =>
             {
                 OwnsGod102(p);
-                Reply(p, "C2M_SelectGod", "M2C_SelectGod", new { NewGodHouseData = new { uGodHouseID = 102, uFlag = 2, uLv = 1 }, OldGodHouseData = new { uGodHouseID = 101, cRank = 1, uLv = 1 } });
+                Reply(p, "C2M_SelectGod", "M2C_SelectGod", new { NewGodHouseData = new { uGodHouseID = 102, uFlag = DB_GODHOUSE_DATA.FLAG_ONBATTLE_GOD, uLv = 1 }, OldGodHouseData = new { uGodHouseID = 101, cRank = 1, uLv = 1 } });
             }),
             "click " + Main + "/m_GodHouseBtn", "wait 10", "click " + God + "/m_LeftArrowBtn", "wait 5", "show",
             "click " + God + "/m_SelectMapAndGod", "wait 10", "show");
@@ -307,8 +308,8 @@ public class SocialTests : ClientRun
         const string pick = "GUICamera/Panel/MainScreenEx(Clone)/SelectGodWnd(Clone)";
         string screen = Run(LoggedIn(p =>
             {
-                p["Replies"]["C2M_RequestLoginInLoadData"]["M2C_RequestLoginInLoadData"]["GodHouseDatas"] = JArray.FromObject(new[] { new { uGodHouseID = 1, cRank = 1, uFlag = 1, uLv = 1 } });
-                Reply(p, "C2M_SelectGodWnd", "M2C_SelectGodWnd", new { GodHouseData = new { uGodHouseID = 101, uFlag = 2, uLv = 1 } });
+                p["Replies"]["C2M_RequestLoginInLoadData"]["M2C_RequestLoginInLoadData"]["GodHouseDatas"] = JArray.FromObject(new[] { new { uGodHouseID = 1, cRank = 1, uFlag = DB_GODHOUSE_DATA.FLAG_ONBATTLE_LAND, uLv = 1 } });
+                Reply(p, "C2M_SelectGodWnd", "M2C_SelectGodWnd", new { GodHouseData = new { uGodHouseID = 101, uFlag = DB_GODHOUSE_DATA.FLAG_ONBATTLE_GOD, uLv = 1 } });
             }),
             "show", "click " + pick + "/m_God02", "wait 5", "show", "click " + pick + "/m_OkBtn", "wait 10", "show");
         string[] shows = screen.Split("EffectCamera");
@@ -346,7 +347,7 @@ public class SocialTests : ClientRun
     [Fact]
     public void AGiftCodeIsSentAndTheWindowCloses()
     {
-        string screen = Run(LoggedIn(p => Reply(p, "C2M_GetVitem", "M2C_GetVitem", new { result = 3 })),
+        string screen = Run(LoggedIn(p => Reply(p, "C2M_GetVitem", "M2C_GetVitem", new { result = SVR_DEFINE.GETVITEMRESULT.typeAlreadyGet })),
             "click " + Main + "/m_SystemSetBtn", "wait 5", "click " + Set + "/m_SystemSetWndObj/m_GetVitemBtn",
             "type " + Set + "/m_GetVitemWndObj/m_VitemWndCardnoInput CODE1", "click " + Set + "/m_GetVitemWndObj/m_VitemWndConfirmBtn", "wait 20", "show");
         Assert.Contains(Tip + "/m_Text label=\"Text 179\"", screen);

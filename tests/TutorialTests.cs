@@ -1,4 +1,5 @@
 using System.Linq;
+using TELRELIN.Network.Protocols.GameClient.GameServer;
 using Xunit;
 
 public class TutorialTests : ClientRun
@@ -34,7 +35,7 @@ public class TutorialTests : ClientRun
         const string ex = "GUICamera/Panel/MainScreenEx(Clone)";
         const string tutorial = ex + "/TutorialWndEx(Clone)", bar = ex + "/BattleWnd(Clone)/m_HeroObjBar/";
         // The first battle's tutorial is done.
-        string[] login = LoggedIn(p => p["SelfData"]["uFlag"] = 64);
+        string[] login = LoggedIn(p => p["SelfData"]["uFlag"] = C2M_ModifyFlag.FLAG_TUTORIAL2);
         string[] battle = { "click " + Main + "/m_StageBtn", Until("StageObj(Clone)"), "click " + ex + "/StageWnd(Clone)/m_StageArea/StageObj(Clone)", "wait 20",
             "click " + ex + "/StageWnd(Clone)/m_SelectFriendWnd/m_GoBattleBtn", "wait 30", "show" };
         string mask = "click " + tutorial + "/m_MaskBox", box = "click " + tutorial + "/m_ClickBox", result = "click " + ex + "/BattleResultWnd(Clone)/m_Btn";

@@ -511,7 +511,7 @@ public class StageWnd : MonoBehaviour
         foreach (DB_ITEM_DATA ItemDBData in GData.PlayerParams.m_ItemDatas.Values)
         {
             _ITEMOOM_ Item = _GAMEDATA_<uint, _ITEMOOM_>.GetData(ItemDBData.uItemID);
-            if (Item != null && (Item.Type == _ITEMOOM_.ItemType.BATTLE || Item.Type == _ITEMOOM_.ItemType.BATTLE_UNLIMITED) && (ItemDBData.uFlag & 3u) == 0)
+            if (Item != null && (Item.Type == _ITEMOOM_.ItemType.BATTLE || Item.Type == _ITEMOOM_.ItemType.BATTLE_UNLIMITED) && (ItemDBData.uFlag & (DB_ITEM_DATA.FLAG_BATTLEITEM1 | DB_ITEM_DATA.FLAG_BATTLEITEM2)) == 0)
             {
                 bHasItem = true;
                 break;

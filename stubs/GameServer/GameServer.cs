@@ -106,12 +106,14 @@ namespace GameServerStandIn
                     MapLogin(from, (C2M_MapLogin)request);
                     break;
                 case "C2M_CreateRole":
-                    m_Player["SelfData"]["pName"] = ((C2M_CreateRole)request).pName;
-                    Send(from, new M2C_CreateRoleSuccess { result = 1, pName = ((C2M_CreateRole)request).pName });
+                    string pName = ((C2M_CreateRole)request).pName;
+                    m_Player["SelfData"]["pName"] = pName;
+                    Send(from, new M2C_CreateRoleSuccess { result = 1, pName = pName });
                     break;
                 case "C2M_ModifyFlag":
                     // The player keeps the flags, so the next log-in and the next battle see them.
-                    m_Player["SelfData"]["uFlag"] = ((uint)m_Player["SelfData"]["uFlag"] | ((C2M_ModifyFlag)request).add) & ~((C2M_ModifyFlag)request).del;
+                    C2M_ModifyFlag modify = (C2M_ModifyFlag)request;
+                    m_Player["SelfData"]["uFlag"] = ((uint)m_Player["SelfData"]["uFlag"] | modify.add) & ~modify.del;
                     Send(from, new M2C_ModifyFlag { uFlag = (uint)m_Player["SelfData"]["uFlag"] });
                     break;
                 default:
@@ -197,26 +199,26 @@ namespace GameServerStandIn
         ProtocolBase Fill(ProtocolBase reply, ProtocolBase request)
         {
             FillNulls(reply);
-            if (reply is M2C_BuyShopItem && request is C2M_BuyShopItem)
+            if (reply is M2C_BuyShopItem shopReply && request is C2M_BuyShopItem shopRequest)
             {
-                ((M2C_BuyShopItem)reply).ShopData.uShopID = ((C2M_BuyShopItem)request).uShopID;
+                shopReply.ShopData.uShopID = shopRequest.uShopID;
             }
-            else if (reply is M2C_BuyStageBattleTimes && request is C2M_BuyStageBattleTimes)
+            else if (reply is M2C_BuyStageBattleTimes timesReply && request is C2M_BuyStageBattleTimes timesRequest)
             {
-                ((M2C_BuyStageBattleTimes)reply).StageData.uStageID = ((C2M_BuyStageBattleTimes)request).uStageID;
+                timesReply.StageData.uStageID = timesRequest.uStageID;
             }
-            else if (reply is M2C_BuyPvpShopItem && request is C2M_BuyPvpShopItem)
+            else if (reply is M2C_BuyPvpShopItem pvpReply && request is C2M_BuyPvpShopItem pvpRequest)
             {
-                XmlElement row = (XmlElement)m_PvpShop.SelectSingleNode("//row[@id='" + ((C2M_BuyPvpShopItem)request).pvpShopGameDataId + "']");
-                ((M2C_BuyPvpShopItem)reply).costPvpPoint = int.Parse(row.GetAttribute("pvp_reward"));
-                ((M2C_BuyPvpShopItem)reply).buyItemDbData.uItemID = uint.Parse(row.GetAttribute("itemid"));
+                XmlElement row = (XmlElement)m_PvpShop.SelectSingleNode("//row[@id='" + pvpRequest.pvpShopGameDataId + "']");
+                pvpReply.costPvpPoint = int.Parse(row.GetAttribute("pvp_reward"));
+                pvpReply.buyItemDbData.uItemID = uint.Parse(row.GetAttribute("itemid"));
             }
-            else if (reply is M2C_GetBattleResult)
+            else if (reply is M2C_GetBattleResult battleResult)
             {
                 // Stage ids by kind (stage.xml): 2xxx activity, 3xxx hero story. The result returns to
                 // that kind's stage window (return type 2, 3), after any other stage to the normal one (1).
-                uint kind = ((M2C_GetBattleResult)reply).uStageID / 1000;
-                ((M2C_GetBattleResult)reply).cReturnType = (byte)(kind == 2 || kind == 3 ? kind : 1);
+                uint kind = battleResult.uStageID / 1000;
+                battleResult.cReturnType = (byte)(kind == 2 || kind == 3 ? kind : 1);
             }
             return reply;
         }

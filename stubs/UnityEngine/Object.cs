@@ -48,8 +48,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original) { return Engine.Clone(original); }
         internal Object CloneShallow()
         {
-            Object o = (Object)MemberwiseClone();
-            return o;
+            return (Object)MemberwiseClone();
         }
     }
 
