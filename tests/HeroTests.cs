@@ -227,11 +227,12 @@ public class HeroTests : ClientRun
             "click " + Main + "/m_BattleTeam2", "wait 10", "click " + Main + "/m_SelectHeroWnd/m_ObjList/000000001-2", "wait 10",
             "click " + Main + "/m_Team/m_BattleTeamTab", "wait 3", "click " + Main + "/m_PatrolTeam0", "wait 10",
             "click " + Main + "/m_SelectHeroWnd/m_ClearBtn", "wait 10", "click " + Main + "/m_Team/m_DecideBtn", "wait 3", "show");
+        string[] shows = screen.Split("EffectCamera");
         // The battle team shows first, its tab switching to the patrol team.
-        Assert.Contains(Main + "/m_Team/m_BattleTeamTab\n", screen.Split("EffectCamera")[0]);
+        Assert.Contains(Main + "/m_Team/m_BattleTeamTab\n", shows[0]);
         Assert.Contains(Main + "/m_BattleTeam1/m_NoHeroShow", screen);
         Assert.Contains(Main + "/m_BattleTeam2/m_HeroShow sprite=\"h11002", screen);
         Assert.Contains(Main + "/m_PatrolTeam0/m_NoHeroShow", screen);
-        Assert.DoesNotContain(Main + "/m_Team\n", screen.Split("EffectCamera")[1]);
+        Assert.DoesNotContain(Main + "/m_Team\n", shows[1]);
     }
 }
