@@ -18,8 +18,9 @@ public class ClientTests : ClientRun
     public void NewPlayerCreatesACharacterAndReachesTheMainScreen()
     {
         StartServer();
-        string screen = Run("wait 10", "click " + Login + "/m_StartBtn", "wait 60",
-            "type " + Login + "/m_CreateCharacterArea/m_PlayerNameInput Ash", "click " + Login + "/m_CreateCharacterArea/m_DecideNameBtn", "wait 90", "show");
+        string screen = Run("wait 10", "click " + Login + "/m_StartBtn", Until(Login + "/m_CreateCharacterArea/m_PlayerNameInput"),
+            "type " + Login + "/m_CreateCharacterArea/m_PlayerNameInput Ash", "click " + Login + "/m_CreateCharacterArea/m_DecideNameBtn",
+            Until(Main + "/m_Name label=\"Ash\""), "wait 5", "show");
         Assert.Contains(Main + "/m_Name label=\"Ash\"", screen);
         Assert.Contains(Main + "/m_Level label=\"1\"", screen);
         Assert.Contains(Main + "/m_Gold label=\"5000\"", screen);
@@ -41,7 +42,7 @@ public class ClientTests : ClientRun
     public void EmptyNameGivesItsTipAndStaysOnTheCreateCharacterArea()
     {
         StartServer();
-        string screen = Run("wait 10", "click " + Login + "/m_StartBtn", "wait 60",
+        string screen = Run("wait 10", "click " + Login + "/m_StartBtn", Until(Login + "/m_CreateCharacterArea/m_PlayerNameInput"),
             "click " + Login + "/m_CreateCharacterArea/m_DecideNameBtn", "wait 5", "show");
         Assert.Contains("TipWnd(Clone)/m_Text label=\"Text 30\"", screen);
         Assert.Contains(Login + "/m_CreateCharacterArea", screen);
