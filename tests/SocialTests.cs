@@ -44,7 +44,8 @@ public class SocialTests : ClientRun
     public void TappingAPatrolHeroWithoutAPRecoversIt()
     {
         string screen = Run(LoggedIn(p => p["Replies"]["C2M_RequestHeroData"]["M2C_HeroData"]["HeroAdvantureData"][2]["lAdvantureAP"] = 1000000000000000L),
-            "wait 5", "show", "click GUICamera/Panel/MainScreenEx(Clone)/AdvantureArea/AdvantureHero(Clone)/m_Body", "wait 10", "show");
+            "wait 5", "show", "click GUICamera/Panel/MainScreenEx(Clone)/AdvantureArea/AdvantureHero(Clone)/m_Body",
+            Until("AdvantureHero(Clone)/m_Body sprite=\"h11006a"), "show");
         string[] shows = screen.Split("EffectCamera");
         Assert.Contains("AdvantureHero(Clone)/m_Tip sprite=\"NoAP\"", shows[0]);
         Assert.Contains("AdvantureHero(Clone)/m_Tip sprite=\"\"", shows[1]);
