@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -79,6 +80,17 @@ public class HeroTests : ClientRun
         Assert.Contains(Detail + "/m_HeroLv label=\"LV.1\"", screen);
         Assert.Contains(Detail + "/m_AtkName label=\"Strike\"", screen);
         Assert.Contains(Detail + "/m_SellGold label=\"100\"", screen);
+    }
+
+    [Fact]
+    public void AHerosDetailOpensWhenTheBattleGodHasNoSpecialSkill()
+    {
+        // God 1 (house 101, the shipped player's battle god) without a special skill.
+        string hero = Path.Combine(m_Device, "002_TELRELIN", "Resources", "setting", "hero.xml");
+        File.WriteAllLines(hero, File.ReadAllLines(hero).Select(l => l.Contains("id=\"30001\"") ? l.Replace("spec_skill=\"300002\"", "spec_skill=\"0\"") : l));
+        string screen = Run(LoggedIn(), Then(OpenDetail(Hero1), "show"));
+        Assert.Contains(Detail + "/m_HeroName label=\"Hero 1\"", screen);
+        Assert.Contains(Detail + "/m_ATK label=\"69\"", screen);
     }
 
     [Fact]

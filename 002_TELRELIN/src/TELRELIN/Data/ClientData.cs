@@ -82,12 +82,12 @@ namespace TELRELIN.Data
             }
             bInited = true;
 
-            // These replace the empty dictionaries set by the field initialisers. Null arguments
-            // stay null, and the fruit and slot loops below then throw on a null item or rune
-            // table.
-            m_ItemDatas = itemDatas;
+            // These replace the empty dictionaries set by the field initialisers. A null item or
+            // rune table keeps its empty dictionary, so the fruit and slot loops below find no
+            // records.
+            m_ItemDatas = itemDatas ?? m_ItemDatas;
             m_StageDatas = stageDatas;
-            m_RuneDatas = runeDatas;
+            m_RuneDatas = runeDatas ?? m_RuneDatas;
             m_BattleTeamHeroDatas = battleTeamHeroDatas;
 
             // The equipment, rune and fruit slots hold instance keys. A key of 0 marks an empty
@@ -432,6 +432,9 @@ namespace TELRELIN.Data
             m_uHp_Base              = (uint)heroData.GetHP((int)uLevel, 0);
             m_fAtkSpeed_Base        = heroData.fAtkSpeed;
             m_uMoveSpeed_Base       = heroData.uMoveSpeed;
+            m_nColdDownTime_Base    = heroData.nCoolDown;
+            m_uTenacity_Base        = heroData.uTenacity;
+            m_uFaithPoint_Base      = heroData.uFaithPoint;
 
             SetSepcialSkillAdd(m_SpecialSkill);
 
@@ -579,17 +582,17 @@ namespace TELRELIN.Data
                 if (DataGodhouseData != null)
                 {
                     uint uGodHouseID = DataGodhouseData.uGodHouseID;
-                    if (m_uHeroID != uGodHouseID)
+                    // The god house data and its character are used without null checks here.
+                    _GODHOUSE_ GodhouseData         = _GAMEDATA_<uint, _GODHOUSE_>.GetData(uGodHouseID);
+                    if (m_uHeroID != GodhouseData.uInCharacterTableID)
                     {
-                        // The god house data, its character and that character's special skill are
-                        // used without null checks here.
-                        _GODHOUSE_ GodhouseData         = _GAMEDATA_<uint, _GODHOUSE_>.GetData(uGodHouseID);
                         _HERODATA_ GodhouseCharacterData = _GAMEDATA_<uint, _HERODATA_>.GetData(GodhouseData.uInCharacterTableID);
                         SpecSkill                       = _GAMEDATA_<uint, _SKILL_>.GetData(GodhouseCharacterData.uSpecSkill);
 
                         // Only LEADER range skills spread to other heroes. SetSepcialSkillAdd then
-                        // also requires the skill to be PASSIVE.
-                        if (SpecSkill.cAtkType == _SKILL_.RangeType.LEADER)
+                        // also requires the skill to be PASSIVE. A god with no special skill adds
+                        // nothing.
+                        if (SpecSkill != null && SpecSkill.cAtkType == _SKILL_.RangeType.LEADER)
                             SetSepcialSkillAdd(SpecSkill);
                     }
                 }
