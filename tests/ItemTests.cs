@@ -84,6 +84,17 @@ public class ItemTests : ClientRun
     }
 
     [Fact]
+    public void TheCraftPickerClosedWhileItFillsListsEachCraftItemOnceWhenOpenedAgain()
+    {
+        string screen = Run(LoggedIn(Level(5)), "click " + Main + "/m_EquipBtn", "wait 30", "click " + Mold + "/m_BtnObj3", "wait 5",
+            "click " + Pandora + "/m_SelectItemCollider", "click " + Pandora + "/SelectItemWnd(Clone)/m_ReturnBtn", "wait 5",
+            "click " + Pandora + "/m_SelectItemCollider", "wait 20", "show");
+        Assert.Contains(Pandora + "/SelectItemWnd(Clone)/m_ItemList/000005401-9/m_ItemName label=\"Ore\"", screen);
+        Assert.Contains(Pandora + "/SelectItemWnd(Clone)/m_ItemList/000005402-9/m_ItemName label=\"Leather\"", screen);
+        Assert.DoesNotContain("000005401-9[", screen);
+    }
+
+    [Fact]
     public void TheComposeQuestsGoOpensPandoraAndItStays()
     {
         const string Quest = "GUICamera/Panel/MainScreenEx(Clone)/QuestWnd(Clone)";

@@ -298,6 +298,10 @@ public class SelectItemWnd : MonoBehaviour
         List<_PANDORA_> Pandora = _GAMEDATA_<uint, _PANDORA_>.FindAll(r => r.nTab == (int)_PANDORA_.MenuTab.Compose);
         foreach (_PANDORA_ tmp in Pandora)
         {
+            // Closing the window stops this build part way; the entries it made are kept when it
+            // runs again on the next opening.
+            if (m_ItemObjList.ContainsKey(tmp.pBase[0]))
+                continue;
             _ITEMOOM_ ItemData = _GAMEDATA_<uint, _ITEMOOM_>.GetData(tmp.pBase[0]);
             ItemObj NewObj = GData.dataLoadManager.LoadObject("ItemObj", "OOMGUI/EquipWnd/").GetComponent<ItemObj>();
             NewObj.gameObject.transform.parent = m_ItemList.transform;
@@ -331,8 +335,8 @@ public class SelectItemWnd : MonoBehaviour
 
     public void SetComposeData()
     {
-        // On the first call the compose entries are built. Later calls only refresh their counts
-        // and visibility.
+        // Until one build has run to its end, a call builds the compose entries. Later calls only
+        // refresh their counts and visibility.
         if (bFirstIni)
         {
             StartCoroutine(FirstSetItemList());
