@@ -96,17 +96,17 @@ public class LoginWnd : MonoBehaviour {
 		m_1758USERIPDEFAULT = "1758";
 		m_1758KEY = "YOUR_1758_API_KEY";
 		if(GData.gameMainObject.m_VersionType == GData.VERSIONTYPE.TW_TEST) {
-			m_1758LOGINAPI = "http://test.b2b.1758play.com/MemberCenterServiceForSDK/Account/LoginForFac";
-			m_1758GETACCOUNTINFOAPI = "http://test.b2b.1758play.com/MemberCenterServiceForSDK/Account/GetAccountInfo";
-			m_1758QUICKREGISTERACCANDPWDAPI = "http://test.b2b.1758play.com/MemberCenterServiceForSDK/Account/GenAccountForFac";
-			m_1758JOINAPI = "http://test.b2b.1758play.com/MemberCenterServiceForSDK/Account/JoinForFac";
-			m_1758CHANGEPASSWDAPI = "http://test.b2b.1758play.com/MemberCenterServiceForSDK/Account/ChangePasswordForFac";
+			m_1758LOGINAPI = "https://test.b2b.1758play.com/MemberCenterServiceForSDK/Account/LoginForFac";
+			m_1758GETACCOUNTINFOAPI = "https://test.b2b.1758play.com/MemberCenterServiceForSDK/Account/GetAccountInfo";
+			m_1758QUICKREGISTERACCANDPWDAPI = "https://test.b2b.1758play.com/MemberCenterServiceForSDK/Account/GenAccountForFac";
+			m_1758JOINAPI = "https://test.b2b.1758play.com/MemberCenterServiceForSDK/Account/JoinForFac";
+			m_1758CHANGEPASSWDAPI = "https://test.b2b.1758play.com/MemberCenterServiceForSDK/Account/ChangePasswordForFac";
 		} else if(GData.gameMainObject.m_VersionType == GData.VERSIONTYPE.TW) {
-			m_1758LOGINAPI = "http://api.1758play.com/MemberCenterServiceForSDK/Account/LoginForFac";
-			m_1758GETACCOUNTINFOAPI = "http://api.1758play.com/MemberCenterServiceForSDK/Account/GetAccountInfo";
-			m_1758QUICKREGISTERACCANDPWDAPI = "http://api.1758play.com/MemberCenterServiceForSDK/Account/GenAccountForFac";
-			m_1758JOINAPI = "http://api.1758play.com/MemberCenterServiceForSDK/Account/JoinForFac";
-			m_1758CHANGEPASSWDAPI = "http://api.1758play.com/MemberCenterServiceForSDK/Account/ChangePasswordForFac";
+			m_1758LOGINAPI = "https://api.1758play.com/MemberCenterServiceForSDK/Account/LoginForFac";
+			m_1758GETACCOUNTINFOAPI = "https://api.1758play.com/MemberCenterServiceForSDK/Account/GetAccountInfo";
+			m_1758QUICKREGISTERACCANDPWDAPI = "https://api.1758play.com/MemberCenterServiceForSDK/Account/GenAccountForFac";
+			m_1758JOINAPI = "https://api.1758play.com/MemberCenterServiceForSDK/Account/JoinForFac";
+			m_1758CHANGEPASSWDAPI = "https://api.1758play.com/MemberCenterServiceForSDK/Account/ChangePasswordForFac";
 		}
 
 		m_nServerIndex = GData.g_DefaultServerIndex;
@@ -581,7 +581,7 @@ public class LoginWnd : MonoBehaviour {
 		}
 
 		PlayerPrefs.SetString("LastLogin_1758Account", pAccount);
-		PlayerPrefs.SetString("LastLogin_1758Pwd", pPasswd);
+		PlayerPrefs.SetString("LastLogin_1758Pwd", string.Empty);
 		GData.Player1758AccountID = pAccountID;
 		m_TitleTask.send_C2A_RequestConnect(m_nServerIndex, pAccountID);
 	}
@@ -810,7 +810,7 @@ public class LoginWnd : MonoBehaviour {
 		}
 
 		PlayerPrefs.SetString("LastLogin_1758Account", pAccount);
-		PlayerPrefs.SetString("LastLogin_1758Pwd", pPasswd);
+		PlayerPrefs.SetString("LastLogin_1758Pwd", string.Empty);
 		GData.Player1758AccountID = pAccountID;
 		m_TitleTask.send_C2A_RequestConnect(m_nServerIndex, pAccountID);
 	}
